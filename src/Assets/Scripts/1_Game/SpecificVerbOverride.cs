@@ -1,0 +1,10 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class SpecificVerbOverride : MonoBehaviour
+{
+	private void DoVerbOverride()
+	{
+		GameManager.GetInstance().DoVerbOverrideBase(base.gameObject);
+	}
+}

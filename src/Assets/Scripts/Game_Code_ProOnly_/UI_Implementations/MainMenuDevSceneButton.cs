@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MainMenuDevSceneButton : MonoBehaviour 
+{
+    void Start()
+    {	
+		gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BarUpstairsRoomCandy : MonoBehaviour
+{
+	private void ContinueDialogue()
+	{
+		GameManager.GetInstance().DoVerbOverrideBase(gameObject);
+	}
+}

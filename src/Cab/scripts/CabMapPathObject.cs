@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CabMapPathObject : MonoBehaviour
+{
+	public string m_DestinationName = string.Empty;
+}

@@ -1,0 +1,6 @@
+public enum eInventoryItemState
+{
+	Nowhere,
+	InScene,
+	InInventory
+}

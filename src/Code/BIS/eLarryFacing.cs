@@ -1,0 +1,5 @@
+public enum eLarryFacing
+{
+	Right,
+	Left
+}

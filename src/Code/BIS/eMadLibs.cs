@@ -1,0 +1,12 @@
+public enum eMadLibs
+{
+	LarryBody,
+	LarryVideo,
+	LarryClothing,
+	LoverName,
+	LoverBody,
+	LoverClothing,
+	LoverObject,
+	LoverLocation,
+	LoverTogether
+}

@@ -1,0 +1,6 @@
+public enum eSceneState
+{
+	Normal,
+	TransitionIn,
+	TransitionOut
+}

@@ -1,0 +1,10 @@
+public enum eSetVariableStatus
+{
+	NotApplicable,
+	SetBoolToTrue,
+	SetBoolToFalse,
+	AddToInteger,
+	SetString,
+	SetInteger,
+	SetFloat
+}

@@ -1,0 +1,7 @@
+public enum eTextSpeaker
+{
+	Narrator,
+	Larry,
+	ThisNPC,
+	OtherNPC
+}

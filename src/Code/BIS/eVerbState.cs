@@ -1,0 +1,12 @@
+public enum eVerbState
+{
+	Walk,
+	Look,
+	Do,
+	Say,
+	TasteSmell,
+	Zipper,
+	InventoryItem,
+	PickUp,
+	Help
+}

@@ -1,0 +1,4 @@
+namespace TwitterWindows
+{
+	public delegate void PostTweetCallback(bool success);
+}
