@@ -111,7 +111,7 @@ public class AchievementsManager : MonoBehaviour
 		if (!shareAutomatic)
 		{
 			// Present earned achievement panel
-			if (GameManager.GetInstance().GetSceneState() == eSceneState.Game)
+			if (GameManager.GetInstance().GetSceneState() == eSceneState.Normal)
 			{
 				AchievementPanel.m_This.ShowEarnedAchievement(achievementID);
 			}
@@ -172,7 +172,7 @@ public class AchievementsManager : MonoBehaviour
 	private void AchievementInvoke()
 	{
 		// Present earned achievement panel
-		if (GameManager.GetInstance().GetSceneState() == eSceneState.Game)
+		if (GameManager.GetInstance().GetSceneState() == eSceneState.Normal)
 		{
 			AchievementPanel.m_This.ShowEarnedAchievement(aTemp);
 			CancelInvoke("AchievementInvoke");

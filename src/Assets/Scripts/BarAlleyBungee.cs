@@ -115,7 +115,7 @@ public class BarAlleyBungee : MonoBehaviour
 	{
 		if( GameVariables.GetInstance().GetInt(eGameVariable.AttachedBungeeType) > 0 )
 		{
-			for( int i = (int)eInventoryItem.EvidenceBungeeWow; i <= (int)eInventoryItem.EvidenceBungeeLongest; i++ )
+			for( int i = (int)eInventoryItem.BungeeA; i <= (int)eInventoryItem.BungeeComboAB; i++ )
 			{
 				eInventoryItem invItem = (eInventoryItem)i;
 				if( InventoryManager.GetInstance().IsItemState(invItem, eInventoryItemState.InScene) )
@@ -151,7 +151,7 @@ public class BarAlleyBungee : MonoBehaviour
 	
 	private void GotPills()
 	{
-		for (int i=(int)eInventoryItem.EvidenceBungeeRope1; i<=(int)eInventoryItem.EvidenceBungeeRope7; i++)
+		for (int i=(int)eInventoryItem.BungeeA; i<=(int)eInventoryItem.BungeeComboAB; i++)
 		{
 			eInventoryItem invItem = (eInventoryItem) i;
 			InventoryManager.GetInstance().SetItemState(invItem, eInventoryItemState.Nowhere);

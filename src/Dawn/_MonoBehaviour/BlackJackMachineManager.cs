@@ -796,7 +796,6 @@ public class BlackJackMachineManager : MonoBehaviour
             {
                 m_BJSFXManager.PlayDeal();
                 TurnOffTintScreen();
-                m_Insurance = false;
                 m_OverlayText.SetCharacterSize(7f);
                 if (GetLarrysMoney() > m_Bet + m_Bet / 2)
                 {
@@ -807,6 +806,7 @@ public class BlackJackMachineManager : MonoBehaviour
                     m_BJSFXManager.PlayError();
                     ChangeText(m_OverlayText, LocalizationManager.LocalizeString("<stringid:14,39>"));
                 }
+                m_Insurance = false;
             }
             else if (BestHand(m_LarrysHand) != 21 && m_playingMainhand && !m_CheckingHands)
             {

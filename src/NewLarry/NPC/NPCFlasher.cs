@@ -19,7 +19,7 @@ public class NPCFlasher : MonoBehaviour
     void Update()
     {
         if( GameVariables.GetInstance() == null ||
-            GameManager.GetInstance().GetSceneState() != GameManager.eSceneState.InGame )
+            GameManager.GetInstance().GetSceneState() != eSceneState.Normal )
         {
             return;
         }

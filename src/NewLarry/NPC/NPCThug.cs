@@ -68,7 +68,7 @@ public class NPCThug : MonoBehaviour
         case eThugState.Chase:
             if( m_NavAgent.pathPending == false &&
                 m_NavAgent.remainingDistance < m_CatchDistance &&
-                GameManager.GetInstance().GetSceneState() == GameManager.eSceneState.InGame )
+                GameManager.GetInstance().GetSceneState() == eSceneState.Normal )
             {
                 m_ThugState = eThugState.Fight;
                 PlayerController.GetInstance().CancelInteraction();

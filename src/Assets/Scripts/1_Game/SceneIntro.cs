@@ -13,7 +13,7 @@ public class SceneIntro : MonoBehaviour
 		{
 			return;
 		}
-		if (GameManager.GetInstance().GetSceneState() == GameManager.eSceneState.Default)
+		if (GameManager.GetInstance().GetSceneState() == eSceneState.Normal)
 		{
 			if (m_CheckTriggerIntro)
 			{

@@ -87,7 +87,7 @@ public class Taxi : MonoBehaviour
 			}
 			if (this.m_FromCabMap)
 			{
-				if (this.m_DriverTrigger && GameManager.GetInstance().GetSceneState() == GameManager.eSceneState.Default)
+				if (this.m_DriverTrigger && GameManager.GetInstance().GetSceneState() == eSceneState.Normal)
 				{
 					if (this.m_DelayCountdown > 0f)
 					{
@@ -103,7 +103,7 @@ public class Taxi : MonoBehaviour
 					}
 				}
 			}
-			else if (this.m_DriverTrigger && GameManager.GetInstance().GetSceneState() == GameManager.eSceneState.Default)
+			else if (this.m_DriverTrigger && GameManager.GetInstance().GetSceneState() == eSceneState.Normal)
 			{
 				if (this.m_DelayCountdown > 0f)
 				{

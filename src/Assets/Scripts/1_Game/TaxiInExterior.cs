@@ -67,7 +67,7 @@ public class TaxiInExterior : MonoBehaviour
 			}
 			break;
 		case TaxiInExterior.eLarryTaxiState.TaxiArrival:
-			if (GameManager.GetInstance().GetSceneState() == GameManager.eSceneState.Default)
+			if (GameManager.GetInstance().GetSceneState() == eSceneState.Normal)
 			{
 				this.ExitTaxi();
 			}

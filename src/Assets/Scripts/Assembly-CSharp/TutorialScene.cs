@@ -207,12 +207,12 @@ public class TutorialScene : MonoBehaviour
 			m_VoiceOver.volume = Mathf.Lerp(1f, 0f, value);
 			m_VOFadeTimer += Time.deltaTime;
 		}
-		if (m_ShowFirstLine && GameManager.GetInstance().GetSceneState() == eSceneState.Idle)
+		if (m_ShowFirstLine && GameManager.GetInstance().GetSceneState() == eSceneState.Normal)
 		{
 			m_ShowFirstLine = false;
 			TutorialNext();
 		}
-		if (GameManager.GetInstance().GetDialogueToggle() == eDialogueToggle.VoiceOnly || (GameManager.GetInstance().GetDialogueToggle() == eDialogueToggle.Both && GameManager.GetInstance().IsDialogueAutoAdvOn()))
+		if (GameManager.GetInstance().GetDialogueToggle() == eDialogueToggle.VoiceOnly || (GameManager.GetInstance().GetDialogueToggle() == eDialogueToggle.VoicedSubtitles && GameManager.GetInstance().IsDialogueAutoAdvOn()))
 		{
 			if (m_VoiceOver != null && m_VoiceOver.clip != null && !m_VoiceOver.isPlaying && m_VoiceOver.time == 0f)
 			{
@@ -644,7 +644,7 @@ public class TutorialScene : MonoBehaviour
 			m_SpriteText.Text = stringID;
 			float y = -1f + (float)m_SpriteText.GetDisplayLineCount() * m_SpriteText.LineSpan * m_SpriteText.gameObject.transform.localScale.y;
 			m_SpriteText.transform.localPosition = new Vector3(0f, y, 0f);
-			if (GameManager.GetInstance().GetDialogueToggle() == eDialogueToggle.VoiceOnly || (GameManager.GetInstance().GetDialogueToggle() == eDialogueToggle.Both && GameManager.GetInstance().IsDialogueAutoAdvOn()))
+			if (GameManager.GetInstance().GetDialogueToggle() == eDialogueToggle.VoiceOnly || (GameManager.GetInstance().GetDialogueToggle() == eDialogueToggle.VoicedSubtitles && GameManager.GetInstance().IsDialogueAutoAdvOn()))
 			{
 				if (m_VoiceOver != null && m_VoiceOver.clip == null)
 				{

@@ -9,7 +9,7 @@ public class PayphoneMadLibs : MonoBehaviour {
 
 		if( GameVariables.GetInstance().GetBool( eGameVariable.PayphoneRinging ) )
 		{
-			if( GameManager.GetInstance().GetSceneState() == GameManager.eSceneState.Default )
+			if( GameManager.GetInstance().GetSceneState() == eSceneState.Normal )
 			{
 				GameVariables.GetInstance().UpdateBool( eGameVariable.PayphoneRinging, false );
 				MakeVerbOverride();

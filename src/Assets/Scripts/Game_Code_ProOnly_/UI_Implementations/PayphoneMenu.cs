@@ -30,7 +30,7 @@ public class PayphoneMenu : MonoBehaviour
                 m_SetupScene = false;
                 Reset();
             }
-            else if (GameManager.GetInstance().GetSceneState() == eSceneState.Interactive)
+            else if (GameManager.GetInstance().GetSceneState() == eSceneState.Normal)
             {
                 m_SetupScene = false;
 

@@ -25,7 +25,7 @@ public class PenthouseElevator : MonoBehaviour {
 			if( GameVariables.GetInstance().GetString( eGameVariable.LastSceneName ) == "Room3658thFloor" || 
 				GameVariables.GetInstance().GetString( eGameVariable.LastSceneName ) == string.Empty )
 			{
-				if( GameManager.GetInstance().GetSceneState() == GameManager.eSceneState.Default )
+				if( GameManager.GetInstance().GetSceneState() == eSceneState.Normal )
 				{
 					m_CheckDoor = false;
 					OpenDoor();

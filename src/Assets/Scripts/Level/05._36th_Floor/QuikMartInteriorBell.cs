@@ -22,7 +22,7 @@ public class QuikMartInteriorBell : MonoBehaviour {
 			}
 		}
 		
-		if( m_PlayIt && GameManager.GetInstance().GetSceneState() == GameManager.eSceneState.Default )
+		if( m_PlayIt && GameManager.GetInstance().GetSceneState() == eSceneState.Normal )
 		{
 			m_PlayIt = false;
 			

@@ -13,7 +13,7 @@ public class NPCDrunk : MonoBehaviour
 			return;
 		}
 
-		if (GameManager.GetInstance().GetSceneState() != eSceneState.None)
+		if (GameManager.GetInstance().GetSceneState() != eSceneState.Normal)
 		{
 			return;
 		}

@@ -94,7 +94,7 @@ public class TextDisplay : MonoBehaviour
 		if( !m_PreventAutoDismiss )
 		{
 			if( GameManager.GetInstance().GetDialogueToggle() == eDialogueToggle.VoiceOnly ||
-				(GameManager.GetInstance().GetDialogueToggle() == eDialogueToggle.On &&
+				(GameManager.GetInstance().GetDialogueToggle() == eDialogueToggle.VoicedSubtitles &&
 					GameManager.GetInstance().IsDialogueAutoAdvOn() == true ) )
 			{
 				if( m_VoiceOver.clip != null )

@@ -1,0 +1,7 @@
+[System.Serializable]
+public class InventoryItemCheck
+{
+	public eInventoryItem		itemID;
+	public eInventoryItemState	itemState;
+	public bool					checkIfFalse = false;
+}

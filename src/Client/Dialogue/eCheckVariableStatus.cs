@@ -1,0 +1,12 @@
+public enum eCheckVariableStatus
+{
+	NotApplicable,
+	BoolIsTrue,
+	BoolIsFalse,
+	IntEquals,
+	IntNotEquals,
+	IntGreaterThan,
+	IntLessThan,
+	StringEquals,
+	StringNotEquals
+}

@@ -1,0 +1,6 @@
+public enum eDialogueToggle
+{
+	VoicedSubtitles,
+	SubtitlesOnly,
+	VoiceOnly
+}

@@ -1,0 +1,7 @@
+public enum eFawnLocation
+{
+	IN_615_CAGE,
+	IN_CHAPEL,
+	IN_HONEYMOON_SUITE,
+	GONE
+}

@@ -1,0 +1,10 @@
+public enum eMapMenu
+{
+	TAXI,
+	BLING,
+	CULT,
+	SCHLAG,
+	HAMMER,
+	BUFFY,
+	HELIUM
+}

@@ -1,0 +1,119 @@
+// Plain stand-in for Unity's engine API: Input as the host (EngineHost) sets it, with Touch, TouchPhase and KeyCode.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum TouchPhase
+	{
+		Began = 0,
+		Moved = 1,
+		Stationary = 2,
+		Ended = 3,
+		Canceled = 4
+	}
+
+	// The host sets every field of a touch.
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public float deltaTime { get; set; }
+		public int tapCount { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	public enum KeyCode
+	{
+		None = 0,
+		Backspace = 8,
+		Tab = 9,
+		Return = 13,
+		Escape = 27,
+		Space = 32,
+		A = 97,
+		X = 120,
+		Z = 122,
+		UpArrow = 273,
+		DownArrow = 274,
+		RightArrow = 275,
+		LeftArrow = 276,
+		RightShift = 303,
+		LeftShift = 304,
+		RightControl = 305,
+		LeftControl = 306,
+		RightAlt = 307,
+		LeftAlt = 308,
+		Mouse0 = 323,
+		Mouse1 = 324,
+		Mouse2 = 325
+	}
+
+	// Button and key edges (Down/Up) hold for the first frame after the state changed.
+	public sealed class Input
+	{
+		static Vector3 s_MousePosition;
+		static bool s_Mouse;
+		static bool s_MouseBefore;
+		static bool s_MouseDown;
+		static bool s_MouseUp;
+		static HashSet<KeyCode> s_Keys = new HashSet<KeyCode>();
+		static HashSet<KeyCode> s_KeysBefore = new HashSet<KeyCode>();
+		static HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
+		static HashSet<KeyCode> s_KeysUp = new HashSet<KeyCode>();
+		static Touch[] s_Touches = new Touch[0];
+
+		public static Vector3 mousePosition { get { return s_MousePosition; } }
+		public static bool GetMouseButton(int button) { return button == 0 && s_Mouse; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && s_MouseDown; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && s_MouseUp; }
+
+		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return s_KeysUp.Contains(key); }
+
+		public static int touchCount { get { return s_Touches.Length; } }
+		public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
+		public static Touch GetTouch(int index) { return s_Touches[index]; }
+
+		internal static void SetMouse(Vector3 position, bool leftButtonDown)
+		{
+			s_MousePosition = position;
+			s_Mouse = leftButtonDown;
+		}
+
+		internal static void SetKey(KeyCode key, bool down)
+		{
+			if (down)
+				s_Keys.Add(key);
+			else
+				s_Keys.Remove(key);
+		}
+
+		internal static void SetTouches(Touch[] touches) { s_Touches = touches ?? new Touch[0]; }
+
+		// Called at the start of each frame: the edges against the state of the frame before.
+		internal static void BeginFrame()
+		{
+			s_MouseDown = s_Mouse && !s_MouseBefore;
+			s_MouseUp = !s_Mouse && s_MouseBefore;
+			s_MouseBefore = s_Mouse;
+			s_KeysDown = new HashSet<KeyCode>(s_Keys);
+			s_KeysDown.ExceptWith(s_KeysBefore);
+			s_KeysUp = new HashSet<KeyCode>(s_KeysBefore);
+			s_KeysUp.ExceptWith(s_Keys);
+			s_KeysBefore = new HashSet<KeyCode>(s_Keys);
+		}
+
+		internal static void Reset()
+		{
+			s_MousePosition = Vector3.zero;
+			s_Mouse = s_MouseBefore = s_MouseDown = s_MouseUp = false;
+			s_Keys.Clear();
+			s_KeysBefore.Clear();
+			s_KeysDown.Clear();
+			s_KeysUp.Clear();
+			s_Touches = new Touch[0];
+		}
+	}
+}
