@@ -13,8 +13,11 @@ public static class Program
 	// The game settles when nothing on the screen has changed for this long (the age quiz shows a stamp for 2 s)
 	const float QuietSeconds = 2.5f;
 
-	// It never runs longer than this for one line (the splash takes about 11 s)
-	const float MaxSeconds = 30.0f;
+	// It never runs longer than this for one line (the splash and the menu's transition take about 11 s)
+	const float MaxSeconds = 20.0f;
+
+	// The scene the log last told of
+	static string s_LoggedScene;
 
 	public static int Main(string[] args)
 	{
@@ -42,10 +45,12 @@ public static class Program
 			{
 				Vector3 position = new Vector3(Screen.width / 2, Screen.height / 2, 0.0f);
 				string[] parts = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-				if (parts.Length == 3)
+				float x;
+				float y;
+				if (parts.Length == 3 && float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x) &&
+					float.TryParse(parts[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
 				{
-					position.x = float.Parse(parts[1], CultureInfo.InvariantCulture);
-					position.y = float.Parse(parts[2], CultureInfo.InvariantCulture);
+					position = new Vector3(x, y, 0.0f);
 				}
 				MouseClick(position);
 			}
@@ -123,6 +128,7 @@ public static class Program
 	// the same for a while; the Startup scene's splash always goes on to the main menu by itself
 	public static void Settle()
 	{
+		NoteScene();
 		int quietFrames = (int)(QuietSeconds * 30.0f);
 		int maxFrames = (int)(MaxSeconds * 30.0f);
 		string last = null;
@@ -131,6 +137,7 @@ public static class Program
 		for (int i = 0; i < maxFrames && !EngineHost.QuitRequested; i++)
 		{
 			EngineHost.Frame();
+			NoteScene();
 
 			string now = Describe();
 			if (IsBusy() || now != last)
@@ -147,6 +154,16 @@ public static class Program
 			{
 				return;
 			}
+		}
+	}
+
+	// The log tells when another scene has been loaded
+	static void NoteScene()
+	{
+		if (Application.loadedLevelName != s_LoggedScene)
+		{
+			s_LoggedScene = Application.loadedLevelName;
+			Console.WriteLine("Loaded scene " + s_LoggedScene);
 		}
 	}
 

@@ -198,7 +198,7 @@ public static class Scenes
 		prefab.AddComponent<LeftyHints>();
 		prefab.AddComponent<MadLibs>();
 		prefab.AddComponent<ComedianPunchlines>();
-		prefab.AddComponent<AchievementsManager>();
+		prefab.AddComponent<AchievementsManager>().isLoaded = true;
 		prefab.AddComponent<InGamePointsManager>();
 		return prefab;
 	}
