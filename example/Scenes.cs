@@ -360,6 +360,7 @@ public static class Scenes
 		GameObject radial = Child(prefab, "RadialMenu");
 		RadialMenu radialMenu = radial.AddComponent<RadialMenu>();
 		radialMenu.m_Panel = Panel(radial);
+		radialMenu.m_Panel.dismissOnChildClick = true;
 		radialMenu.m_Buttons = Child(radial, "Buttons");
 		radialMenu.m_WalkButton = MenuButton(radialMenu.m_Buttons, "SelectWalk", radialMenu, "Walk").gameObject;
 		radialMenu.m_ExitButton = MenuButton(radialMenu.m_Buttons, "SelectExit", radialMenu, "Exit").gameObject;

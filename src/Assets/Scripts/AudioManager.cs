@@ -58,7 +58,7 @@ public class AudioManager : MonoBehaviour
 				continue;
 			}
 			
-			fade.countdown -= Time.deltaTime;
+			fade.countdown -= GameManager.GetInstance().GetRealDeltaTime();
 			if (fade.countdown > 0.0f)
 			{
 				fade.audioSource.volume = fade.startVolume * fade.countdown / fade.fadeTime;
@@ -80,7 +80,7 @@ public class AudioManager : MonoBehaviour
 			
 			if (m_WaitingToPlay[type])
 			{
-				m_PlayCountdowns[type] -= Time.deltaTime;
+				m_PlayCountdowns[type] -= GameManager.GetInstance().GetRealDeltaTime();
 				if (m_PlayCountdowns[type] > 0.0f)
 				{
 					continue;

@@ -40,7 +40,7 @@ public class AudioPlayer : MonoBehaviour
 		// A sound effect waiting for its time to play
 		if( m_WaitingToPlay )
 		{
-			m_PlayCountdown -= Time.deltaTime;
+			m_PlayCountdown -= GameManager.GetInstance().GetRealDeltaTime();
 			if( m_PlayCountdown <= 0.0f )
 			{
 				m_WaitingToPlay = false;

@@ -101,7 +101,7 @@ public class InventoryManager : MonoBehaviour
         {
             if (InventoryMenu.GetInstance().IsShowing())
             {
-                PlayerController.GetInstance().SetVerbState(eVerbState.PickUp, true);
+                PlayerController.GetInstance().SetVerbState(eVerbState.PickUp, false);
             }
             else
             {
@@ -386,7 +386,6 @@ public class InventoryManager : MonoBehaviour
         {
             case eInventoryItem.Hammer:
                 AchievementsManager.GetInstance().EarnAchievement(eAchievement.ToolGrabber);
-                InGamePointsManager.instance.AddPoints(InGamePointsManager.eGamePoints.Get_the_Ring_from_Leftys_bathroom, 100);
                 break;
 
             case eInventoryItem.HotSauce:

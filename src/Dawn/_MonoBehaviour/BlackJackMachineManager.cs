@@ -1396,7 +1396,6 @@ public class BlackJackMachineManager : MonoBehaviour
         }
         else
         {
-            CheckBlackjack(m_SplitHand);
             if (BestHand(m_SplitHand) < 22 && BestHand(m_SplitHand) > 0)
             {
                 if (BestHand(m_DealersHand) <= 21)

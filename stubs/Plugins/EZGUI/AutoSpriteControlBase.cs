@@ -94,6 +94,13 @@ public class AutoSpriteControlBase : SpriteRoot, IUIObject
 			}
 
 			InvokeMethod();
+
+			// A panel set to close when one of its controls is clicked
+			UIBistateInteractivePanel panel = GetComponentInParent<UIBistateInteractivePanel>();
+			if (panel != null && panel.dismissOnChildClick && panel.IsShowing)
+			{
+				panel.Dismiss();
+			}
 		}
 	}
 

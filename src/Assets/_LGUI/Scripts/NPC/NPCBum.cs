@@ -126,6 +126,7 @@ public class NPCBum : MonoBehaviour
 	{
 		if( GameVariables.GetInstance().GetInt( eGameVariable.TotalMoney ) <= 0 )
 		{
+			GameVariables.GetInstance().UpdateBool( eGameVariable.NeverBeenBroke, false );
 			m_BumState = eBumState.WaitForLarry;
 			GameManager.GetInstance().BlockInput( true );
 			return true;

@@ -302,6 +302,7 @@ public class NPCDog : MonoBehaviour
 		m_LarryDogAnimations.PlayAnimationAtIndex(0, false);
 		m_LarryReacting = true;
 		GameVariables.GetInstance().UpdateBool(eGameVariable.PeedOn, true);
+		GameVariables.GetInstance().UpdateBool(eGameVariable.NeverPeedOn, false);
 	}
 
 	void Pause()
