@@ -482,7 +482,8 @@ public static class Scenes
 
 	// ---- the pieces scenes and prefabs are made of ----
 
-	// The scene's camera: looks along +z at the menus (z -45) and the room (z 0); 20 units high
+	// The scene's camera: looks along +z at the menus (z -45) and the room (z 0); 20 units high. Beside it, as in
+	// every scene, EZ GUI's UIManager (found by its tag)
 	public static Camera MainCamera()
 	{
 		GameObject go = new GameObject("Main Camera");
@@ -491,6 +492,9 @@ public static class Scenes
 		Camera camera = go.AddComponent<Camera>();
 		camera.orthographic = true;
 		camera.orthographicSize = 10.0f;
+		GameObject ui = new GameObject("UIManager");
+		ui.tag = "UIManager";
+		ui.AddComponent<UIManager>();
 		return camera;
 	}
 

@@ -322,6 +322,7 @@ public class AgeVerification : MonoBehaviour
 		if (m_QuestionCount == -1) m_QuestionPanel.SetActive(true);
 		m_SFXPaper.Play();
 		m_QuestionCount++;
+		if (m_QuestionCount >= m_QuestionNumbers.Length) m_QuestionCount = 0;
 		
 		int qnum = m_QuestionNumbers[m_QuestionCount];
 		if (qnum < 1 || qnum > m_TotalQuestions)

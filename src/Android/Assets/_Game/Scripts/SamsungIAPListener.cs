@@ -23,7 +23,7 @@ public class SamsungIAPListener : MonoBehaviour {
 
 	// Awake is always called when parent script is loaded
 	void Awake () {
-		if (_instanceFound) {
+		if (_instanceFound && m_This != null) {
 			// Self-destruct if there's already instance of the store kit
 			Destroy(gameObject);
 			return;

@@ -379,7 +379,7 @@ public class SaveLoadMenu: MonoBehaviour
 		{
 			if(m_SelectedItem != null)
 			{
-				m_ConfirmationBox.SetQuestionText(Localization.GetLocalizedString(StringTable.FindIndexByKey("GUI_CONFIRM_DELETE", "LOCALIZED_STRINGS"), 1));
+				m_ConfirmationBox.SetQuestionText(Localization.GetLocalizedString(StringTable.FindIndexByKey("GUI_CONFIRM_LOAD", "LOCALIZED_STRINGS"), 1));
 				m_ConfirmationBox.SetButton1Text(Localization.GetLocalizedString(StringTable.FindIndexByKey("GUI_BTN_YES", "LOCALIZED_STRINGS"), 1));
 				m_ConfirmationBox.SetButton2Text(Localization.GetLocalizedString(StringTable.FindIndexByKey("GUI_BTN_NO", "LOCALIZED_STRINGS"), 1));
 				m_ConfirmationBox.Show();
