@@ -558,7 +558,9 @@ public static class Scenes
 	public static SpriteText Label(GameObject parent, string name, string text)
 	{
 		GameObject go = Child(parent, name);
-		go.AddComponent<MeshRenderer>();
+		MeshRenderer renderer = go.AddComponent<MeshRenderer>();
+		renderer.material = new Material(Shader.Find("Diffuse"));
+		renderer.material.name = "GillSansMT";	// the menus' font
 		SpriteText spriteText = go.AddComponent<SpriteText>();
 		spriteText.Text = text;
 		return spriteText;

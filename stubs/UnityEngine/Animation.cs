@@ -7,24 +7,13 @@ namespace UnityEngine
 {
 	public enum WrapMode
 	{
-		Default = 0,
-		Once = 1,
 		Loop = 2,
-		PingPong = 4,
-		ClampForever = 8
+		PingPong = 4
 	}
 
-	public enum PlayMode
-	{
-		StopSameLayer = 0,
-		StopAll = 4
-	}
-
-	// A clip holds no curves here; its playing length is its Animation's state length (EngineHost.SetAnimationLength).
+	// A clip holds no curves here; its playing length is its Animation's state length.
 	public sealed class AnimationClip : Object
 	{
-		public float length { get { return 0f; } }
-		public WrapMode wrapMode { get; set; }
 	}
 
 	// One named clip of an Animation: its length and when it last started.
@@ -36,11 +25,6 @@ namespace UnityEngine
 		[SerializeField] internal WrapMode m_WrapMode;
 		internal bool m_Playing;
 		internal float m_Start;
-
-		public string name { get { return m_Name; } }
-		public float length { get { return m_Length; } }
-		public WrapMode wrapMode { get { return m_WrapMode; } set { m_WrapMode = value; } }
-		public bool enabled { get { return m_Playing; } set { m_Playing = value; } }
 
 		public float time
 		{
@@ -73,11 +57,7 @@ namespace UnityEngine
 		[SerializeField] internal WrapMode m_WrapMode;
 		[SerializeField] internal List<AnimationState> m_States = new List<AnimationState>();
 
-		public AnimationClip clip { get { return m_Clip; } set { m_Clip = value; } }
-		public bool playAutomatically { get { return m_PlayAutomatically; } set { m_PlayAutomatically = value; } }
-		public WrapMode wrapMode { get { return m_WrapMode; } set { m_WrapMode = value; } }
-
-		// The state of that name; any name asked for becomes a clip of length 0 unless the host set its length.
+		// The state of that name; any name asked for becomes a clip of length 0.
 		public AnimationState this[string name] { get { return State(name); } }
 
 		internal AnimationState State(string name)
@@ -91,15 +71,6 @@ namespace UnityEngine
 			m_States.Add(state);
 			return state;
 		}
-
-		public void AddClip(AnimationClip clip, string newName)
-		{
-			State(newName);
-			if (clip != null && m_Clip == null)
-				m_Clip = clip;
-		}
-
-		public int GetClipCount() { return m_States.Count; }
 
 		public bool isPlaying
 		{
@@ -132,9 +103,6 @@ namespace UnityEngine
 			return m_States.Count > 0 && Play(m_States[0].m_Name);
 		}
 
-		public bool Play(PlayMode mode) { return Play(); }
-		public bool Play(string animation, PlayMode mode) { return Play(animation); }
-
 		public bool Play(string animation)
 		{
 			foreach (AnimationState s in m_States)
@@ -145,22 +113,10 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void CrossFade(string animation) { Play(animation); }
-		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-
 		public void Stop()
 		{
 			foreach (AnimationState s in m_States)
 				s.m_Playing = false;
-		}
-
-		public void Stop(string name)
-		{
-			foreach (AnimationState s in m_States)
-			{
-				if (s.m_Name == name)
-					s.m_Playing = false;
-			}
 		}
 
 		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
@@ -178,14 +134,10 @@ namespace UnityEngine
 	{
 		[SerializeField] internal bool m_PlayOnAwake = true;
 		[SerializeField] internal bool m_EnableEmission = true;
-		bool m_Playing;
 
-		public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
 		public bool enableEmission { get { return m_EnableEmission; } set { m_EnableEmission = value; } }
-		public bool isPlaying { get { return m_Playing; } }
 
-		public void Play() { m_Playing = true; }
-		public void Stop() { m_Playing = false; }
+		public void Play() { }
 
 		internal override void EngineAwake()
 		{

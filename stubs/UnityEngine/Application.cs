@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return s_DeltaTime; } }
 		public static float realtimeSinceStartup { get { return s_Realtime; } }
 		public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
-		public static int frameCount { get { return s_FrameCount; } }
 
 		public static float timeScale
 		{
@@ -41,13 +40,7 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
 		WindowsPlayer = 2,
-		OSXWebPlayer = 3,
-		OSXDashboardPlayer = 4,
-		WindowsWebPlayer = 5,
-		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11,
 		LinuxPlayer = 13
@@ -59,7 +52,6 @@ namespace UnityEngine
 		internal static int s_LoadedLevel;
 
 		public static string loadedLevelName { get { return s_LoadedLevelName; } }
-		public static int loadedLevel { get { return s_LoadedLevel; } }
 		// The folder exists, as on a device.
 		public static string persistentDataPath
 		{
@@ -69,8 +61,6 @@ namespace UnityEngine
 				return EngineHost.PersistentDataPath;
 			}
 		}
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 
 		public static RuntimePlatform platform
 		{
@@ -79,14 +69,6 @@ namespace UnityEngine
 
 		// Inside a frame the load waits for the end of the frame; outside one it happens at once.
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
-
-		public static void LoadLevel(int index)
-		{
-			if (index >= 0 && index < Engine.SceneNames.Count)
-				Engine.LoadLevel(Engine.SceneNames[index]);
-			else
-				Debug.LogError("Level " + index + " couldn't be loaded.");
-		}
 
 		// Nothing is opened here; the address is written to the log.
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
@@ -276,7 +258,6 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void DeleteAll() { Values.Clear(); }
 	}
 
@@ -284,11 +265,8 @@ namespace UnityEngine
 	public sealed class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
 		// One line: the exception and where it was thrown.
 		public static void LogException(Exception exception)
 		{

@@ -31,9 +31,7 @@ namespace UnityEngine
 	{
 		[SerializeField] internal AudioClip m_Clip;
 		[SerializeField] internal float m_Volume = 1f;
-		[SerializeField] internal float m_Pitch = 1f;
 		[SerializeField] internal bool m_Loop;
-		[SerializeField] internal bool m_Mute;
 		[SerializeField] internal bool m_PlayOnAwake = true;
 
 		bool m_Playing;
@@ -44,9 +42,7 @@ namespace UnityEngine
 
 		public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
 		public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
-		public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
 		public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-		public bool mute { get { return m_Mute; } set { m_Mute = value; } }
 		public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
 
 		static float Now { get { return Time.realtimeSinceStartup; } }

@@ -90,28 +90,6 @@ namespace UnityEngine
 			return found;
 		}
 
-		public static Type FindType(string name)
-		{
-			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type[] types;
-				try
-				{
-					types = assembly.GetTypes();
-				}
-				catch (ReflectionTypeLoadException e)
-				{
-					types = e.Types;
-				}
-				foreach (Type type in types)
-				{
-					if (type != null && type.Name == name && typeof(Component).IsAssignableFrom(type))
-						return type;
-				}
-			}
-			return null;
-		}
-
 		// ---- messages ----
 
 		// Methods of that name declared on the script's own class or its bases, private ones too.
@@ -159,15 +137,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static bool SendWithValue(MonoBehaviour target, string name, object value)
-		{
-			MethodInfo m = PickMethod(target.GetType(), name, 1);
-			if (m == null)
-				return false;
-			Call(target, m, m.GetParameters().Length == 0 ? null : new object[] { value });
-			return true;
-		}
-
 		static void Call(MonoBehaviour target, MethodInfo m, object[] args)
 		{
 			object result = null;
@@ -186,25 +155,6 @@ namespace UnityEngine
 			IEnumerator routine = result as IEnumerator;
 			if (routine != null)
 				StartCoroutine(target, routine, null);
-		}
-
-		public static IEnumerator CallForEnumerator(MonoBehaviour target, string name, object value)
-		{
-			MethodInfo m = PickMethod(target.GetType(), name, value == null ? 0 : 1);
-			if (m == null)
-			{
-				Debug.LogError("Coroutine '" + name + "' couldn't be started!");
-				return null;
-			}
-			try
-			{
-				return m.Invoke(target, m.GetParameters().Length == 0 ? null : new object[] { value }) as IEnumerator;
-			}
-			catch (TargetInvocationException e)
-			{
-				Debug.LogException(e.InnerException);
-				return null;
-			}
 		}
 
 		// ---- awake, enable, disable ----
@@ -441,11 +391,6 @@ namespace UnityEngine
 			s_Invokes.RemoveAll(i => (object)i.m_Target == target && (methodName == null || i.m_MethodName == methodName));
 		}
 
-		public static bool IsInvoking(MonoBehaviour target, string methodName)
-		{
-			return s_Invokes.Exists(i => (object)i.m_Target == target && (methodName == null || i.m_MethodName == methodName));
-		}
-
 		// Due invokes fire in the order they fall due; a repeating one fires at most once a frame.
 		static void RunInvokes()
 		{
@@ -540,21 +485,6 @@ namespace UnityEngine
 				}
 				if (endOfFrame ? co.m_Waiting is WaitForEndOfFrame : CanResume(co))
 					Advance(co);
-			}
-			s_Coroutines.RemoveAll(co => co.m_Stopped);
-		}
-
-		public static void StopCoroutines(MonoBehaviour owner, string methodName, IEnumerator routine)
-		{
-			foreach (Coroutine co in s_Coroutines)
-			{
-				if ((object)co.m_Owner != owner)
-					continue;
-				if (methodName != null && co.m_MethodName != methodName)
-					continue;
-				if (routine != null && co.m_Routine != routine)
-					continue;
-				co.m_Stopped = true;
 			}
 			s_Coroutines.RemoveAll(co => co.m_Stopped);
 		}

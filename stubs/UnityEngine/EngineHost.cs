@@ -63,14 +63,8 @@ namespace UnityEngine
 		}
 
 		public static void SetMouse(Vector3 position, bool leftButtonDown) { Input.SetMouse(position, leftButtonDown); }
-		public static void SetKey(KeyCode key, bool down) { Input.SetKey(key, down); }
-		public static void SetTouches(params Touch[] touches) { Input.SetTouches(touches); }
 
 		public static void SetClipLength(AudioClip clip, float seconds) { clip.m_Length = seconds; }
-		public static void SetAnimationLength(Animation animation, string name, float seconds) { animation.State(name).m_Length = seconds; }
 		public static void SetScreenDpi(float dpi) { Screen.s_Dpi = dpi; }
-
-		// Sends OnApplicationPause(paused) to every active script, as a device does when the game goes to the background.
-		public static void ApplicationPause(bool paused) { Engine.SendToAll("OnApplicationPause", paused); }
 	}
 }

@@ -26,12 +26,6 @@ namespace UnityEngine
 			AttachComponent(m_Transform);
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type type in components)
-				AddComponent(type);
-		}
-
 		public Transform transform { get { return m_Transform; } }
 		public GameObject gameObject { get { return this; } }
 
@@ -71,9 +65,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		internal void AttachComponent(Component component)
 		{
@@ -104,12 +95,6 @@ namespace UnityEngine
 			return component;
 		}
 
-		public Component AddComponent(string className)
-		{
-			Type type = Engine.FindType(className);
-			return type != null ? AddComponent(type) : null;
-		}
-
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in m_Components)
@@ -121,16 +106,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_Components)
-			{
-				if (c.GetType().Name == type || c.GetType().FullName == type)
-					return c;
-			}
-			return null;
-		}
 
 		public Component[] GetComponents(Type type)
 		{
@@ -161,7 +136,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -200,38 +174,6 @@ namespace UnityEngine
 			for (int i = 0; i < components.Length; i++)
 				result[i] = (T)(object)components[i];
 			return result;
-		}
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = false;
-			foreach (Component c in m_Components.ToArray())
-			{
-				if (c is MonoBehaviour && Engine.SendWithValue((MonoBehaviour)c, methodName, value))
-					received = true;
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool received = false;
-			foreach (Component c in GetComponentsInChildren(typeof(MonoBehaviour), false))
-			{
-				if (Engine.SendWithValue((MonoBehaviour)c, methodName, parameter))
-					received = true;
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 
 		// Finds an active object by name, or by path ("Parent/Child", "/Root/Child") through the hierarchy.
@@ -285,11 +227,5 @@ namespace UnityEngine
 			}
 			return found.ToArray();
 		}
-	}
-
-	public enum SendMessageOptions
-	{
-		RequireReceiver = 0,
-		DontRequireReceiver = 1
 	}
 }

@@ -12,41 +12,18 @@ namespace UnityEngine
 		Canceled = 4
 	}
 
-	// The host sets every field of a touch.
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
 	public enum KeyCode
 	{
-		None = 0,
-		Backspace = 8,
-		Tab = 9,
-		Return = 13,
 		Escape = 27,
-		Space = 32,
-		A = 97,
 		X = 120,
-		Z = 122,
-		UpArrow = 273,
-		DownArrow = 274,
-		RightArrow = 275,
-		LeftArrow = 276,
-		RightShift = 303,
-		LeftShift = 304,
-		RightControl = 305,
 		LeftControl = 306,
-		RightAlt = 307,
-		LeftAlt = 308,
-		Mouse0 = 323,
-		Mouse1 = 324,
-		Mouse2 = 325
+		LeftAlt = 308
 	}
 
 	// Button and key edges (Down/Up) hold for the first frame after the state changed.
@@ -69,7 +46,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && s_MouseUp; }
 
 		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return s_KeysUp.Contains(key); }
 
 		public static int touchCount { get { return s_Touches.Length; } }
@@ -81,16 +57,6 @@ namespace UnityEngine
 			s_MousePosition = position;
 			s_Mouse = leftButtonDown;
 		}
-
-		internal static void SetKey(KeyCode key, bool down)
-		{
-			if (down)
-				s_Keys.Add(key);
-			else
-				s_Keys.Remove(key);
-		}
-
-		internal static void SetTouches(Touch[] touches) { s_Touches = touches ?? new Touch[0]; }
 
 		// Called at the start of each frame: the edges against the state of the frame before.
 		internal static void BeginFrame()

@@ -6,8 +6,6 @@ namespace UnityEngine
 		[SerializeField] internal float m_Speed = 3.5f;
 		[SerializeField] internal float m_StoppingDistance;
 		[SerializeField] internal bool m_UpdateRotation = true;
-		[SerializeField] internal float m_Acceleration = 8f;
-		[SerializeField] internal float m_AngularSpeed = 120f;
 
 		Vector3 m_Destination;
 		bool m_HasPath;
@@ -17,20 +15,9 @@ namespace UnityEngine
 		public float speed { get { return m_Speed; } set { m_Speed = value; } }
 		public float stoppingDistance { get { return m_StoppingDistance; } set { m_StoppingDistance = value; } }
 		public bool updateRotation { get { return m_UpdateRotation; } set { m_UpdateRotation = value; } }
-		public float acceleration { get { return m_Acceleration; } set { m_Acceleration = value; } }
-		public float angularSpeed { get { return m_AngularSpeed; } set { m_AngularSpeed = value; } }
 
 		// There is no navigation mesh: the path is the straight line, known at once.
 		public bool pathPending { get { return false; } }
-		public bool hasPath { get { return m_HasPath; } }
-		public Vector3 velocity { get { return m_Velocity; } }
-		public Vector3 nextPosition { get { return transform.position; } }
-
-		public Vector3 destination
-		{
-			get { return m_HasPath ? m_Destination : transform.position; }
-			set { SetDestination(value); }
-		}
 
 		public float remainingDistance { get { return m_HasPath ? Vector3.Distance(transform.position, m_Destination) : 0f; } }
 
@@ -48,7 +35,6 @@ namespace UnityEngine
 			m_Velocity = Vector3.zero;
 		}
 
-		public void Stop(bool stopUpdates) { Stop(); }
 		public void Resume() { m_Stopped = false; }
 
 		public void ResetPath()

@@ -29,8 +29,6 @@ namespace UnityEngine
 		// alive: not destroyed and not dropped by EngineHost.Reset
 		internal bool IsAlive { get { return !m_Destroyed && m_Generation == Engine.Generation; } }
 
-		public int GetInstanceID() { return m_InstanceID; }
-
 		// Unity's rule: a destroyed object compares equal to null.
 		static bool CompareBaseObjects(Object a, Object b)
 		{
@@ -74,9 +72,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Engine.DestroyNow(obj, allowDestroyingAssets); }
-		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 
 		public static Object Instantiate(Object original) { return Cloner.Clone(original, false, Vector3.zero, Quaternion.identity); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)

@@ -31,21 +31,11 @@ namespace UnityEngine
 			}
 		}
 
-		public Material sharedMaterial
-		{
-			get { return m_Material; }
-			set { m_Material = value; }
-		}
-
 		// Nothing is culled here: visible while enabled on an active object.
 		public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MeshRenderer : Renderer
-	{
-	}
-
-	public class SkinnedMeshRenderer : Renderer
 	{
 	}
 
@@ -114,28 +104,17 @@ namespace UnityEngine
 		{
 			return new Ray(ScreenToWorldPoint(new Vector3(position.x, position.y, 0f)), Vector3.forward);
 		}
-
-		public void Render() { }
 	}
 
 	public enum ScaleMode
 	{
 		StretchToFill = 0,
-		ScaleAndCrop = 1,
 		ScaleToFit = 2
 	}
 
 	public enum EventType
 	{
-		MouseDown = 0,
-		MouseUp = 1,
-		MouseMove = 2,
-		MouseDrag = 3,
-		KeyDown = 4,
-		KeyUp = 5,
-		ScrollWheel = 6,
-		Repaint = 7,
-		Layout = 8
+		Repaint = 7
 	}
 
 	public sealed class Event
@@ -145,25 +124,6 @@ namespace UnityEngine
 		public EventType type { get; set; }
 	}
 
-	public sealed class GUIContent
-	{
-		public string text;
-		public Texture image;
-
-		public GUIContent() { }
-		public GUIContent(string text) { this.text = text; }
-		public GUIContent(Texture image) { this.image = image; }
-	}
-
-	public sealed class GUIStyle
-	{
-		public int fontSize;
-		public bool wordWrap;
-
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { fontSize = other.fontSize; wordWrap = other.wordWrap; }
-	}
-
 	// Nothing is drawn; the state a script sets is kept.
 	public sealed class GUI
 	{
@@ -171,17 +131,5 @@ namespace UnityEngine
 
 		public static void DrawTexture(Rect position, Texture image) { }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { }
-	}
-
-	public sealed class GUITexture : Behaviour
-	{
-		[SerializeField] internal Texture m_Texture;
-		[SerializeField] internal Color m_Color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-		[SerializeField] internal Rect m_PixelInset;
-
-		public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
-		public Color color { get { return m_Color; } set { m_Color = value; } }
-		public Rect pixelInset { get { return m_PixelInset; } set { m_PixelInset = value; } }
 	}
 }

@@ -12,14 +12,12 @@ namespace UnityEngine
 		internal byte[] m_Bytes = new byte[0];
 
 		public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
-		public byte[] bytes { get { return m_Bytes; } }
 
 		public override string ToString() { return text; }
 	}
 
 	public class AsyncOperation : YieldInstruction
 	{
-		public bool isDone { get { return true; } }
 	}
 
 	public sealed class Resources
@@ -92,10 +90,7 @@ namespace UnityEngine
 
 	public enum TextureFormat
 	{
-		Alpha8 = 1,
-		ARGB4444 = 2,
 		RGB24 = 3,
-		RGBA32 = 4,
 		ARGB32 = 5
 	}
 
@@ -139,13 +134,6 @@ namespace UnityEngine
 				Pixels[y * m_Width + x] = color;
 		}
 
-		public Color GetPixel(int x, int y)
-		{
-			x = Mathf.Clamp(x, 0, m_Width - 1);
-			y = Mathf.Clamp(y, 0, m_Height - 1);
-			return Pixels[y * m_Width + x];
-		}
-
 		// Nothing is drawn, so the screen reads as black.
 		public void ReadPixels(Rect source, int destX, int destY)
 		{
@@ -155,11 +143,6 @@ namespace UnityEngine
 					SetPixel(destX + x, destY + y, Color.black);
 			}
 		}
-
-		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { ReadPixels(source, destX, destY); }
-
-		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
 
 		// A real PNG of the texture's size and pixels (RGB for RGB24, RGBA otherwise).
 		public byte[] EncodeToPNG()
@@ -279,8 +262,6 @@ namespace UnityEngine
 			m_Height = height;
 			this.depth = depth;
 		}
-
-		public void Release() { }
 	}
 
 	public class Shader : Object
@@ -369,9 +350,6 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return true; } }
-		public string error { get { return m_Error; } }
-		public byte[] bytes { get { return m_Bytes; } }
-		public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
 
 		public Texture2D texture
 		{

@@ -4,12 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space
-	{
-		World = 0,
-		Self = 1
-	}
-
 	public class Transform : Component, IEnumerable
 	{
 		internal Vector3 m_LocalPosition = Vector3.zero;
@@ -34,12 +28,6 @@ namespace UnityEngine
 		{
 			get { return m_LocalScale; }
 			set { m_LocalScale = value; }
-		}
-
-		public Vector3 localEulerAngles
-		{
-			get { return m_LocalRotation.eulerAngles; }
-			set { m_LocalRotation = Quaternion.Euler(value); }
 		}
 
 		// World position: the parent's position plus the local position scaled by the parent's scale.
@@ -68,12 +56,6 @@ namespace UnityEngine
 			set { m_LocalRotation = (object)m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 lossyScale
 		{
 			get { return (object)m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); }
@@ -90,8 +72,6 @@ namespace UnityEngine
 			get { return m_Parent; }
 			set { SetParent(value, true); }
 		}
-
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
@@ -130,8 +110,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return m_Children.Count; } }
-
 		public Transform GetChild(int index) { return m_Children[index]; }
 
 		// Finds a child by name, or by path "Child/Grandchild".
@@ -156,46 +134,6 @@ namespace UnityEngine
 			return current;
 		}
 
-		public Transform FindChild(string name) { return Find(name); }
-
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; (object)t != null; t = t.m_Parent)
-			{
-				if ((object)t == (object)parent)
-					return true;
-			}
-			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform child in m_Children.ToArray())
-				child.parent = null;
-		}
-
 		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
-
-		public void Translate(Vector3 translation) { position += translation; }
-		public void Translate(Vector3 translation, Space relativeTo) { position += translation; }
-		public void Translate(float x, float y, float z) { position += new Vector3(x, y, z); }
-		public void Translate(float x, float y, float z, Space relativeTo) { position += new Vector3(x, y, z); }
-
-		public void Rotate(Vector3 eulerAngles) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulerAngles); }
-		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
-
-		// Rotation is not applied to positions here, so looking at a point changes nothing.
-		public void LookAt(Transform target) { }
-		public void LookAt(Vector3 worldPosition) { }
-
-		public Vector3 TransformPoint(Vector3 point)
-		{
-			return position + Vector3.Scale(lossyScale, point);
-		}
-
-		public Vector3 InverseTransformPoint(Vector3 point)
-		{
-			return Divide(point - position, lossyScale);
-		}
 	}
 }

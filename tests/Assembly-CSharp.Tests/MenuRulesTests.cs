@@ -214,6 +214,25 @@ public class MenuRulesTests
 	}
 
 	[Fact]
+	public void KoreanSwapsTheMenuFonts()
+	{
+		LocalizationManager.changeLanguage(LocalizationManager.Language.KOREAN);
+		try
+		{
+			TestGame.Start();
+			TestGame.Click("Options");
+
+			SpriteText label = Program.FindShownControl("Resume").spriteText;
+			Assert.Equal("ReferenceSans", label.renderer.material.name);
+			Assert.Equal("ReferenceSans", label.font.name);
+		}
+		finally
+		{
+			LocalizationManager.changeLanguage(LocalizationManager.Language.English);
+		}
+	}
+
+	[Fact]
 	public void PointsCountOncePerEvent()
 	{
 		TestGame.NewGame();

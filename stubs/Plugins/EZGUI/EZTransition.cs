@@ -17,8 +17,6 @@ public class EZTransition
 
 	private OnTransitionEndDelegate m_EndDelegates;
 
-	private bool m_Running;
-
 	public EZTransition(string name)
 	{
 		this.name = name;
@@ -41,22 +39,13 @@ public class EZTransition
 		m_EndDelegates += del;
 	}
 
-	public bool IsRunning()
-	{
-		return m_Running;
-	}
-
 	// Runs the transition: nothing is drawn, so its elements end at once; start delegates, then end delegates.
 	public void Start()
 	{
-		m_Running = true;
-
 		if (m_StartDelegates != null)
 		{
 			m_StartDelegates(this);
 		}
-
-		m_Running = false;
 
 		if (m_EndDelegates != null)
 		{

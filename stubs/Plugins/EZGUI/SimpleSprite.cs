@@ -12,19 +12,9 @@ public class SimpleSprite : SpriteRoot
 		m_Texture = tex;
 	}
 
-	public Texture2D GetTexture()
-	{
-		return m_Texture;
-	}
-
 	// The area of the texture shown, in UV units.
 	public void SetUVs(Rect uv)
 	{
 		m_UVs = uv;
-	}
-
-	public Rect GetUVs()
-	{
-		return m_UVs;
 	}
 }

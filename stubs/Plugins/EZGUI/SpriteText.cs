@@ -53,11 +53,6 @@ public class SpriteText : MonoBehaviour
 		m_FontMaterial = fontMaterial;
 	}
 
-	public Material GetFontMaterial()
-	{
-		return m_FontMaterial;
-	}
-
 	public void Hide(bool tf)
 	{
 		m_Hidden = tf;

@@ -56,11 +56,6 @@ public class SuperSprite : MonoBehaviour
 		return m_Playing;
 	}
 
-	public int GetCurrentAnimIndex()
-	{
-		return m_CurrentIndex;
-	}
-
 	public void Hide(bool tf)
 	{
 		m_Hidden = tf;
