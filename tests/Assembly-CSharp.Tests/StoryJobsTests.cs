@@ -806,11 +806,7 @@ static class StoryScenes
 
 	public static void Script(VerbOverrideBase branch, MonoBehaviour script, string function)
 	{
-		VerbOverrideBase.VerbAction action = new VerbOverrideBase.VerbAction();
-		action.interactionType = VerbOverrideBase.eVerbAction.RunScript;
-		action.mbScript = script;
-		action.functionName = function;
-		branch.m_VerbActionsList.Add(action);
+		branch.m_VerbActionsList.Add(PlayRoom.Script(script, function));
 	}
 
 	// An NPC animation the dialogue waits for (the input blocked meanwhile)
@@ -825,11 +821,7 @@ static class StoryScenes
 
 	public static void Item(VerbOverrideBase branch, eInventoryItem item, eInventoryItemState state)
 	{
-		VerbOverrideBase.VerbAction action = new VerbOverrideBase.VerbAction();
-		action.interactionType = VerbOverrideBase.eVerbAction.SetInventoryItem;
-		action.itemID = item;
-		action.itemState = state;
-		branch.m_VerbActionsList.Add(action);
+		branch.m_VerbActionsList.Add(PlayRoom.Item(item, state));
 	}
 
 	// Runs a scene script's method as a dialogue's RunScript action does (Invoke, at the next frame),
