@@ -1,49 +1,31 @@
-// Plain stand-in for Unity's engine API: Animation (a named clip plays for its length, default 0) and ParticleSystem.
+// Plain stand-in for Unity's engine API: Animation (a named clip has no length here: it ends in the next frame) and ParticleSystem.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode
-	{
-		Loop = 2,
-		PingPong = 4
-	}
-
-	// A clip holds no curves here; its playing length is its Animation's state length.
-	public sealed class AnimationClip : Object
-	{
-	}
-
-	// One named clip of an Animation: its length and when it last started.
+	// One named clip of an Animation and when it last started.
 	[Serializable]
 	public sealed class AnimationState
 	{
 		[SerializeField] internal string m_Name = "";
-		[SerializeField] internal float m_Length;
-		[SerializeField] internal WrapMode m_WrapMode;
 		internal bool m_Playing;
 		internal float m_Start;
 
-		public float time
-		{
-			get { return m_Playing ? Time.time - m_Start : 0f; }
-			set { m_Start = Time.time - value; }
-		}
-
+		// A clip of no length is always at its start
 		public float normalizedTime
 		{
-			get { return m_Length > 0f ? time / m_Length : 0f; }
-			set { time = value * m_Length; }
+			get { return 0f; }
+			set { m_Start = Time.time; }
 		}
 
-		// Playing until its length has passed in game time (so a clip of length 0 ends in the next frame).
+		// Playing until game time has moved on (a clip of no length ends in the next frame).
 		internal bool IsPlaying
 		{
 			get
 			{
-				if (m_Playing && m_WrapMode != WrapMode.Loop && m_WrapMode != WrapMode.PingPong && Time.time > m_Start + m_Length)
+				if (m_Playing && Time.time > m_Start)
 					m_Playing = false;
 				return m_Playing;
 			}
@@ -52,9 +34,6 @@ namespace UnityEngine
 
 	public sealed class Animation : Behaviour, IEnumerable
 	{
-		[SerializeField] internal AnimationClip m_Clip;
-		[SerializeField] internal bool m_PlayAutomatically = true;
-		[SerializeField] internal WrapMode m_WrapMode;
 		[SerializeField] internal List<AnimationState> m_States = new List<AnimationState>();
 
 		// The state of that name; any name asked for becomes a clip of length 0.
@@ -67,7 +46,7 @@ namespace UnityEngine
 				if (s.m_Name == name)
 					return s;
 			}
-			AnimationState state = new AnimationState { m_Name = name, m_WrapMode = m_WrapMode };
+			AnimationState state = new AnimationState { m_Name = name };
 			m_States.Add(state);
 			return state;
 		}
@@ -95,11 +74,9 @@ namespace UnityEngine
 			return false;
 		}
 
-		// Play() plays the default clip, or the first named one.
+		// Play() plays the first named clip.
 		public bool Play()
 		{
-			if (m_Clip != null)
-				return Play(m_Clip.name);
 			return m_States.Count > 0 && Play(m_States[0].m_Name);
 		}
 
@@ -120,12 +97,6 @@ namespace UnityEngine
 		}
 
 		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
-
-		internal override void EngineEnable()
-		{
-			if (m_PlayAutomatically && m_Clip != null)
-				Play();
-		}
 
 		internal override void EngineDisable() { Stop(); }
 	}

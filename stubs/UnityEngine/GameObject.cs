@@ -82,11 +82,8 @@ namespace UnityEngine
 			// [RequireComponent] types come first, as Unity adds them
 			foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type needed in new Type[] { require.m_Type0, require.m_Type1, require.m_Type2 })
-				{
-					if (needed != null && GetComponent(needed) == null)
-						AddComponent(needed);
-				}
+				if (GetComponent(require.m_Type0) == null)
+					AddComponent(require.m_Type0);
 			}
 			Component component = (Component)Activator.CreateInstance(componentType, true);
 			AttachComponent(component);

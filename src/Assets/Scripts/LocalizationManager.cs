@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text.RegularExpressions;
 
 // Turns string ids into the text of the current language.
@@ -115,17 +114,8 @@ public static class LocalizationManager
 		m_AudioFileNames = new Dictionary<string, string>();
 		m_LoadedLanguage = m_CurrentLanguage;
 		
-		StringReader reader = new StringReader(tableFile.text);
-		string line;
-		while ((line = reader.ReadLine()) != null)
+		foreach (string[] columns in StringTable.ReadRows(tableFile))
 		{
-			string[] columns = line.Split('\t');
-			if (columns.Length < 2)
-			{
-				// A blank line or a note
-				continue;
-			}
-			
 			m_Strings[columns[0]] = columns[1].Replace("\\n", "\n");
 			if (columns.Length > 2 && columns[2] != string.Empty)
 			{

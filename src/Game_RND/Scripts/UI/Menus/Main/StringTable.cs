@@ -48,22 +48,30 @@ public static class StringTable
 		Dictionary<string, int> keys = new Dictionary<string, int>();
 		m_Tables[table] = keys;
 		
-		TextAsset tableFile = Resources.Load(m_TablePath + table) as TextAsset;
-		StringReader reader = new StringReader(tableFile.text);
-		string line;
-		while ((line = reader.ReadLine()) != null)
+		foreach (string[] columns in ReadRows(Resources.Load(m_TablePath + table) as TextAsset))
 		{
-			string[] columns = line.Split('\t');
-			if (columns.Length < 2)
-			{
-				// A blank line or a note
-				continue;
-			}
-			
 			keys[columns[0]] = m_Rows.Count;
 			m_Rows.Add(columns);
 		}
 		
 		return keys;
+	}
+	
+	// The rows of a table file: the columns of each line, split by tabs (blank lines and notes left out)
+	public static List<string[]> ReadRows(TextAsset tableFile)
+	{
+		List<string[]> rows = new List<string[]>();
+		StringReader reader = new StringReader(tableFile.text);
+		string line;
+		while ((line = reader.ReadLine()) != null)
+		{
+			string[] columns = line.Split('\t');
+			if (columns.Length >= 2)
+			{
+				rows.Add(columns);
+			}
+		}
+		
+		return rows;
 	}
 }
