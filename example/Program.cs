@@ -1,7 +1,8 @@
 // The start: loads the first scene as Unity's engine does, runs frames, and plays the mouse's part for the player,
 // one line of standard input at a time: the name of a button on the screen clicks it, "click" (or "click x y")
-// clicks the screen where no button is (to go on from a text), "quit" ends. After each line the game runs until it
-// settles, then the scene's name, the texts on the screen and its buttons are printed (the log goes out as it comes).
+// clicks the screen where no button is (to go on from a text), "type <text>" types into the text field that has the
+// focus (the keyboard's part), "quit" ends. After each line the game runs until it settles, then the scene's name,
+// the texts on the screen and its buttons are printed (the log goes out as it comes).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -54,6 +55,14 @@ public static class Program
 				}
 				MouseClick(position);
 			}
+			else if (line.StartsWith("type "))
+			{
+				if (!Type(line.Substring(5)))
+				{
+					Console.WriteLine("No text field has the focus.");
+					continue;
+				}
+			}
 			else if (!Click(line))
 			{
 				Console.WriteLine("There is no button \"" + line + "\" on the screen.");
@@ -80,6 +89,19 @@ public static class Program
 		POINTER_INFO ptr = new POINTER_INFO();
 		ptr.evt = (control.whenToInvoke == POINTER_INFO.INPUT_EVENT.MOVE) ? POINTER_INFO.INPUT_EVENT.MOVE : POINTER_INFO.INPUT_EVENT.TAP;
 		control.OnInput(ref ptr);
+		return true;
+	}
+
+	// Types into the text field that has the focus (a click on a field gives it the focus). False if none has it.
+	public static bool Type(string text)
+	{
+		UITextField field = (UIManager.instance != null) ? UIManager.instance.FocusObject as UITextField : null;
+		if (field == null)
+		{
+			return false;
+		}
+
+		field.Type(text);
 		return true;
 	}
 
@@ -176,6 +198,13 @@ public static class Program
 
 		GameManager gameManager = GameManager.GetInstance();
 		if (gameManager != null && gameManager.GetSceneState() != eSceneState.Normal)
+		{
+			return true;
+		}
+
+		// The credits' logo rises before the names roll
+		CreditsPanel credits = (CreditsPanel)UnityEngine.Object.FindObjectOfType(typeof(CreditsPanel));
+		if (credits != null && credits.m_Logo != null)
 		{
 			return true;
 		}

@@ -1,16 +1,20 @@
 // The host's part: what Unity's engine and the game's scene and prefab files did. Each scene the start needs is
 // built here with the game's own components, their public fields set as the scene's inspector set them; the
 // prefabs GameManager instantiates are prefab assets (EngineHost.CreatePrefab). Art and sound are blank placeholders.
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public static class Scenes
 {
-	// The four scenes the start needs; Application.LoadLevel runs their builders
+	// The scenes the start needs; Application.LoadLevel runs their builders
 	public static void RegisterAll()
 	{
 		EngineHost.RegisterScene("Startup", () => StartupScene());
 		EngineHost.RegisterScene("MainMenu", () => MainMenuScene());
 		EngineHost.RegisterScene("AgeVerification", () => AgeVerificationScene());
+		EngineHost.RegisterScene("Tutorial", () => TutorialScene());
+		EngineHost.RegisterScene("Credits", () => CreditsScene());
 		EngineHost.RegisterScene("Room100BarExterior", () => Room100BarExteriorScene());
 	}
 
@@ -184,6 +188,94 @@ public static class Scenes
 		Music("StreetAmbiance", eAudioType.Ambiance);
 
 		return spawnPoint;
+	}
+
+	// The tour: its pictures, the text, and the next and back buttons
+	public static TutorialScene TutorialScene()
+	{
+		MainCamera();
+
+		GameObject go = new GameObject("Tutorial");
+		TutorialScene tutorial = go.AddComponent<TutorialScene>();
+
+		// Each picture the tour shows and hides is a sprite of its own
+		foreach (FieldInfo field in typeof(TutorialScene).GetFields())
+		{
+			if (field.FieldType == typeof(PackedSprite))
+			{
+				field.SetValue(tutorial, Packed(go, field.Name));
+			}
+		}
+		tutorial.m_Arrow = new PackedSprite[6];
+		for (int i = 0; i < tutorial.m_Arrow.Length; i++)
+		{
+			tutorial.m_Arrow[i] = Packed(go, "Arrow" + i);
+		}
+		tutorial.m_TutorialObjPos = new Transform[15];
+		for (int i = 0; i < tutorial.m_TutorialObjPos.Length; i++)
+		{
+			tutorial.m_TutorialObjPos[i] = Child(go, "ObjPos" + i).transform;
+		}
+		tutorial.m_ObjPositions = new GameObject[0];
+		tutorial.m_InventoryImage = Child(go, "InventoryImage");
+		tutorial.m_InvEye = Child(tutorial.m_InventoryImage, "InvEye");
+		tutorial.m_InvHand = Child(tutorial.m_InventoryImage, "InvHand");
+		tutorial.m_InvArrow = Child(tutorial.m_InventoryImage, "InvArrow");
+		tutorial.m_BottomRightIcon = Sprite(go, "BottomRightIcon");
+		tutorial.m_LipsterineBottomRight = Art("LipsterineBottomRight");
+		tutorial.m_EyeBottomRight = Art("EyeBottomRight");
+
+		tutorial.m_SpriteText = Label(go, "Text", "");
+		tutorial.m_BackButton = Control<UIButton3D>(go, "TutorialBack", tutorial, "Back");
+		tutorial.m_NextButton = Control<UIButton3D>(go, "TutorialNext", tutorial, "Next");
+		return tutorial;
+	}
+
+	// The credits: the rolling panel, its logo and back button, the music, the fireworks and Olga's flight
+	public static void CreditsScene()
+	{
+		MainCamera();
+
+		GameObject go = new GameObject("CreditsPanel");
+		UIPanel panel = go.AddComponent<UIPanel>();
+		panel.enabled = false;
+		CreditsPanel credits = go.AddComponent<CreditsPanel>();
+		credits.enabled = false;
+		credits.m_Panel = panel;
+		credits.m_CreditsFile = (TextAsset)Resources.Load("Credits");
+		credits.m_TextPrefab = EngineHost.CreatePrefab("CreditText");
+		credits.m_TextPrefab.AddComponent<MeshRenderer>();
+		credits.m_TextPrefab.AddComponent<SpriteText>();
+		credits.m_MinY = -11.0f;
+		credits.m_MaxY = 11.0f;
+		credits.m_Logo = Sprite(go, "Logo").gameObject;
+		Button(go, "BackPressed", credits, "Back");
+
+		GameObject audio = new GameObject("CreditsAudio");
+		CreditsAudio creditsAudio = audio.AddComponent<CreditsAudio>();
+		creditsAudio.m_GameEndingMusic = MusicPlayer(audio, "GameEndingMusic");
+		creditsAudio.m_LoungeSingerMusic = MusicPlayer(audio, "LoungeSingerMusic");
+
+		GameObject sky = new GameObject("Fireworks");
+		CreditsFireworksUpdate fireworks = sky.AddComponent<CreditsFireworksUpdate>();
+		fireworks.enabled = false;
+		fireworks.m_Fireworks = new GameObject[] { Child(sky, "Firework1"), Child(sky, "Firework2") };
+
+		GameObject olga = new GameObject("Olga");
+		CreditsOlgaUpdate olgaUpdate = olga.AddComponent<CreditsOlgaUpdate>();
+		olgaUpdate.m_PivotPOS = Child(olga, "Pivot").transform;
+		for (int i = 0; i < 5; i++)
+		{
+			olgaUpdate.m_LeftPositions[i] = Child(olga, "Left" + i).transform;
+			olgaUpdate.m_LeftPositions[i].position = new Vector3(-12.0f, i * 2.0f - 4.0f, 0.0f);
+			olgaUpdate.m_RightPositions[i] = Child(olga, "Right" + i).transform;
+			olgaUpdate.m_RightPositions[i].position = new Vector3(12.0f, i * 2.0f - 4.0f, 0.0f);
+		}
+
+		LaunchCredits launch = new GameObject("LaunchCredits").AddComponent<LaunchCredits>();
+		launch.s = credits;
+		launch.s1 = panel;
+		launch.s2 = fireworks;
 	}
 
 	// ---- prefabs GameManager instantiates ----
@@ -389,6 +481,33 @@ public static class Scenes
 		inventoryMenu.m_ListRowPrefab = InventoryRowPrefab();
 		inventoryMenu.m_ListButtonPrefab = InventoryButtonPrefab();
 		inventoryMenu.m_Interactions = Child(inventory, "Interactions");
+		for (eInventoryItem item = eInventoryItem.Wallet; item <= eInventoryItem.Password; item++)
+		{
+			InventoryInteraction(inventoryMenu.m_Interactions, item);
+		}
+
+		// The lines the game computes itself: the wallet's money, the bottle's ingredients, the spray's uses, the
+		// bungee cords held against each other and an ingredient put in the bottle
+		Special<VerbOverrideLook>(inventoryMenu.m_Interactions, eInventoryItem.Wallet);
+		Special<VerbOverrideLook>(inventoryMenu.m_Interactions, eInventoryItem.EmptyBottle);
+		VariableUpdate sprayUse = new VariableUpdate();
+		sprayUse.varID = eGameVariable.BreathSprayUses;
+		sprayUse.setVarStatus = eSetVariableStatus.AddToInteger;
+		sprayUse.varInt = 1;
+		Special<VerbOverrideDo>(inventoryMenu.m_Interactions, eInventoryItem.BreathSpray).m_UpdateAtStartList.Add(sprayUse);
+		eInventoryItem[] cords = { eInventoryItem.BungeeA, eInventoryItem.BungeeB, eInventoryItem.BungeeLong,
+			eInventoryItem.BungeeComboAB, eInventoryItem.BungeeComboALong, eInventoryItem.BungeeComboBLong };
+		foreach (eInventoryItem cord in cords)
+		{
+			for (int held = 0; held < 3; held++)
+			{
+				Special<VerbOverrideInventoryItem>(inventoryMenu.m_Interactions, cord).m_InventoryItem = cords[held];
+			}
+		}
+		foreach (eInventoryItem ingredient in new eInventoryItem[] { eInventoryItem.Civet, eInventoryItem.JasmineFlowers, eInventoryItem.Ambergris, eInventoryItem.Vodka })
+		{
+			Special<VerbOverrideInventoryItem>(inventoryMenu.m_Interactions, eInventoryItem.EmptyBottle).m_InventoryItem = ingredient;
+		}
 		inventoryMenu.m_MakePerfume = Child(inventory, "MakePerfume");
 		inventoryMenu.m_AnyNPC = Child(inventory, "AnyNPC");
 		inventoryMenu.m_AnyNPC.AddComponent<InteractiveObjects>();
@@ -460,6 +579,34 @@ public static class Scenes
 		frames.AddComponent<MeshRenderer>();
 		frames.AddComponent<PackedSprite>();
 		return prefab;
+	}
+
+	// An item's object in the inventory menu's interactions; its name is the item's
+	public static GameObject InventoryInteraction(GameObject interactions, eInventoryItem item)
+	{
+		GameObject go = Child(interactions, item.ToString());
+		InventoryInteraction interaction = go.AddComponent<InventoryInteraction>();
+		interaction.m_ItemID = item;
+		interaction.m_ItemName = "";
+		return go;
+	}
+
+	// An override of the item's interaction that runs its DoSpecial; one for an item held over it is for that item
+	static T Special<T>(GameObject interactions, eInventoryItem item) where T : VerbOverrideBase
+	{
+		GameObject go = interactions.transform.Find(item.ToString()).gameObject;
+		VerbOverrideBase.VerbAction action = new VerbOverrideBase.VerbAction();
+		action.interactionType = VerbOverrideBase.eVerbAction.RunScript;
+		action.mbScript = go.GetComponent<InventoryInteraction>();
+		action.functionName = "DoSpecial";
+		T verbOverride = go.AddComponent<T>();
+		verbOverride.m_VerbActionsList = new List<VerbOverrideBase.VerbAction> { action };
+		VerbOverrideInventoryItem withItem = verbOverride as VerbOverrideInventoryItem;
+		if (withItem != null)
+		{
+			withItem.m_Generic = false;
+		}
+		return verbOverride;
 	}
 
 	// A row of the inventory list, and an item's button in it
@@ -543,6 +690,23 @@ public static class Scenes
 		player.m_AudioType = type;
 		player.m_PlayOnStart = true;
 		return player;
+	}
+
+	// A music or sound player on its own object under the parent, with a blank clip
+	public static AudioPlayer MusicPlayer(GameObject parent, string name)
+	{
+		GameObject go = Child(parent, name);
+		go.AddComponent<AudioSource>().playOnAwake = false;
+		AudioPlayer player = go.AddComponent<AudioPlayer>();
+		player.m_AudioClip = AudioClip.Create(name, 0, 1, 44100, false, false);
+		return player;
+	}
+
+	static PackedSprite Packed(GameObject parent, string name)
+	{
+		GameObject go = Child(parent, name);
+		go.AddComponent<MeshRenderer>();
+		return go.AddComponent<PackedSprite>();
 	}
 
 	public static SimpleSprite Sprite(GameObject parent, string name)

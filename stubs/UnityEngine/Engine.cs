@@ -513,24 +513,26 @@ namespace UnityEngine
 			try
 			{
 				RunInvokes();
-				foreach (Component c in s_Components.ToArray())
+				// Every behaviour not started yet gets Start before any Update of the frame
+				Component[] components = s_Components.ToArray();
+				foreach (Component c in components)
+				{
+					MonoBehaviour mb = c as MonoBehaviour;
+					if ((object)mb != null && !mb.m_Started && IsRunning(mb))
+					{
+						mb.m_Started = true;
+						Send(mb, "Start");
+					}
+				}
+				foreach (Component c in components)
 				{
 					if (!IsRunning(c))
 						continue;
 					MonoBehaviour mb = c as MonoBehaviour;
 					if ((object)mb == null)
-					{
 						c.EngineUpdate();
-						continue;
-					}
-					if (!mb.m_Started)
-					{
-						mb.m_Started = true;
-						Send(mb, "Start");
-						if (!IsRunning(mb))
-							continue;
-					}
-					Send(mb, "Update");
+					else if (mb.m_Started)
+						Send(mb, "Update");
 				}
 				RunCoroutines(false);
 				foreach (Component c in s_Components.ToArray())

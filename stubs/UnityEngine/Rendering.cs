@@ -31,8 +31,18 @@ namespace UnityEngine
 			}
 		}
 
-		// Nothing is culled here: visible while enabled on an active object.
-		public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
+		// Visible while enabled on an active object whose position lies in the main camera's view.
+		public bool isVisible
+		{
+			get
+			{
+				Camera camera = Camera.main;
+				if (!m_Enabled || !gameObject.activeInHierarchy || camera == null)
+					return false;
+				Vector3 screen = camera.WorldToScreenPoint(transform.position);
+				return screen.x >= 0f && screen.x <= Screen.width && screen.y >= 0f && screen.y <= Screen.height;
+			}
+		}
 	}
 
 	public class MeshRenderer : Renderer

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -166,7 +165,6 @@ public class MenuJobsTests
 	public void Job08_TutorialStepsThroughItsLinesAndBackToTheMainMenu()
 	{
 		TestGame.Start();
-		EngineHost.RegisterScene("Tutorial", () => MenuScenes.Tutorial());
 		Program.Click("Tutorial");
 		EngineHost.RunSeconds(1.5f);
 		TutorialScene tutorial = (TutorialScene)Object.FindObjectOfType(typeof(TutorialScene));
@@ -195,7 +193,6 @@ public class MenuJobsTests
 	public void Job09_CreditsRollAndGoBack()
 	{
 		TestGame.Start();
-		EngineHost.RegisterScene("Credits", () => MenuScenes.Credits());
 		Program.Click("Credits");
 		EngineHost.RunSeconds(6.0f);
 
@@ -442,94 +439,6 @@ static class MenuScenes
 		taxi.m_DestinationFromTaxi.transform.position = new Vector3(2.0f, -6.0f, -1.0f);
 	}
 
-	// The tour: its pictures, the text, and the next and back buttons
-	public static TutorialScene Tutorial()
-	{
-		Scenes.MainCamera();
-
-		GameObject go = new GameObject("Tutorial");
-		TutorialScene tutorial = go.AddComponent<TutorialScene>();
-
-		// Each picture the tour shows and hides is a sprite of its own
-		foreach (FieldInfo field in typeof(TutorialScene).GetFields())
-		{
-			if (field.FieldType == typeof(PackedSprite))
-			{
-				field.SetValue(tutorial, Packed(go, field.Name));
-			}
-		}
-		tutorial.m_Arrow = new PackedSprite[6];
-		for (int i = 0; i < tutorial.m_Arrow.Length; i++)
-		{
-			tutorial.m_Arrow[i] = Packed(go, "Arrow" + i);
-		}
-		tutorial.m_TutorialObjPos = new Transform[15];
-		for (int i = 0; i < tutorial.m_TutorialObjPos.Length; i++)
-		{
-			tutorial.m_TutorialObjPos[i] = Scenes.Child(go, "ObjPos" + i).transform;
-		}
-		tutorial.m_ObjPositions = new GameObject[0];
-		tutorial.m_InventoryImage = Scenes.Child(go, "InventoryImage");
-		tutorial.m_InvEye = Scenes.Child(tutorial.m_InventoryImage, "InvEye");
-		tutorial.m_InvHand = Scenes.Child(tutorial.m_InventoryImage, "InvHand");
-		tutorial.m_InvArrow = Scenes.Child(tutorial.m_InventoryImage, "InvArrow");
-		tutorial.m_BottomRightIcon = Scenes.Sprite(go, "BottomRightIcon");
-		tutorial.m_LipsterineBottomRight = Scenes.Art("LipsterineBottomRight");
-		tutorial.m_EyeBottomRight = Scenes.Art("EyeBottomRight");
-
-		tutorial.m_SpriteText = Scenes.Label(go, "Text", "");
-		tutorial.m_BackButton = Scenes.Control<UIButton3D>(go, "TutorialBack", tutorial, "Back");
-		tutorial.m_NextButton = Scenes.Control<UIButton3D>(go, "TutorialNext", tutorial, "Next");
-		return tutorial;
-	}
-
-	// The credits: the rolling panel, its logo and back button, the music, the fireworks and Olga's flight
-	public static void Credits()
-	{
-		Scenes.MainCamera();
-
-		GameObject go = new GameObject("CreditsPanel");
-		UIPanel panel = go.AddComponent<UIPanel>();
-		panel.enabled = false;
-		CreditsPanel credits = go.AddComponent<CreditsPanel>();
-		credits.enabled = false;
-		credits.m_Panel = panel;
-		credits.m_CreditsFile = (TextAsset)Resources.Load("Credits");
-		credits.m_TextPrefab = EngineHost.CreatePrefab("CreditText");
-		credits.m_TextPrefab.AddComponent<MeshRenderer>();
-		credits.m_TextPrefab.AddComponent<SpriteText>();
-		credits.m_MinY = -11.0f;
-		credits.m_MaxY = 11.0f;
-		credits.m_Logo = Scenes.Sprite(go, "Logo").gameObject;
-		Scenes.Button(go, "BackPressed", credits, "Back");
-
-		GameObject audio = new GameObject("CreditsAudio");
-		CreditsAudio creditsAudio = audio.AddComponent<CreditsAudio>();
-		creditsAudio.m_GameEndingMusic = MusicPlayer(audio, "GameEndingMusic");
-		creditsAudio.m_LoungeSingerMusic = MusicPlayer(audio, "LoungeSingerMusic");
-
-		GameObject sky = new GameObject("Fireworks");
-		CreditsFireworksUpdate fireworks = sky.AddComponent<CreditsFireworksUpdate>();
-		fireworks.enabled = false;
-		fireworks.m_Fireworks = new GameObject[] { Scenes.Child(sky, "Firework1"), Scenes.Child(sky, "Firework2") };
-
-		GameObject olga = new GameObject("Olga");
-		CreditsOlgaUpdate olgaUpdate = olga.AddComponent<CreditsOlgaUpdate>();
-		olgaUpdate.m_PivotPOS = Scenes.Child(olga, "Pivot").transform;
-		for (int i = 0; i < 5; i++)
-		{
-			olgaUpdate.m_LeftPositions[i] = Scenes.Child(olga, "Left" + i).transform;
-			olgaUpdate.m_LeftPositions[i].position = new Vector3(-12.0f, i * 2.0f - 4.0f, 0.0f);
-			olgaUpdate.m_RightPositions[i] = Scenes.Child(olga, "Right" + i).transform;
-			olgaUpdate.m_RightPositions[i].position = new Vector3(12.0f, i * 2.0f - 4.0f, 0.0f);
-		}
-
-		LaunchCredits launch = new GameObject("LaunchCredits").AddComponent<LaunchCredits>();
-		launch.s = credits;
-		launch.s1 = panel;
-		launch.s2 = fireworks;
-	}
-
 	// The developer's scene list, with the resolution list beside it
 	public static void GameSceneList()
 	{
@@ -576,27 +485,11 @@ static class MenuScenes
 		AudioPlayer player = null;
 		EngineHost.Build(() =>
 		{
-			player = MusicPlayer(new GameObject("Effect"), "Whistle");
+			player = Scenes.MusicPlayer(new GameObject("Effect"), "Whistle");
 			player.m_SoundEffect = true;
 			EngineHost.SetClipLength(player.m_AudioClip, 1.0f);
 		});
 		return player;
-	}
-
-	static AudioPlayer MusicPlayer(GameObject parent, string name)
-	{
-		GameObject go = Scenes.Child(parent, name);
-		go.AddComponent<AudioSource>().playOnAwake = false;
-		AudioPlayer player = go.AddComponent<AudioPlayer>();
-		player.m_AudioClip = AudioClip.Create(name, 0, 1, 44100, false, false);
-		return player;
-	}
-
-	static PackedSprite Packed(GameObject parent, string name)
-	{
-		GameObject go = Scenes.Child(parent, name);
-		go.AddComponent<MeshRenderer>();
-		return go.AddComponent<PackedSprite>();
 	}
 
 	static GameObject ListButtonPrefab(string name)

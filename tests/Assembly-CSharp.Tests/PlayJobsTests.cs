@@ -76,11 +76,7 @@ public class PlayJobsTests
 
 		// A press held on the sign opens the radial menu there; the verb clicked on it (which closes it, as EZ GUI's
 		// panel does on a click inside) is used on the sign once
-		Vector3 screen = Camera.main.WorldToScreenPoint(sign);
-		EngineHost.SetMouse(screen, true);
-		EngineHost.RunSeconds(0.5f);
-		EngineHost.SetMouse(screen, false);
-		EngineHost.Frame();
+		PlayRoom.HoldAt(sign);
 		Assert.True(RadialMenu.GetInstance().IsActive());
 		Assert.True(Program.Click("SelectDo"));
 		EngineHost.Frames(2);
@@ -88,6 +84,16 @@ public class PlayJobsTests
 		Assert.False(RadialMenu.GetInstance().IsActive());
 		Assert.Equal("You push the sign.", PlayRoom.ShownText());
 		Assert.Equal(eVerbState.Say, PlayerController.GetInstance().GetVerbState());
+		PlayRoom.ClickAt(sign);
+
+		// Its item slot with no item held opens the inventory; after its OK a Walk click moves Larry
+		Vector3 floor = new Vector3(4.0f, -6.0f, 0.0f);
+		PlayRoom.HoldAt(floor);
+		Assert.True(Program.Click("SelectInventoryQuickSlot"));
+		Assert.True(Program.Click("SelectOK"));
+		PlayRoom.ClickVerb("SelectWalk", floor);
+		EngineHost.RunSeconds(4.0f);
+		PlayRoom.AssertNear(floor, PlayerController.GetInstance().GetLarryObject().transform.position);
 	}
 
 	[Fact]
@@ -602,15 +608,21 @@ static class PlayRoom
 		Program.MouseClick(Camera.main.WorldToScreenPoint(world));
 	}
 
-	// An item's object in the inventory menu's interactions (in the player controller prefab, before a room loads)
+	// A press held on a point of the room, as opens the radial menu there
+	public static void HoldAt(Vector3 world)
+	{
+		Vector3 screen = Camera.main.WorldToScreenPoint(world);
+		EngineHost.SetMouse(screen, true);
+		EngineHost.RunSeconds(0.5f);
+		EngineHost.SetMouse(screen, false);
+		EngineHost.Frame();
+	}
+
+	// An item's object in the inventory menu's interactions (in the player controller prefab, before a room loads),
+	// in place of the start's
 	public static GameObject InventoryInteraction(eInventoryItem item)
 	{
-		GameObject controllerPrefab = GameManager.GetInstance().m_PlayerControllerPrefab;
-		GameObject go = Scenes.Child(controllerPrefab.GetComponentInChildren<InventoryMenu>().m_Interactions, item.ToString());
-		InventoryInteraction interaction = go.AddComponent<InventoryInteraction>();
-		interaction.m_ItemID = item;
-		interaction.m_ItemName = "";
-		return go;
+		return Scenes.InventoryInteraction(GameManager.GetInstance().m_PlayerControllerPrefab.GetComponentInChildren<InventoryMenu>().m_Interactions, item);
 	}
 
 	// A close-up's dialogue panel: six option buttons

@@ -232,10 +232,6 @@ public class PlayRulesTests
 	public void UsingAnItemOnAnother()
 	{
 		TestGame.NewGame();
-		foreach (eInventoryItem item in new eInventoryItem[] { eInventoryItem.Wallet, eInventoryItem.Rose, eInventoryItem.Vibrator, eInventoryItem.BungeeA })
-		{
-			PlayRoom.InventoryInteraction(item);
-		}
 		VerbOverrideInventoryItem knot = PlayRoom.Override<VerbOverrideInventoryItem>(PlayRoom.InventoryInteraction(eInventoryItem.BungeeB),
 			PlayRoom.Item(eInventoryItem.BungeeA, eInventoryItemState.Nowhere), PlayRoom.Item(eInventoryItem.BungeeB, eInventoryItemState.Nowhere),
 			PlayRoom.Item(eInventoryItem.BungeeComboAB, eInventoryItemState.InInventory));
@@ -276,15 +272,8 @@ public class PlayRulesTests
 	public void ThePerfumeBottleTellsWhatIsInIt()
 	{
 		TestGame.NewGame();
-		foreach (eInventoryItem item in new eInventoryItem[] { eInventoryItem.Civet, eInventoryItem.JasmineFlowers, eInventoryItem.Ambergris, eInventoryItem.Vodka })
-		{
-			PlayRoom.InventoryInteraction(item);
-		}
 
 		// The bottle: a look tells what is in it, and an ingredient used on it goes in (the inventory's MakePerfume)
-		GameObject bottle = PlayRoom.InventoryInteraction(eInventoryItem.EmptyBottle);
-		PlayRoom.Override<VerbOverrideLook>(bottle, PlayRoom.Script(bottle.GetComponent<InventoryInteraction>(), "DoSpecial"));
-		PlayRoom.Override<VerbOverrideInventoryItem>(bottle, PlayRoom.Script(bottle.GetComponent<InventoryInteraction>(), "DoSpecial"));
 		GameObject makePerfume = GameManager.GetInstance().m_PlayerControllerPrefab.GetComponentInChildren<InventoryMenu>().m_MakePerfume;
 		VerbOverrideInventoryItem civetIn = PlayRoom.Override<VerbOverrideInventoryItem>(makePerfume, PlayRoom.Item(eInventoryItem.Civet, eInventoryItemState.Nowhere));
 		civetIn.m_Generic = false;
@@ -307,6 +296,31 @@ public class PlayRulesTests
 		Assert.True(Program.Click("EmptyBottle"));
 		EngineHost.Frame();
 		Assert.Equal("The bottle holds a splash of Civet.", PlayRoom.ShownText());
+	}
+
+	// The wallet tells the money Larry has, and the breath spray how often it has been used
+	[Fact]
+	public void TheWalletAndTheSprayCountForThemselves()
+	{
+		TestGame.NewGame();
+		EnterRoomWithHotspot(go => { });
+		Program.Click("TogglePanel");
+		Program.Click("SelectInventory");
+		Program.Click("TogglePanel");
+
+		Assert.True(Program.Click("SelectLook"));
+		Assert.True(Program.Click("Wallet"));
+		EngineHost.Frame();
+		Assert.Equal("Your wallet holds $94.", PlayRoom.ShownText());
+		Assert.True(Program.Click("SelectDo"));
+		for (int uses = 1; uses <= 2; uses++)
+		{
+			Program.MouseClick(TestGame.ScreenMiddle);
+			EngineHost.Frames(5);
+			Assert.True(Program.Click("BreathSpray"));
+			EngineHost.Frame();
+			Assert.Equal("You give your mouth a minty blast. You've used the spray " + uses + " times now.", PlayRoom.ShownText());
+		}
 	}
 
 	[Fact]

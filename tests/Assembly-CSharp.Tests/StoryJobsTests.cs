@@ -87,21 +87,25 @@ public class StoryJobsTests
 	public void Job31_Cabaret()
 	{
 		TestGame.NewGame();
-		CabaretSetup cabaret = StoryScenes.EnterCabaret(new string[] { "Good evening!", "<stringid:18,177>", "Thank you!" },
-			new string[] { "<stringid:18,181>", "Thank you!" }, new string[] { "<stringid:18,188>", "Thank you!" });
+		CabaretSetup cabaret = StoryScenes.EnterCabaret(new string[] { "Good evening!", "<stringid:18,177>", "So, my wife.", "<stringid:18,181>",
+			"Thank you!" }, new string[] { "<stringid:18,188>", "Thank you!" }, new string[] { "<stringid:18,192>", "Thank you!" });
 
-		// The show starts at its beginning: the comedian's first set, past its punchline
+		// The show has gone on since the game began: Larry walks in during the comedian's first set, on the line
+		// its clock is at; the punchline told before he came stays untold
+		float clock = GameVariables.GetInstance().GetFloat(eGameVariable.CabaretTime);
 		Assert.True(cabaret.m_Comedian.activeSelf);
 		Assert.False(cabaret.m_Singer.activeSelf);
 		Assert.True(GameVariables.GetInstance().GetBool(eGameVariable.ComedianInCabaret));
-		Assert.True(ComedianPunchlines.GetInstance().GetPunchlinesArray()[0].heardIt);
-		Assert.False(ComedianPunchlines.GetInstance().GetPunchlinesArray()[1].heardIt);
+		Assert.Equal((int)(clock / 2.0f), cabaret.m_ComedianSet1.GetCurrentLineIndex());
+		Assert.False(ComedianPunchlines.GetInstance().GetPunchlinesArray()[0].heardIt);
+		Assert.True(ComedianPunchlines.GetInstance().GetPunchlinesArray()[1].heardIt);
+		Assert.False(ComedianPunchlines.GetInstance().GetPunchlinesArray()[2].heardIt);
 
 		// The set over, the curtains close and open on the singer, then on the comedian's second set
-		Assert.True(StoryScenes.WaitFor(() => cabaret.m_Singer.activeSelf, 3.0f));
+		Assert.True(StoryScenes.WaitFor(() => cabaret.m_Singer.activeSelf, 5.0f));
 		Assert.False(cabaret.m_Comedian.activeSelf);
 		Assert.False(GameVariables.GetInstance().GetBool(eGameVariable.ComedianInCabaret));
-		Assert.True(StoryScenes.WaitFor(() => ComedianPunchlines.GetInstance().GetPunchlinesArray()[1].heardIt, 6.0f));
+		Assert.True(StoryScenes.WaitFor(() => ComedianPunchlines.GetInstance().GetPunchlinesArray()[2].heardIt, 6.0f));
 	}
 
 	[Fact]
@@ -208,6 +212,14 @@ public class StoryJobsTests
 
 		Assert.Equal(3, GameVariables.GetInstance().GetInt(eGameVariable.FawnLocation));
 		Assert.Equal(5, StoryScenes.Money());
+
+		// The muggers' alley: the thug catches Larry, fights him and runs off the screen; then his dialogue, the
+		// input back
+		NPCThug thug = StoryScenes.EnterMuggersAlley();
+		StoryScenes.RunScript(thug, "StartChase");
+		Assert.True(StoryScenes.WaitFor(() => StoryScenes.ShownText() != null, 15.0f));
+		Assert.Equal("The thug took everything.", StoryScenes.ShownText());
+		Assert.False(GameManager.GetInstance().IsBlockInputActive());
 	}
 
 	[Fact]
@@ -241,6 +253,12 @@ public class StoryJobsTests
 		StoryScenes.EnterBedroom();
 		lamp = Object.FindObjectOfType(typeof(BedroomLamp)) as BedroomLamp;
 		Assert.True(lamp.m_LampGlow.activeSelf);
+
+		// The aquarium: a click on the whale under water, in the middle of the room, reaches him and not the
+		// closed inventory
+		StoryScenes.EnterAquarium();
+		PlayRoom.ClickVerb("SelectLook", Vector3.zero);
+		Assert.Equal("The whale sleeps under the water.", StoryScenes.ShownText());
 	}
 }
 
@@ -501,7 +519,7 @@ static class StoryScenes
 	// ---- the cabaret, the rooftop, the bar, the street, the chapel and the honeymoon suite ----
 
 	// The cabaret: the stage with its performers, curtains and balloons; the comedian's three sets and the
-	// singer's song play 2 s a line. The show's time starts at 0 as the scene loads.
+	// singer's song play 2 s a line.
 	public static CabaretSetup EnterCabaret(string[] set1, string[] set2, string[] set3)
 	{
 		CabaretSetup cabaret = null;
@@ -525,7 +543,6 @@ static class StoryScenes
 			cabaret.m_ComedianSet3 = Show(go, "ComedianSet3", set3);
 			cabaret.m_SingerSong = Show(go, "SingerSong", new string[] { "La la la.", "La la la la." });
 			cabaret.m_AfterInterruptDialogue = Dialogue("AfterInterruptDialogue");
-			UpdateFloat(eGameVariable.CabaretTime, 0.0f);
 		});
 		return cabaret;
 	}
@@ -587,6 +604,26 @@ static class StoryScenes
 			hotTub.m_NPCAl = npcAl;
 		});
 		return hotTub;
+	}
+
+	// The alley behind the bar: the fire escape Larry ties a bungee cord to, and the window he may break
+	public static BarAlleyBungee EnterBarAlley()
+	{
+		BarAlleyBungee bungee = null;
+		TestGame.EnterRoom("Room110BarAlley", () =>
+		{
+			LarryRoom();
+			GameObject go = Hotspot("FireEscape", new Vector3(-8.0f, 0.0f, 0.0f));
+			bungee = go.AddComponent<BarAlleyBungee>();
+			bungee.m_BungeeDialogue = Dialogue("BungeeDialogue");
+			bungee.m_CancelDialogue = Dialogue("CancelDialogue");
+			bungee.m_LarryTiedCollision = Scenes.Child(go, "LarryTiedCollision");
+			bungee.m_BungeeCord = Scenes.Child(go, "BungeeCord");
+			bungee.m_LarryBungeeAnimation = Animations(Scenes.Child(go, "LarryBungee"), 2, 1.0f);
+			bungee.m_Window = Scenes.Child(go, "Window");
+			bungee.m_BrokenWindow = Scenes.Child(go, "BrokenWindow");
+		});
+		return bungee;
 	}
 
 	// Lefty's toilet: Larry sits down, farts, and gets off when the player clicks away
@@ -738,13 +775,64 @@ static class StoryScenes
 			{
 				Line(Branch<VerbOverrideBase>(suite.m_TieUpDialogue, i), lines[i]);
 			}
-			GameObject cloud = Scenes.Child(go, "FightCloud");
-			suite.m_FightCloudScript = cloud.AddComponent<FightCloud>();
-			suite.m_FightCloudScript.m_FightCloudPrefab = EngineHost.CreatePrefab("FightCloudAnimation");
-			suite.m_FightCloudScript.m_FightCloudPrefab.AddComponent<SuperSprite>();
-			suite.m_FightCloudScript.m_FightCloudSFX = Scenes.Sound(cloud, "FightCloudSFX");
+			suite.m_FightCloudScript = Cloud(go);
 		});
 		return suite;
+	}
+
+	// The backstage aquarium: the whale under water, as a new game finds him, with his blowhole and the ambergris
+	public static void EnterAquarium()
+	{
+		TestGame.EnterRoom("Room700BackstageAquarium", () =>
+		{
+			LarryRoom();
+			GameObject go = Hotspot("Whale", new Vector3(0.0f, 6.0f, 0.0f));
+			NPCWhale whale = go.AddComponent<NPCWhale>();
+			whale.m_Whale = go;
+			whale.m_WhaleCollider = go.GetComponent<BoxCollider>();
+			whale.m_WhaleAnimations = Animations(go, 3, 1.0f);
+			whale.m_Blowhole = Scenes.Child(go, "Blowhole");
+			whale.m_Ambergris = Scenes.Child(go, "Ambergris");
+			PlayRoom.Override<VerbOverrideLook>(go, PlayRoom.Text("The whale sleeps under the water."));
+		});
+	}
+
+	// The muggers' alley: the thug (his walking sprite on his NavMeshAgent), his fight cloud, the points he comes
+	// from, fights at and leaves by, and Larry's death dialogue
+	public static NPCThug EnterMuggersAlley()
+	{
+		NPCThug thug = null;
+		TestGame.EnterRoom("Room170MuggersAlley", () =>
+		{
+			LarryRoom();
+			GameObject go = new GameObject("Thug");
+			thug = go.AddComponent<NPCThug>();
+			thug.m_ThugScript = Scenes.Child(go, "ThugScript");
+			thug.m_NavAgent = thug.m_ThugScript.AddComponent<NavMeshAgent>();
+			thug.m_ThugScript.AddComponent<UIBistateInteractivePanel>();
+			thug.m_ThugWalkingPrefab = Scenes.AnimationPrefab("ThugWalking", 1.0f);
+			thug.m_FightCloud = Cloud(go).gameObject;
+			thug.m_CloudTargetPoint = Point("CloudTargetPoint", new Vector3(-4.0f, -3.0f, 0.0f));
+			thug.m_SpawnPoint = Point("ThugSpawnPoint", new Vector3(12.0f, -6.0f, 0.0f));
+			thug.m_FightPoint = Point("ThugFightPoint", new Vector3(0.0f, -6.0f, 0.0f));
+			thug.m_ExitPoint = Point("ThugExitPoint", new Vector3(12.0f, -9.0f, 0.0f));
+			thug.m_DeathDialogue = Dialogue("DeathDialogue");
+			Line(Branch<VerbOverrideBase>(thug.m_DeathDialogue, -1), "The thug took everything.");
+			thug.m_LarryAnimations = Animations(Scenes.Child(go, "LarryDying"), 1, 1.0f);
+			thug.m_InteractiveObjects = Scenes.Child(go, "InteractiveObjects");
+		});
+		return thug;
+	}
+
+	// A fight cloud: its animation and its sound
+	static FightCloud Cloud(GameObject parent)
+	{
+		GameObject go = Scenes.Child(parent, "FightCloud");
+		FightCloud cloud = go.AddComponent<FightCloud>();
+		cloud.m_FightCloudPrefab = EngineHost.CreatePrefab("FightCloudAnimation");
+		cloud.m_FightCloudPrefab.AddComponent<SuperSprite>();
+		cloud.m_FightCloudSFX = Scenes.Sound(go, "FightCloudSFX");
+		return cloud;
 	}
 
 	// Sets a float of the game's state, as a dialogue's variable update does

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// The rules the story jobs rest on: blackjack, the slot machine, the buffet's hidden objects, the comedian's
-// punchlines and the rooftop finale's achievements
+// The rules the story jobs rest on: blackjack, the slot machine, the buffet's hidden objects, the cabaret's
+// show, the bungee cord and the rooftop finale's achievements
 public class StoryRulesTests
 {
 	// ---- blackjack: each seed shuffles the deck the machine starts with; cards go Larry, dealer (hole card),
@@ -202,13 +202,30 @@ public class StoryRulesTests
 	[InlineData(23, false)]
 	public void ComedianPunchlinesAllHeard(int told, bool allHeard)
 	{
-		TestGame.NewGame();
-		StoryScenes.EnterCabaret(Set(0, 8), Set(8, 8), Set(16, told - 16));
-		EngineHost.RunSeconds(56.0f);
+		EnterCabaretDuringTheFirstSong(told);
+		EngineHost.RunSeconds(66.0f);
 
 		Assert.Equal(allHeard, InGamePointsManager.instance.checkStatus(InGamePointsManager.eGamePoints.Listen_to_every_joke));
 		Assert.Equal(allHeard ? 500 : 0, InGamePointsManager.instance.checkEarnedPoints());
 		Assert.Equal(allHeard, AchievementsManager.GetInstance().m_CompletionArray[(int)eAchievement.IsThatAllThereIs] == 100.0f);
+	}
+
+	// After the song Larry walked in on, the comedian goes on with the set that follows it
+	[Fact]
+	public void CabaretSongLeadsToTheNextSet()
+	{
+		CabaretSetup cabaret = EnterCabaretDuringTheFirstSong(24);
+		Assert.True(StoryScenes.WaitFor(() => cabaret.m_ComedianSet1.IsPlaying() || cabaret.m_ComedianSet2.IsPlaying(), 8.0f));
+		Assert.True(cabaret.m_ComedianSet2.IsPlaying());
+	}
+
+	// The show's clock as the game keeps it: Larry walks in during the singer's first song, after the comedian's
+	// first set of nine lines (18 s)
+	static CabaretSetup EnterCabaretDuringTheFirstSong(int told)
+	{
+		TestGame.NewGame();
+		StoryScenes.UpdateFloat(eGameVariable.CabaretTime, 18.0f);
+		return StoryScenes.EnterCabaret(Set(0, 8), Set(8, 8), Set(16, told - 16));
 	}
 
 	// A set: its punchlines, then the comedian's thanks
@@ -221,6 +238,24 @@ public class StoryRulesTests
 		}
 		lines[count] = "Thank you!";
 		return lines;
+	}
+
+	// ---- the bungee cord on the fire escape ----
+
+	// Untied, Larry gets back the combined cord he tied on; the cords still lying in their rooms stay there
+	[Fact]
+	public void BungeeUntiedGivesBackTheCordTied()
+	{
+		TestGame.NewGame();
+		BarAlleyBungee bungee = StoryScenes.EnterBarAlley();
+		InventoryManager.GetInstance().SetItemState(eInventoryItem.BungeeComboAB, eInventoryItemState.InScene);
+		GameVariables.GetInstance().UpdateInt(eGameVariable.AttachedBungeeType, 1);
+		GameVariables.GetInstance().UpdateBool(eGameVariable.LarryTiedToBungee, true);
+		StoryScenes.RunScript(bungee, "CancelBungeeSequence");
+
+		Assert.True(InventoryManager.GetInstance().IsItemState(eInventoryItem.BungeeComboAB, eInventoryItemState.InInventory));
+		Assert.True(InventoryManager.GetInstance().IsItemState(eInventoryItem.BungeeA, eInventoryItemState.InScene));
+		Assert.False(GameVariables.GetInstance().GetBool(eGameVariable.LarryTiedToBungee));
 	}
 
 	// ---- the rooftop finale ----

@@ -115,7 +115,7 @@ public class BarAlleyBungee : MonoBehaviour
 	{
 		if( GameVariables.GetInstance().GetInt(eGameVariable.AttachedBungeeType) > 0 )
 		{
-			for( int i = (int)eInventoryItem.BungeeA; i <= (int)eInventoryItem.BungeeComboAB; i++ )
+			for( int i = (int)eInventoryItem.BungeeComboAll; i <= (int)eInventoryItem.BungeeComboAB; i++ )
 			{
 				eInventoryItem invItem = (eInventoryItem)i;
 				if( InventoryManager.GetInstance().IsItemState(invItem, eInventoryItemState.InScene) )

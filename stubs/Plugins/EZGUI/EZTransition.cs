@@ -1,5 +1,6 @@
 // Plain stand-in for EZ GUI's EZTransition (AnBSoft), members this game calls: a named transition whose elements end at once.
 using System.Collections.Generic;
+using UnityEngine;
 
 public class EZTransition
 {
@@ -12,6 +13,9 @@ public class EZTransition
 
 	// The animation elements added to it.
 	public List<AnimParams> animParams = new List<AnimParams>();
+
+	// The object its elements animate (its panel or control).
+	public GameObject MainSubject;
 
 	private OnTransitionStartDelegate m_StartDelegates;
 
@@ -39,12 +43,21 @@ public class EZTransition
 		m_EndDelegates += del;
 	}
 
-	// Runs the transition: nothing is drawn, so its elements end at once; start delegates, then end delegates.
+	// Runs the transition: nothing is drawn, so its elements end at once (a scale from one value to another ends
+	// at the second); start delegates, then end delegates.
 	public void Start()
 	{
 		if (m_StartDelegates != null)
 		{
 			m_StartDelegates(this);
+		}
+
+		foreach (AnimParams element in animParams)
+		{
+			if (element.type == EZAnimation.ANIM_TYPE.Scale && element.mode == EZAnimation.ANIM_MODE.FromTo)
+			{
+				MainSubject.transform.localScale = element.vec2;
+			}
 		}
 
 		if (m_EndDelegates != null)

@@ -82,6 +82,7 @@ public class UIPanelBase : MonoBehaviour
 	private void RunTransition(int index)
 	{
 		m_Transitioning = true;
+		m_Transitions.list[index].MainSubject = gameObject;
 		m_Transitions.list[index].Start();
 		m_Transitioning = false;
 	}

@@ -44,10 +44,11 @@ public class UIScrollList : MonoBehaviour
 		InsertItem(item, m_Items.Count);
 	}
 
-	// Puts the item at that position; its object goes under the list.
+	// Puts the item at that position; its object goes under the list, at the list's own position.
 	public void InsertItem(IUIListObject item, int position)
 	{
 		item.gameObject.transform.parent = transform;
+		item.gameObject.transform.localPosition = Vector3.zero;
 		m_Items.Insert(position, item);
 	}
 

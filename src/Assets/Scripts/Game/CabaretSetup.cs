@@ -257,6 +257,7 @@ public class CabaretSetup : MonoBehaviour
     } else if (whenInShow < comedian1EndTime)
     { // Playing Singer First Time
       m_CabaretState = eCabaretState.Singer;
+      m_ComedianSetNum = 1;
       float atTime = whenInShow - comedianSet1Time;
       SetDialogue(m_SingerSong, atTime);
     } else if (whenInShow < comedian2EndTime)
@@ -268,6 +269,7 @@ public class CabaretSetup : MonoBehaviour
     } else if (whenInShow < comedian2SingerEndTime)
     { // Playing Singer Second Time
       m_CabaretState = eCabaretState.Singer;
+      m_ComedianSetNum = 2;
       float atTime = whenInShow - comedian2EndTime;
       SetDialogue(m_SingerSong, atTime);
     } else if (whenInShow < comedian3EndTime)
@@ -279,6 +281,7 @@ public class CabaretSetup : MonoBehaviour
     } else
     { // Playing Singer Third Time
       m_CabaretState = eCabaretState.Singer;
+      m_ComedianSetNum = 3;
       float atTime = whenInShow - comedian3EndTime;
       SetDialogue(m_SingerSong, atTime);
     }
