@@ -595,18 +595,30 @@ public static class Scenes
 	static T Special<T>(GameObject interactions, eInventoryItem item) where T : VerbOverrideBase
 	{
 		GameObject go = interactions.transform.Find(item.ToString()).gameObject;
-		VerbOverrideBase.VerbAction action = new VerbOverrideBase.VerbAction();
-		action.interactionType = VerbOverrideBase.eVerbAction.RunScript;
-		action.mbScript = go.GetComponent<InventoryInteraction>();
-		action.functionName = "DoSpecial";
-		T verbOverride = go.AddComponent<T>();
-		verbOverride.m_VerbActionsList = new List<VerbOverrideBase.VerbAction> { action };
+		T verbOverride = Override<T>(go, Script(go.GetComponent<InventoryInteraction>(), "DoSpecial"));
 		VerbOverrideInventoryItem withItem = verbOverride as VerbOverrideInventoryItem;
 		if (withItem != null)
 		{
 			withItem.m_Generic = false;
 		}
 		return verbOverride;
+	}
+
+	// A verb override on the object, with its actions; a script's function run as one of them
+	public static T Override<T>(GameObject go, params VerbOverrideBase.VerbAction[] actions) where T : VerbOverrideBase
+	{
+		T verbOverride = go.AddComponent<T>();
+		verbOverride.m_VerbActionsList = new List<VerbOverrideBase.VerbAction>(actions);
+		return verbOverride;
+	}
+
+	public static VerbOverrideBase.VerbAction Script(MonoBehaviour script, string functionName)
+	{
+		VerbOverrideBase.VerbAction action = new VerbOverrideBase.VerbAction();
+		action.interactionType = VerbOverrideBase.eVerbAction.RunScript;
+		action.mbScript = script;
+		action.functionName = functionName;
+		return action;
 	}
 
 	// A row of the inventory list, and an item's button in it

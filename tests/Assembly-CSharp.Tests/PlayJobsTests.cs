@@ -57,8 +57,8 @@ public class PlayJobsTests
 		{
 			PlayRoom.Basics(new Vector3(-6.0f, -6.0f, 0.0f));
 			GameObject go = PlayRoom.Hotspot("Sign", sign).gameObject;
-			PlayRoom.Override<VerbOverrideSay>(go, PlayRoom.Text("Hello, sign."));
-			PlayRoom.Override<VerbOverrideDo>(go, PlayRoom.Text("You push the sign."));
+			Scenes.Override<VerbOverrideSay>(go, PlayRoom.Text("Hello, sign."));
+			Scenes.Override<VerbOverrideDo>(go, PlayRoom.Text("You push the sign."));
 		});
 
 		// The pointer onto the top of the screen drops the verb menu, which pauses the game
@@ -103,7 +103,7 @@ public class PlayJobsTests
 
 		// Larry's own lines are on his prefab's "LarryScript"
 		GameObject larryPrefab = GameManager.GetInstance().m_PlayerControllerPrefab.GetComponent<PlayerController>().m_LarryPrefab;
-		PlayRoom.Override<VerbOverrideLook>(larryPrefab.transform.Find("LarryScript").gameObject, PlayRoom.Text("Looking good, Larry.", eTextSpeaker.Larry));
+		Scenes.Override<VerbOverrideLook>(larryPrefab.transform.Find("LarryScript").gameObject, PlayRoom.Text("Looking good, Larry.", eTextSpeaker.Larry));
 
 		Vector3 door = new Vector3(8.0f, 2.0f, 0.0f);
 		Vector3 exit = new Vector3(-11.0f, -4.0f, 0.0f);
@@ -116,9 +116,9 @@ public class PlayJobsTests
 			backDoor.m_GoToDo = true;
 			backDoor.m_DestinationObject = new GameObject("BackDoorSpot");
 			backDoor.m_DestinationObject.transform.position = new Vector3(8.0f, -6.0f, -1.0f);
-			VerbOverrideDo open = PlayRoom.Override<VerbOverrideDo>(backDoor.gameObject, PlayRoom.Text("The door opens."), PlayRoom.Load("Room170MuggersAlley"));
+			VerbOverrideDo open = Scenes.Override<VerbOverrideDo>(backDoor.gameObject, PlayRoom.Text("The door opens."), PlayRoom.Load("Room170MuggersAlley"));
 			open.m_CheckVarStatusList.Add(PlayRoom.Check(eGameVariable.BeenInToilet, eCheckVariableStatus.BoolIsTrue));
-			VerbOverrideDo locked = PlayRoom.Override<VerbOverrideDo>(backDoor.gameObject, PlayRoom.Text("It's locked."),
+			VerbOverrideDo locked = Scenes.Override<VerbOverrideDo>(backDoor.gameObject, PlayRoom.Text("It's locked."),
 				PlayRoom.Item(eInventoryItem.Coaster, eInventoryItemState.InInventory));
 			locked.m_UpdateAtEndList.Add(PlayRoom.Set(eGameVariable.BackstageDoorDoCount, eSetVariableStatus.AddToInteger, 1));
 
@@ -163,7 +163,7 @@ public class PlayJobsTests
 			barBabe.m_SpeakerObject.transform.localPosition = new Vector3(0.0f, 2.0f, 0.0f);
 			mouth = PlayRoom.Animation(barBabe.m_SpeakerObject, "BabeMouth", float.PositiveInfinity);
 			barBabe.m_SpeakerObject.AddComponent<SpeakerObject>().m_SuperSprite = mouth;
-			PlayRoom.Override<VerbOverrideSay>(barBabe.gameObject, PlayRoom.Text("<stringid:36,69>", eTextSpeaker.ThisNPC),
+			Scenes.Override<VerbOverrideSay>(barBabe.gameObject, PlayRoom.Text("<stringid:36,69>", eTextSpeaker.ThisNPC),
 				PlayRoom.Text("<stringid:27,53>", eTextSpeaker.Larry));
 		});
 
@@ -194,7 +194,7 @@ public class PlayJobsTests
 	public void Job20_Inventory()
 	{
 		TestGame.NewGame();
-		PlayRoom.Override<VerbOverrideLook>(PlayRoom.InventoryInteraction(eInventoryItem.Rose), PlayRoom.Text("A long-stemmed red rose."));
+		Scenes.Override<VerbOverrideLook>(PlayRoom.InventoryInteraction(eInventoryItem.Rose), PlayRoom.Text("A long-stemmed red rose."));
 		Vector3 rose = new Vector3(6.0f, 2.0f, 0.0f);
 		Vector3 vase = new Vector3(-6.0f, 2.0f, 0.0f);
 		InteractiveObjects roseBush = null;
@@ -203,9 +203,9 @@ public class PlayJobsTests
 			PlayRoom.Basics(new Vector3(0.0f, -6.0f, 0.0f));
 			roseBush = PlayRoom.Hotspot("RoseBush", rose);
 			roseBush.gameObject.AddComponent<SceneInventoryItem>().m_ItemID = eInventoryItem.Rose;
-			PlayRoom.Override<VerbOverrideDo>(roseBush.gameObject, PlayRoom.Text("You pick a rose."), PlayRoom.Item(eInventoryItem.Rose, eInventoryItemState.InInventory));
+			Scenes.Override<VerbOverrideDo>(roseBush.gameObject, PlayRoom.Text("You pick a rose."), PlayRoom.Item(eInventoryItem.Rose, eInventoryItemState.InInventory));
 
-			VerbOverrideInventoryItem roseInVase = PlayRoom.Override<VerbOverrideInventoryItem>(PlayRoom.Hotspot("Vase", vase).gameObject,
+			VerbOverrideInventoryItem roseInVase = Scenes.Override<VerbOverrideInventoryItem>(PlayRoom.Hotspot("Vase", vase).gameObject,
 				PlayRoom.Text("The rose looks lovely in the vase."), PlayRoom.Item(eInventoryItem.Rose, eInventoryItemState.Nowhere));
 			roseInVase.m_Generic = false;
 			roseInVase.m_InventoryItem = eInventoryItem.Rose;
@@ -261,14 +261,14 @@ public class PlayJobsTests
 
 			// Her answers to the first option, by attempt; each brings the options back
 			dialogue.m_MainDialogue = new GameObject("MainDialogue");
-			VerbOverrideBase rejected = PlayRoom.Override<VerbOverrideBase>(dialogue.m_MainDialogue,
-				PlayRoom.Text("Faith: Nice to meet you. Next!"), PlayRoom.Script(dialogue, "MainDialogue"));
+			VerbOverrideBase rejected = Scenes.Override<VerbOverrideBase>(dialogue.m_MainDialogue,
+				PlayRoom.Text("Faith: Nice to meet you. Next!"), Scenes.Script(dialogue, "MainDialogue"));
 			rejected.m_CheckVarStatusList.Add(PlayRoom.Check(eGameVariable.RandomNumber, eCheckVariableStatus.IntEquals, 0));
 			rejected.m_CheckVarStatusList.Add(PlayRoom.Check(eGameVariable.FaithMainAttemptNum, eCheckVariableStatus.IntEquals, 2));
-			VerbOverrideBase goodbye = PlayRoom.Override<VerbOverrideBase>(dialogue.m_MainDialogue, PlayRoom.Text("Faith: Bye."));
+			VerbOverrideBase goodbye = Scenes.Override<VerbOverrideBase>(dialogue.m_MainDialogue, PlayRoom.Text("Faith: Bye."));
 			goodbye.m_CheckVarStatusList.Add(PlayRoom.Check(eGameVariable.RandomNumber, eCheckVariableStatus.IntEquals, 5));
 
-			PlayRoom.Override<VerbOverrideSay>(PlayRoom.Hotspot("Faith", faith).gameObject, PlayRoom.Script(dialogue, "MainDialogue"));
+			Scenes.Override<VerbOverrideSay>(PlayRoom.Hotspot("Faith", faith).gameObject, Scenes.Script(dialogue, "MainDialogue"));
 		});
 
 		// Talking to her brings up the options of her main dialogue, two on the first attempt
@@ -314,15 +314,15 @@ public class PlayJobsTests
 			NPCLefty npcLefty = bartender.gameObject.AddComponent<NPCLefty>();
 			npcLefty.m_LeftyPanelPrefab = PlayRoom.LeftyPanelPrefab();
 			npcLefty.m_SelectDrinkDialogue = new GameObject("SelectDrinkDialogue");
-			PlayRoom.Override<VerbOverrideBase>(npcLefty.m_SelectDrinkDialogue, PlayRoom.Text("Lefty: One champagne, coming up."))
+			Scenes.Override<VerbOverrideBase>(npcLefty.m_SelectDrinkDialogue, PlayRoom.Text("Lefty: One champagne, coming up."))
 				.m_CheckVarStatusList.Add(PlayRoom.Check(eGameVariable.DrinkChoiceName, eCheckVariableStatus.StringEquals, 0, "Champagne"));
 			npcLefty.m_NewHintIntroDialogue = new GameObject("NewHintIntroDialogue");
-			PlayRoom.Override<VerbOverrideBase>(npcLefty.m_NewHintIntroDialogue, PlayRoom.Text("Lefty: A ring like that would make any girl smile."))
+			Scenes.Override<VerbOverrideBase>(npcLefty.m_NewHintIntroDialogue, PlayRoom.Text("Lefty: A ring like that would make any girl smile."))
 				.m_CheckVarStatusList.Add(PlayRoom.Check(eGameVariable.RandomNumber, eCheckVariableStatus.IntEquals, (int)eMapMenu.BLING));
 
 			// Talking orders a drink; a tip buys a hint
-			PlayRoom.Override<VerbOverrideSay>(bartender.gameObject, PlayRoom.Script(npcLefty, "ShowDrinks"));
-			PlayRoom.Override<VerbOverrideDo>(bartender.gameObject, PlayRoom.Script(npcLefty, "AskForHint"));
+			Scenes.Override<VerbOverrideSay>(bartender.gameObject, Scenes.Script(npcLefty, "ShowDrinks"));
+			Scenes.Override<VerbOverrideDo>(bartender.gameObject, Scenes.Script(npcLefty, "AskForHint"));
 		});
 
 		PlayRoom.ClickVerb("SelectSay", lefty);
@@ -520,29 +520,13 @@ static class PlayRoom
 		return animation;
 	}
 
-	// A verb override with its actions, variable checks and updates
-	public static T Override<T>(GameObject go, params VerbOverrideBase.VerbAction[] actions) where T : VerbOverrideBase
-	{
-		T verbOverride = go.AddComponent<T>();
-		verbOverride.m_VerbActionsList = new List<VerbOverrideBase.VerbAction>(actions);
-		return verbOverride;
-	}
-
+	// A verb override's actions (Scenes.Override and Scenes.Script build the override and a script run), variable checks and updates
 	public static VerbOverrideBase.VerbAction Text(string text, eTextSpeaker speaker = eTextSpeaker.Narrator)
 	{
 		VerbOverrideBase.VerbAction action = new VerbOverrideBase.VerbAction();
 		action.interactionType = VerbOverrideBase.eVerbAction.ShowText;
 		action.showText = text;
 		action.textSpeaker = speaker;
-		return action;
-	}
-
-	public static VerbOverrideBase.VerbAction Script(MonoBehaviour script, string functionName)
-	{
-		VerbOverrideBase.VerbAction action = new VerbOverrideBase.VerbAction();
-		action.interactionType = VerbOverrideBase.eVerbAction.RunScript;
-		action.mbScript = script;
-		action.functionName = functionName;
 		return action;
 	}
 
@@ -675,15 +659,15 @@ static class PlayRoom
 		payphone.m_SFXDialToneLoop = Scenes.Sound(go, "SFXDialToneLoop");
 		payphone.m_NotInServiceSFX = Scenes.Sound(go, "NotInServiceSFX");
 		payphone.m_NotInServiceDialogue = new GameObject("NotInServiceDialogue");
-		Override<VerbOverrideBase>(payphone.m_NotInServiceDialogue, Text("The number you have dialled is not in service."));
+		Scenes.Override<VerbOverrideBase>(payphone.m_NotInServiceDialogue, Text("The number you have dialled is not in service."));
 
 		payphone.m_ConnectedDialogue = new GameObject("ConnectedDialogue");
-		Override<VerbOverrideBase>(payphone.m_ConnectedDialogue, Script(payphone, "StartMadLibs"))
+		Scenes.Override<VerbOverrideBase>(payphone.m_ConnectedDialogue, Scenes.Script(payphone, "StartMadLibs"))
 			.m_CheckVarStatusList.Add(Check(eGameVariable.DialedNumber, eCheckVariableStatus.StringEquals, 0, "5551234567"));
 		payphone.m_MadLibsDialogue = new GameObject("MadLibsDialogue");
-		Override<VerbOverrideBase>(payphone.m_MadLibsDialogue, Script(payphone, "GetInput"))
+		Scenes.Override<VerbOverrideBase>(payphone.m_MadLibsDialogue, Scenes.Script(payphone, "GetInput"))
 			.m_CheckVarStatusList.Add(Check(eGameVariable.MadlibsQuestionNumber, eCheckVariableStatus.IntLessThan, 9));
-		Override<VerbOverrideBase>(payphone.m_MadLibsDialogue, Text("We'll call you."))
+		Scenes.Override<VerbOverrideBase>(payphone.m_MadLibsDialogue, Text("We'll call you."))
 			.m_CheckVarStatusList.Add(Check(eGameVariable.MadlibsQuestionNumber, eCheckVariableStatus.IntEquals, 9));
 
 		payphone.m_MadLibsInputBox = Scenes.Child(go, "MadLibsInputBox");
@@ -715,7 +699,7 @@ static class PlayRoom
 			Scenes.Button(panel, "Song" + (i + 1), menu, "Song " + (i + 1));
 		}
 		jukebox.m_JukeboxPanelPrefab = panel;
-		Override<VerbOverrideDo>(go, Script(jukebox, "ShowSongs"));
+		Scenes.Override<VerbOverrideDo>(go, Scenes.Script(jukebox, "ShowSongs"));
 		return jukebox;
 	}
 
@@ -762,10 +746,10 @@ static class PlayRoom
 		menu.m_Platform = Scenes.Child(panel, "Platform");
 		menu.m_Platform.SetActive(false);
 		menu.m_SameFloorDialogue = Scenes.Child(panel, "SameFloorDialogue");
-		Override<VerbOverrideBase>(menu.m_SameFloorDialogue, Text("You are on that floor already."));
+		Scenes.Override<VerbOverrideBase>(menu.m_SameFloorDialogue, Text("You are on that floor already."));
 		elevator.m_ElevatorPanelPrefab = panel;
 
-		Override<VerbOverrideDo>(go, Script(elevator, "ShowPanel"));
+		Scenes.Override<VerbOverrideDo>(go, Scenes.Script(elevator, "ShowPanel"));
 		return elevator;
 	}
 
@@ -785,7 +769,7 @@ static class PlayRoom
 		cab.AddComponent<TaxiVehicle>().m_SFXCabDoor = Scenes.Sound(cab, "SFXCabDoor");
 		taxiStand.m_TaxiVehiclePrefab = cab;
 
-		Override<VerbOverrideDo>(Hotspot("TaxiSign", TaxiSign).gameObject, Script(taxiStand, "CallTaxi"));
+		Scenes.Override<VerbOverrideDo>(Hotspot("TaxiSign", TaxiSign).gameObject, Scenes.Script(taxiStand, "CallTaxi"));
 		return taxiStand;
 	}
 
@@ -799,12 +783,12 @@ static class PlayRoom
 		Taxi taxi = go.AddComponent<Taxi>();
 		taxi.m_CloseUpScene = closeUp;
 		taxi.m_PreIntroDialogue = new GameObject("PreIntroDialogue");
-		Override<VerbOverrideBase>(taxi.m_PreIntroDialogue, Text("Cabbie: No money, no ride."), Script(taxi, "ResurrectLarry"))
+		Scenes.Override<VerbOverrideBase>(taxi.m_PreIntroDialogue, Text("Cabbie: No money, no ride."), Scenes.Script(taxi, "ResurrectLarry"))
 			.m_CheckVarStatusList.Add(Check(eGameVariable.TotalMoney, eCheckVariableStatus.IntLessThan, 16));
 		taxi.m_IntroDialogue = new GameObject("IntroDialogue");
-		Override<VerbOverrideBase>(taxi.m_IntroDialogue, Text("Cabbie: Where to, Mac?"));
+		Scenes.Override<VerbOverrideBase>(taxi.m_IntroDialogue, Text("Cabbie: Where to, Mac?"));
 		taxi.m_FareDialogue = new GameObject("FareDialogue");
-		Override<VerbOverrideBase>(taxi.m_FareDialogue, Text("Cabbie: Here we are. Pay up."), Script(taxi, "PayFare"));
+		Scenes.Override<VerbOverrideBase>(taxi.m_FareDialogue, Text("Cabbie: Here we are. Pay up."), Scenes.Script(taxi, "PayFare"));
 		return taxi;
 	}
 
@@ -861,10 +845,10 @@ static class PlayRoom
 
 		// Too drunk, Larry never gets there; going where he is gets a word from the cabbie
 		menu.m_BoozeDeathDialogue = Scenes.Child(map, "BoozeDeathDialogue");
-		Override<VerbOverrideBase>(menu.m_BoozeDeathDialogue, Text("Larry passes out in the back of the cab."))
+		Scenes.Override<VerbOverrideBase>(menu.m_BoozeDeathDialogue, Text("Larry passes out in the back of the cab."))
 			.m_CheckVarStatusList.Add(Check(eGameVariable.TotalDrinksDrunk, eCheckVariableStatus.IntGreaterThan, 3));
 		menu.m_SameDestinationDialogue = Scenes.Child(map, "SameDestinationDialogue");
-		Override<VerbOverrideBase>(menu.m_SameDestinationDialogue, Text("Cabbie: We're there already, Mac."));
+		Scenes.Override<VerbOverrideBase>(menu.m_SameDestinationDialogue, Text("Cabbie: We're there already, Mac."));
 		cab.m_CabMapMenuPrefab = map;
 		return cab;
 	}

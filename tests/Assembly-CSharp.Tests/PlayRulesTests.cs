@@ -24,7 +24,7 @@ public class PlayRulesTests
 		TestGame.NewGame();
 		EnterRoomWithHotspot(go =>
 		{
-			VerbOverrideLook look = PlayRoom.Override<VerbOverrideLook>(go, PlayRoom.Text("A plaque."));
+			VerbOverrideLook look = Scenes.Override<VerbOverrideLook>(go, PlayRoom.Text("A plaque."));
 			look.m_UpdateAtStartList.Add(PlayRoom.Set(eGameVariable.ConfirmARound, eSetVariableStatus.SetBoolToTrue));
 			look.m_UpdateAtStartList.Add(PlayRoom.Set(eGameVariable.NeverPeedOn, eSetVariableStatus.SetBoolToFalse));
 			look.m_UpdateAtStartList.Add(PlayRoom.Set(eGameVariable.TotalMoney, eSetVariableStatus.AddToInteger, -4));
@@ -60,7 +60,7 @@ public class PlayRulesTests
 		List<KeyValuePair<GameObject, bool>> dialogues = new List<KeyValuePair<GameObject, bool>>();
 		System.Action<bool, VariableCheck, InventoryItemCheck> dialogue = (valid, variableCheck, itemCheck) =>
 		{
-			VerbOverrideBase verbOverride = PlayRoom.Override<VerbOverrideBase>(new GameObject("Dialogue" + dialogues.Count), PlayRoom.Text("Hm."));
+			VerbOverrideBase verbOverride = Scenes.Override<VerbOverrideBase>(new GameObject("Dialogue" + dialogues.Count), PlayRoom.Text("Hm."));
 			if (variableCheck != null)
 			{
 				verbOverride.m_CheckVarStatusList.Add(variableCheck);
@@ -115,7 +115,7 @@ public class PlayRulesTests
 			hotspot.points = new int[] { 100 };
 			trapdoor = PlayRoom.Animation(go, "Trapdoor", 0.5f);
 
-			VerbOverrideDo notYet = PlayRoom.Override<VerbOverrideDo>(go, PlayRoom.Text("Not yet."));
+			VerbOverrideDo notYet = Scenes.Override<VerbOverrideDo>(go, PlayRoom.Text("Not yet."));
 			notYet.m_CheckVarStatusList.Add(PlayRoom.Check(eGameVariable.LampOn, eCheckVariableStatus.BoolIsTrue));
 
 			VerbOverrideBase.VerbAction first = PlayRoom.Text("First.");
@@ -126,11 +126,11 @@ public class PlayRulesTests
 			VerbOverrideBase.VerbAction facing = new VerbOverrideBase.VerbAction();
 			facing.interactionType = VerbOverrideBase.eVerbAction.LarryFacing;
 			facing.larryFacing = eLarryFacing.Left;
-			VerbOverrideDo read = PlayRoom.Override<VerbOverrideDo>(go, first, PlayRoom.Item(eInventoryItem.Coaster, eInventoryItemState.InInventory),
-				animation, PlayRoom.Script(hotspot, "showPoints"), PlayRoom.Text("Second."), facing);
+			VerbOverrideDo read = Scenes.Override<VerbOverrideDo>(go, first, PlayRoom.Item(eInventoryItem.Coaster, eInventoryItemState.InInventory),
+				animation, Scenes.Script(hotspot, "showPoints"), PlayRoom.Text("Second."), facing);
 			read.m_UpdateAtEndList.Add(PlayRoom.Set(eGameVariable.LookedAtKSPatron1, eSetVariableStatus.SetBoolToTrue));
 
-			PlayRoom.Override<VerbOverrideDo>(go, PlayRoom.Text("Never."));
+			Scenes.Override<VerbOverrideDo>(go, PlayRoom.Text("Never."));
 		});
 
 		// The first text and, with it, the item
@@ -175,11 +175,11 @@ public class PlayRulesTests
 			sit.interactionType = VerbOverrideBase.eVerbAction.AnimationInScene;
 			sit.startAnimation = sitDown;
 			sit.endAnimation = getUp;
-			VerbOverrideDo stool = PlayRoom.Override<VerbOverrideDo>(go, sit);
+			VerbOverrideDo stool = Scenes.Override<VerbOverrideDo>(go, sit);
 			stool.m_UpdateAtStartList.Add(PlayRoom.Set(eGameVariable.SittingInBar, eSetVariableStatus.SetBoolToTrue));
 			stool.m_UpdateAtEndList.Add(PlayRoom.Set(eGameVariable.SittingInBar, eSetVariableStatus.SetBoolToFalse));
 
-			PlayRoom.Override<VerbOverrideLook>(PlayRoom.Hotspot("Painting", painting).gameObject, PlayRoom.Text("A painting."));
+			Scenes.Override<VerbOverrideLook>(PlayRoom.Hotspot("Painting", painting).gameObject, PlayRoom.Text("A painting."));
 		});
 
 		PlayRoom.ClickVerb("SelectDo", Spot);
@@ -232,7 +232,7 @@ public class PlayRulesTests
 	public void UsingAnItemOnAnother()
 	{
 		TestGame.NewGame();
-		VerbOverrideInventoryItem knot = PlayRoom.Override<VerbOverrideInventoryItem>(PlayRoom.InventoryInteraction(eInventoryItem.BungeeB),
+		VerbOverrideInventoryItem knot = Scenes.Override<VerbOverrideInventoryItem>(PlayRoom.InventoryInteraction(eInventoryItem.BungeeB),
 			PlayRoom.Item(eInventoryItem.BungeeA, eInventoryItemState.Nowhere), PlayRoom.Item(eInventoryItem.BungeeB, eInventoryItemState.Nowhere),
 			PlayRoom.Item(eInventoryItem.BungeeComboAB, eInventoryItemState.InInventory));
 		knot.m_Generic = false;
@@ -275,7 +275,7 @@ public class PlayRulesTests
 
 		// The bottle: a look tells what is in it, and an ingredient used on it goes in (the inventory's MakePerfume)
 		GameObject makePerfume = GameManager.GetInstance().m_PlayerControllerPrefab.GetComponentInChildren<InventoryMenu>().m_MakePerfume;
-		VerbOverrideInventoryItem civetIn = PlayRoom.Override<VerbOverrideInventoryItem>(makePerfume, PlayRoom.Item(eInventoryItem.Civet, eInventoryItemState.Nowhere));
+		VerbOverrideInventoryItem civetIn = Scenes.Override<VerbOverrideInventoryItem>(makePerfume, PlayRoom.Item(eInventoryItem.Civet, eInventoryItemState.Nowhere));
 		civetIn.m_Generic = false;
 		civetIn.m_InventoryItem = eInventoryItem.Civet;
 		civetIn.m_UpdateAtStartList.Add(PlayRoom.Set(eGameVariable.BottleWithCivet, eSetVariableStatus.SetBoolToTrue));
@@ -336,19 +336,19 @@ public class PlayRulesTests
 			PlayRoom.Basics(new Vector3(-6.0f, -6.0f, 0.0f));
 
 			// Looked at from where Larry stands
-			PlayRoom.Override<VerbOverrideLook>(PlayRoom.Hotspot("Painting", painting).gameObject, PlayRoom.Text("A painting."));
+			Scenes.Override<VerbOverrideLook>(PlayRoom.Hotspot("Painting", painting).gameObject, PlayRoom.Text("A painting."));
 
 			// Larry goes up to the door to open it
 			InteractiveObjects backDoor = PlayRoom.Hotspot("BackDoor", door);
 			backDoor.m_GoToDo = true;
 			backDoor.m_DestinationObject = new GameObject("BackDoorSpot");
 			backDoor.m_DestinationObject.transform.position = new Vector3(8.0f, -6.0f, -1.0f);
-			PlayRoom.Override<VerbOverrideDo>(backDoor.gameObject, PlayRoom.Text("Locked."));
+			Scenes.Override<VerbOverrideDo>(backDoor.gameObject, PlayRoom.Text("Locked."));
 
 			// The window's override stays put, whatever the hotspot says
 			InteractiveObjects barWindow = PlayRoom.Hotspot("Window", window);
 			barWindow.m_GoToDo = true;
-			VerbOverrideDo shut = PlayRoom.Override<VerbOverrideDo>(barWindow.gameObject, PlayRoom.Text("It's painted shut."));
+			VerbOverrideDo shut = Scenes.Override<VerbOverrideDo>(barWindow.gameObject, PlayRoom.Text("It's painted shut."));
 			shut.m_OverrideGoTo = true;
 			shut.m_GoToAct = false;
 

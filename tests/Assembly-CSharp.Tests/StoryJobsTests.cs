@@ -793,7 +793,7 @@ static class StoryScenes
 			whale.m_WhaleAnimations = Animations(go, 3, 1.0f);
 			whale.m_Blowhole = Scenes.Child(go, "Blowhole");
 			whale.m_Ambergris = Scenes.Child(go, "Ambergris");
-			PlayRoom.Override<VerbOverrideLook>(go, PlayRoom.Text("The whale sleeps under the water."));
+			Scenes.Override<VerbOverrideLook>(go, PlayRoom.Text("The whale sleeps under the water."));
 		});
 	}
 
@@ -894,7 +894,7 @@ static class StoryScenes
 
 	public static void Script(VerbOverrideBase branch, MonoBehaviour script, string function)
 	{
-		branch.m_VerbActionsList.Add(PlayRoom.Script(script, function));
+		branch.m_VerbActionsList.Add(Scenes.Script(script, function));
 	}
 
 	// An NPC animation the dialogue waits for (the input blocked meanwhile)
