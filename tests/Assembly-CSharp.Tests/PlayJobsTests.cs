@@ -107,6 +107,7 @@ public class PlayJobsTests
 
 		Vector3 door = new Vector3(8.0f, 2.0f, 0.0f);
 		Vector3 exit = new Vector3(-11.0f, -4.0f, 0.0f);
+		SuperSprite sniff = null;
 		TestGame.EnterRoom("Room110BarInterior", () =>
 		{
 			PlayRoom.Basics(new Vector3(-6.0f, -6.0f, 0.0f));
@@ -122,6 +123,14 @@ public class PlayJobsTests
 				PlayRoom.Item(eInventoryItem.Coaster, eInventoryItemState.InInventory));
 			locked.m_UpdateAtEndList.Add(PlayRoom.Set(eGameVariable.BackstageDoorDoCount, eSetVariableStatus.AddToInteger, 1));
 
+			// Smelling it: an NPC animation step with no NPC given, then Larry's sniff
+			VerbOverrideBase.VerbAction noNpc = new VerbOverrideBase.VerbAction();
+			noNpc.interactionType = VerbOverrideBase.eVerbAction.AnimationForNPC;
+			VerbOverrideBase.VerbAction sniffing = new VerbOverrideBase.VerbAction();
+			sniffing.interactionType = VerbOverrideBase.eVerbAction.AnimationFromPrefab;
+			sniffing.animation = sniff = PlayRoom.Animation(backDoor.gameObject, "LarrySniff", 1.0f);
+			Scenes.Override<VerbOverrideTasteSmell>(backDoor.gameObject, noNpc, sniffing);
+
 			PlayRoom.Hotspot("FrontDoor", exit).m_LoadSceneName = "Room100BarExterior";
 		});
 
@@ -136,6 +145,11 @@ public class PlayJobsTests
 		EngineHost.Frames(5);
 		Assert.True(InventoryManager.GetInstance().IsItemState(eInventoryItem.Coaster, eInventoryItemState.InInventory));
 		Assert.Equal(1, GameVariables.GetInstance().GetInt(eGameVariable.BackstageDoorDoCount));
+
+		// The sniff plays and is put away at the end, past the step with no NPC
+		PlayRoom.ClickVerb("SelectTasteSmell", door);
+		EngineHost.RunSeconds(2.0f);
+		Assert.True(sniff.IsHidden());
 
 		// Clicking Larry runs his script
 		PlayRoom.ClickVerb("SelectLook", PlayerController.GetInstance().GetLarryObject().transform.position + new Vector3(0.0f, 2.0f, 0.0f));

@@ -542,6 +542,12 @@ static class StoryScenes
 			cabaret.m_ComedianSet2 = Show(go, "ComedianSet2", set2);
 			cabaret.m_ComedianSet3 = Show(go, "ComedianSet3", set3);
 			cabaret.m_SingerSong = Show(go, "SingerSong", new string[] { "La la la.", "La la la la." });
+
+			// The song is voiced: four seconds, her lines a second and three seconds in
+			cabaret.m_SingerSong.m_AudioPlayer = Scenes.MusicPlayer(cabaret.m_SingerSong.gameObject, "SingerVoice");
+			EngineHost.SetClipLength(cabaret.m_SingerSong.m_AudioPlayer.m_AudioClip, 4.0f);
+			cabaret.m_SingerSong.m_DialogueLinesList[0].startShowTime = 1.0f;
+			cabaret.m_SingerSong.m_DialogueLinesList[1].startShowTime = 3.0f;
 			cabaret.m_AfterInterruptDialogue = Dialogue("AfterInterruptDialogue");
 		});
 		return cabaret;

@@ -194,12 +194,12 @@ public class StoryRulesTests
 	// ---- the comedian's punchlines ----
 
 	static readonly int[] Punchlines = { 177, 181, 188, 192, 195, 199, 206, 210, 216, 219, 225, 231, 241, 244, 246, 248,
-		255, 258, 278, 283, 308, 312, 320, 333 };
+		255, 258, 267, 278, 283, 308, 312, 320, 333 };
 
-	// The comedian's three sets tell the punchlines, eight a set; the singer sings between them
+	// The comedian's three sets tell the punchlines, eight, eight and nine; the singer sings between them
 	[Theory]
-	[InlineData(24, true)]
-	[InlineData(23, false)]
+	[InlineData(25, true)]
+	[InlineData(24, false)]
 	public void ComedianPunchlinesAllHeard(int told, bool allHeard)
 	{
 		EnterCabaretDuringTheFirstSong(told);
@@ -214,9 +214,37 @@ public class StoryRulesTests
 	[Fact]
 	public void CabaretSongLeadsToTheNextSet()
 	{
-		CabaretSetup cabaret = EnterCabaretDuringTheFirstSong(24);
+		CabaretSetup cabaret = EnterCabaretDuringTheFirstSong(25);
 		Assert.True(StoryScenes.WaitFor(() => cabaret.m_ComedianSet1.IsPlaying() || cabaret.m_ComedianSet2.IsPlaying(), 8.0f));
 		Assert.True(cabaret.m_ComedianSet2.IsPlaying());
+
+		// Larry interrupts her next song before her first line; she goes on from it, and the third set follows
+		Assert.True(StoryScenes.WaitFor(() => cabaret.m_SingerSong.IsPlaying(), 30.0f));
+		Assert.Equal(-1, cabaret.m_SingerSong.GetCurrentLineIndex());
+		StoryScenes.RunScript(cabaret, "Interrupt");
+		StoryScenes.RunScript(cabaret, "ContinueDialogue");
+		Assert.Equal(0, cabaret.m_SingerSong.GetCurrentLineIndex());
+		Assert.True(StoryScenes.WaitFor(() => cabaret.m_ComedianSet3.IsPlaying(), 12.0f));
+	}
+
+	// Larry walks in on the comedian's last line: the punchline before it stays untold. The next set's lines show
+	// over the comedian, the last one for its two seconds like the others
+	[Fact]
+	public void CabaretLinesShowOverTheComedianForTheirTime()
+	{
+		TestGame.NewGame();
+		StoryScenes.UpdateFloat(eGameVariable.CabaretTime, 2.5f);
+		CabaretSetup cabaret = StoryScenes.EnterCabaret(new string[] { "<stringid:18,177>", "Thank you!" },
+			new string[] { "Good evening!", "Good night!" }, new string[] { "Thank you!" });
+		Assert.False(ComedianPunchlines.GetInstance().GetPunchlinesArray()[0].heardIt);
+
+		GameManager.GetInstance().SetDialogueToggle(eDialogueToggle.SubtitlesOnly);
+		cabaret.m_ComedianSet2.transform.position = new Vector3(4.0f, 0.0f, 0.0f);
+		Assert.True(StoryScenes.WaitFor(() => cabaret.m_ComedianSet2.GetCurrentLineIndex() == 1, 20.0f));
+		SpriteText text = cabaret.m_ComedianSet2.gameObject.GetComponentInChildren<SpriteText>();
+		Assert.Equal(4.0f, text.transform.position.x, 1);
+		EngineHost.RunSeconds(1.0f);
+		Assert.True(text.gameObject.activeSelf);
 	}
 
 	// The show's clock as the game keeps it: Larry walks in during the singer's first song, after the comedian's

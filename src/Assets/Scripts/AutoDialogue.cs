@@ -92,11 +92,14 @@ public class AutoDialogue : MonoBehaviour
 		}
 		else
 		{
-			if( m_AudioPlayer == null ) // if no audio player, end after the last line
+			if( m_AudioPlayer == null ) // if no audio player, end once the last line has had its show time
 			{
-				m_DialogueState = eDialogueState.Stopped;
-				m_Text.gameObject.SetActive(false);
-				m_CurrentLineIndex = -1;
+				if( m_PlayTime >= GetTotalTime() )
+				{
+					m_DialogueState = eDialogueState.Stopped;
+					m_Text.gameObject.SetActive(false);
+					m_CurrentLineIndex = -1;
+				}
 			}
 			else if( m_AudioPlayer.GetAudioSource().isPlaying == false ) // audio done on last line
 			{
@@ -174,7 +177,7 @@ public class AutoDialogue : MonoBehaviour
 	private void CheckTextPosition()
 	{
 		Camera mainCam = Camera.main;
-		Vector3 refPos = mainCam.WorldToScreenPoint(m_Text.transform.localPosition);
+		Vector3 refPos = mainCam.WorldToScreenPoint(m_Text.transform.position);
 		
 		float border = 10f; // screen pixel border
 		
@@ -242,6 +245,7 @@ public class AutoDialogue : MonoBehaviour
 		PlayAudio(atTime);
 		m_PlayTime = atTime;
 		
+		m_CurrentLineIndex = m_DialogueLinesList.Length - 1; // the last line, unless a later one is still to come
 		for( int i = 0; i < m_DialogueLinesList.Length; i++ )
 		{
 			if( m_DialogueLinesList[i].startShowTime > m_PlayTime )
@@ -280,13 +284,16 @@ public class AutoDialogue : MonoBehaviour
 	public void Continue()
 	{
 		m_DialogueState = eDialogueState.Playing;
-		if( m_DialogueLinesList[m_CurrentLineIndex].speaker != eTextSpeaker.ThisNPC )
+		if( m_CurrentLineIndex < 0 || m_DialogueLinesList[m_CurrentLineIndex].speaker != eTextSpeaker.ThisNPC )
 		{
 			m_CurrentLineIndex++;
 		}
 		ShowDialogueLine(m_CurrentLineIndex);
-		PlayAudio(m_DialogueLinesList[m_CurrentLineIndex].startShowTime);
-		m_PlayTime = m_DialogueLinesList[m_CurrentLineIndex].startShowTime;
+		if( m_CurrentLineIndex < m_DialogueLinesList.Length ) // past the last line, the dialogue ends on its next update
+		{
+			PlayAudio(m_DialogueLinesList[m_CurrentLineIndex].startShowTime);
+			m_PlayTime = m_DialogueLinesList[m_CurrentLineIndex].startShowTime;
+		}
 	}
 	
 	public void PlayPhonemes()

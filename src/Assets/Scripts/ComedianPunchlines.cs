@@ -5,7 +5,7 @@ using UnityEngine;
 public class ComedianPunchlines: MonoBehaviour
 {
 	// local constants
-	private const int m_TotalPunchlines = 24;	// punchlines can't be mixed/matched in any language, so it's okay to assume this is a constant
+	private const int m_TotalPunchlines = 25;	// punchlines can't be mixed/matched in any language, so it's okay to assume this is a constant
 
 	private static ComedianPunchlines m_Instance;
 	private PunchlineStatus[] m_PunchlinesArray = new PunchlineStatus[m_TotalPunchlines];
@@ -65,12 +65,12 @@ public class ComedianPunchlines: MonoBehaviour
 		m_PunchlinesArray[16].stringID = "<stringid:18,255>";
 		m_PunchlinesArray[17].stringID = "<stringid:18,258>";
 		m_PunchlinesArray[18].stringID = "<stringid:18,267>";
-		m_PunchlinesArray[18].stringID = "<stringid:18,278>";
-		m_PunchlinesArray[19].stringID = "<stringid:18,283>";
-		m_PunchlinesArray[20].stringID = "<stringid:18,308>";
-		m_PunchlinesArray[21].stringID = "<stringid:18,312>";
-		m_PunchlinesArray[22].stringID = "<stringid:18,320>";
-		m_PunchlinesArray[23].stringID = "<stringid:18,333>";
+		m_PunchlinesArray[19].stringID = "<stringid:18,278>";
+		m_PunchlinesArray[20].stringID = "<stringid:18,283>";
+		m_PunchlinesArray[21].stringID = "<stringid:18,308>";
+		m_PunchlinesArray[22].stringID = "<stringid:18,312>";
+		m_PunchlinesArray[23].stringID = "<stringid:18,320>";
+		m_PunchlinesArray[24].stringID = "<stringid:18,333>";
 	}
 
 	//-------------------------------------------------------------------------------------------

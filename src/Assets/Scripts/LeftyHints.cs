@@ -72,8 +72,14 @@ public class LeftyHints : MonoBehaviour
     {
         int hintIndex = UnityEngine.Random.Range(0, m_HintsArray.Length);
         Hint hint = m_HintsArray[hintIndex];
+        int hintsChecked = 1;
         while(!(hint.enabled && hint.purchased))
         {
+            // no hint is both enabled and purchased
+            if( hintsChecked++ >= m_HintsArray.Length )
+            {
+                return -1;
+            }
             hintIndex++;
             if( hintIndex >= m_HintsArray.Length)
             {

@@ -35,6 +35,7 @@ public class BarToiletSink : MonoBehaviour
 	{
 		TurnOnColdWater();
 		m_Steam.SetActive(true);
+		m_Steam.GetComponent<ParticleSystem>().enableEmission = true;
 	}
 
 	private void TurnOffHotWater()

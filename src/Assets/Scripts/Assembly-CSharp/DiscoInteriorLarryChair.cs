@@ -37,7 +37,7 @@ public class DiscoInteriorLarryChair : MonoBehaviour
 			{
 				m_SitState = eSitState.Done;
 			}
-			break;
+			return;	// the state set here plays on from the next update
 		case eSitState.Stand:	// If user has control, trigger get up animation
 			if (GameManager.GetInstance().GetSceneState() == eSceneState.Normal)
 			{

@@ -293,7 +293,7 @@ public class VerbOverrideBase : MonoBehaviour
 										action.animation.Hide(true);
 									}
 								}
-								else if (action.interactionType == eVerbAction.AnimationForNPC)
+								else if (action.interactionType == eVerbAction.AnimationForNPC && action.npcAnimation != null)
 								{
 									//Play the idle-next animation.
 									action.npcAnimation.PlayIdleNext();

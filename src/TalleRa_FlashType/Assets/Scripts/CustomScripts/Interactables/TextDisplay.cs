@@ -163,6 +163,7 @@ public class TextDisplay : MonoBehaviour
 		if( displayText == string.Empty )
 		{
 			Debug.LogWarning("TextDisplay canceled due to empty string = " + text );
+			this.AdvanceOff();
 			return;
 		}
 		
