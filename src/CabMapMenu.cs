@@ -58,7 +58,7 @@ public class CabMapMenu : MonoBehaviour
 			this.m_ShowAllCountdown -= Time.deltaTime;
 			if (this.m_ShowAllCountdown < 0.25f)
 			{
-				float num = this.m_ShowAllCountdown / 0.5f;
+				float num = this.m_ShowAllCountdown / 0.25f;
 				if (num > 1f)
 				{
 					num = 1f;

@@ -20,6 +20,11 @@ public class MenuJobsTests
 		Assert.NotNull(AchievementPanel.m_This);
 		Assert.NotNull(GameVariables.GetInstance());
 		Assert.NotNull(Program.FindShownControl("New"));
+
+		// A second pointer, as a scene holding one brings, goes and leaves the system cursor hidden
+		Object.Instantiate(Scenes.CustomPointerPrefab());
+		EngineHost.Frame();
+		Assert.False(Screen.showCursor);
 	}
 
 	[Fact]

@@ -203,6 +203,8 @@ public class AchievementsManager : MonoBehaviour
 		{
 			Steamworks.SteamInterface.Stats.ResetAllStats(true);
 		}
+
+		ResetAchievementsFinished();
 	}
 
 	//-------------------------------------------------------------------------------------------

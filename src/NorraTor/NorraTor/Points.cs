@@ -33,6 +33,7 @@ public class InGamePointsPanel : MonoBehaviour
         col.a = 0.3f;
         m_pointsText.Text = p.ToString();
         m_pointsText.renderer.material.SetColor("_Color", col);
+        CancelInvoke("AlphaOff");
         InvokeRepeating("AlphaOff", 0.5f, 0.02f);
 
         sound.Play();

@@ -428,6 +428,7 @@ public class SaveLoadMenu: MonoBehaviour
 				if((UIListItemContainer)m_SavedGameList.GetItem(i) == lic)
 				{
 					m_SavedGameList.RemoveItem(i, true);
+					m_SaveImageList[i].Dispose();
 					m_SaveImageList.RemoveAt(i);
 					break;
 				}                
@@ -468,7 +469,7 @@ public class SaveLoadMenu: MonoBehaviour
 		var saveImage = new Texture2D(rt.width, rt.height, TextureFormat.RGB24, false);
 		
 		// Read from the screen into a texture via the render pipeline
-		saveImage.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
+		saveImage.ReadPixels(new Rect(0, 0, rt.width, rt.height), 0, 0);
 		
 		// Release the render texture
 		RenderTexture.active = null;
@@ -501,6 +502,7 @@ public class SaveLoadMenu: MonoBehaviour
 				if(m_SavedGameList.GetItem(i).Text.CompareTo(saveName) == 0)
 				{
 					m_SavedGameList.RemoveItem(i, true);
+					m_SaveImageList[i].Dispose();
 					m_SaveImageList.RemoveAt(i);
 				}
 			}	
