@@ -10,7 +10,7 @@ public class StoryJobsTests
 	public void Job27_Blackjack()
 	{
 		TestGame.NewGame();
-		BlackJackMachineManager machine = StoryScenes.EnterBlackjack(1277);
+		BlackJackMachineManager machine = StoryScenes.EnterBlackjack(5847);
 
 		// The first press puts the rules away; the bet goes up from 10 to 14
 		StoryScenes.Click("BetUpButton");

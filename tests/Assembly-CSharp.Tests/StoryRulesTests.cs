@@ -24,8 +24,9 @@ public class StoryRulesTests
 	}
 
 	[Theory]
-	[InlineData(120, "", "7/17")]		// ace and 6: hard and soft totals
-	[InlineData(302, "Deal", "17")]		// ace, 6 and king: the soft total is over, the hard one counts
+	[InlineData(125, "", "7/17")]		// ace and 6: hard and soft totals
+	[InlineData(1571, "Deal", "17")]	// ace, 6 and king: the soft total is over, the hard one counts
+	[InlineData(18, "Deal,Split", "18")]	// 4 and 4 take a 10: a pair hit once no longer splits
 	public void BlackjackScoresLarrysHand(int seed, string actions, string score)
 	{
 		BlackJackMachineManager machine;
@@ -35,14 +36,14 @@ public class StoryRulesTests
 	}
 
 	[Theory]
-	[InlineData(1277, "Stay", 10, "14,36")]			// 20 against 18
-	[InlineData(95, "Stay", -10, "14,37")]			// 17 against 20
-	[InlineData(237, "Stay", 0, "14,40")]			// 18 against 18
-	[InlineData(133, "Stay", 10, "14,36")]			// 18; the dealer draws to 16 and busts
-	[InlineData(119, "Deal", -10, "14,31")]			// 16 hits a queen
-	[InlineData(43, "", 15, "14,34")]				// blackjack pays 3 to 2
-	[InlineData(3336, "", 0, "14,40")]				// blackjack against the dealer's blackjack
-	[InlineData(50, "Deal,Deal,Deal,Deal", 10, "14,36")]	// six cards without going over win
+	[InlineData(5847, "Stay", 10, "14,36")]			// 20 against 18
+	[InlineData(53, "Stay", -10, "14,37")]			// 17 against 20
+	[InlineData(6, "Stay", 0, "14,40")]			// 18 against 18
+	[InlineData(815, "Stay", 10, "14,36")]			// 18; the dealer draws to 16 and busts
+	[InlineData(82, "Deal", -10, "14,31")]			// 16 hits a queen
+	[InlineData(59, "", 15, "14,34")]				// blackjack pays 3 to 2
+	[InlineData(409, "", 0, "14,40")]				// blackjack against the dealer's blackjack
+	[InlineData(154, "Deal,Deal,Deal,Deal", 10, "14,36")]	// six cards without going over win
 	public void BlackjackSettlesTheHand(int seed, string actions, int won, string text)
 	{
 		BlackJackMachineManager machine;
@@ -52,9 +53,9 @@ public class StoryRulesTests
 	}
 
 	[Theory]
-	[InlineData(156, 20, "21")]		// 6 and 5 draw a king against 18: twice the bet won
-	[InlineData(27, -20, "17")]		// 5 and 5 draw a 7; the dealer draws to 21: twice the bet lost
-	[InlineData(2, 0, "13")]		// 8 and 5 can't double down: no card
+	[InlineData(7254, 20, "21")]		// 6 and 5 draw a king against 18: twice the bet won
+	[InlineData(2559, -20, "17")]		// 5 and 5 draw a 7; the dealer draws to 21: twice the bet lost
+	[InlineData(562, 0, "13")]		// 8 and 5 can't double down: no card
 	public void BlackjackDoublesDownOnTenOrEleven(int seed, int won, string score)
 	{
 		BlackJackMachineManager machine;
@@ -64,9 +65,12 @@ public class StoryRulesTests
 	}
 
 	[Theory]
-	[InlineData(366, "Split,Stay,Stay,Stay", 20)]	// queen and 10 split: 18 and 20 against 17, each wins its bet
-	[InlineData(1130, "Split,Stay,Stay,Stay", 20)]	// queen and jack split: 20 and 21 (jack, ace) against 19, each wins its bet
-	[InlineData(1, "Split,Stay", -10)]				// 3 and queen don't split: one hand, 13 against 18
+	[InlineData(119794, "Split,Stay,Stay,Stay", 20)]	// queen and 10 split: 18 and 20 against 17, each wins its bet
+	[InlineData(20896, "Split,Stay,Stay,Stay", 20)]	// queen and jack split: 20 and 21 (jack, ace) against 19, each wins its bet
+	[InlineData(45891, "Split,Stay", -10)]				// 3 and queen don't split: one hand, 13 against 18
+	[InlineData(107, "Split,Deal,Deal", -20)]			// 10 and jack split: 14 and 15 each hit and bust, each loses its bet
+	[InlineData(2866, "Split,Stay,DoubleDown,Stay,Stay", -20)]	// 5 and 5 split: 11 stood doesn't double down as 15 plays; both lose to 20
+	[InlineData(30904, "Split,Stay,Stay,DoubleDown,Stay", -20)]	// 7 and 7 split: 17 and 11 against 18; 11 doesn't double down once the dealer has played
 	public void BlackjackSplitsAPairIntoTwoHands(int seed, string actions, int won)
 	{
 		BlackJackMachineManager machine;
@@ -75,8 +79,8 @@ public class StoryRulesTests
 	}
 
 	[Theory]
-	[InlineData(1, "Surrender", -5)]				// two cards against a 9: half the bet back
-	[InlineData(1, "Deal,Surrender", 0)]			// not after a hit
+	[InlineData(45891, "Surrender", -5)]				// two cards against a 9: half the bet back
+	[InlineData(45891, "Deal,Surrender", 0)]			// not after a hit
 	public void BlackjackSurrendersForHalfTheBet(int seed, string actions, int won)
 	{
 		BlackJackMachineManager machine;
@@ -85,8 +89,8 @@ public class StoryRulesTests
 	}
 
 	[Theory]
-	[InlineData(42, 5)]		// the dealer's ace has a queen under it: the insurance pays and the hand ends
-	[InlineData(21, -5)]	// a 5 under it: the insurance is lost and the hand goes on
+	[InlineData(19, -5)]	// the dealer's ace has a queen under it: the insurance pays half the bet, the bet is lost and the hand ends
+	[InlineData(90, -5)]	// a 5 under it: the insurance is lost and the hand goes on
 	public void BlackjackInsuranceAgainstTheDealersAce(int seed, int won)
 	{
 		BlackJackMachineManager machine;
@@ -157,7 +161,7 @@ public class StoryRulesTests
 		EngineHost.RunSeconds(3.5f);
 
 		Assert.Equal(10000, StoryScenes.Money());
-		Assert.Equal(LocalizationManager.LocalizeString("<stringid:15,18>"), StoryScenes.MachineText(machine, "OverlayText"));
+		Assert.Equal(LocalizationManager.LocalizeString("<stringid:15,19>"), StoryScenes.MachineText(machine, "OverlayText"));
 	}
 
 	// ---- the buffet's hidden objects ----

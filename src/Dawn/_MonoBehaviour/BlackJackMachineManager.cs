@@ -312,7 +312,7 @@ public class BlackJackMachineManager : MonoBehaviour
     {
         for (int num = 51; num > 0; num--)
         {
-            int num2 = UnityEngine.Random.Range(0, num);
+            int num2 = UnityEngine.Random.Range(0, num + 1);
             m_Cards m_Cards = m_Deck[num];
             m_Deck[num] = m_Deck[num2];
             m_Deck[num2] = m_Cards;
@@ -509,6 +509,7 @@ public class BlackJackMachineManager : MonoBehaviour
                 GameObject gameObject = GameObject.FindGameObjectWithTag("FlippedCard");
                 UnityEngine.Object.DestroyImmediate(gameObject);
                 SetLarrysMoney(m_Bet / 2);
+                SetLarrysMoney(-m_Bet);
                 ChangeText(m_MoneyText, "$" + GetLarrysMoney());
                 m_GameInSession = false;
             }
@@ -521,7 +522,7 @@ public class BlackJackMachineManager : MonoBehaviour
             {
                 m_BJSFXManager.PlayWin();
                 ChangeText(m_OverlayText, LocalizationManager.LocalizeString("<stringid:14,34>"));
-                SetLarrysMoney(m_Bet / 2 * 3);
+                SetLarrysMoney(m_Bet * 3 / 2);
             }
             m_ResetGame = true;
         }
@@ -552,6 +553,7 @@ public class BlackJackMachineManager : MonoBehaviour
             SetLarrysMoney(-m_Bet);
             if (m_LarryBust)
             {
+                SetLarrysMoney(-m_Bet);
                 m_ResetGame = true;
                 m_BJSFXManager.PlayBust();
                 ChangeText(m_OverlayText, LocalizationManager.LocalizeString("<stringid:14,65>"));
@@ -687,7 +689,7 @@ public class BlackJackMachineManager : MonoBehaviour
             {
                 num2 = 10;
             }
-            if (num == num2 && GetLarrysMoney() >= m_Bet * 2)
+            if (num == num2 && m_LarrysCardCount == 2 && GetLarrysMoney() >= m_Bet * 2)
             {
                 m_BJSFXManager.PlayCard();
                 m_SplitHand[0] = m_LarrysHand[1];
@@ -706,7 +708,7 @@ public class BlackJackMachineManager : MonoBehaviour
                 m_SplitCardVec.z -= 0.1f;
                 return;
             }
-            if (GetLarrysMoney() <= m_Bet * 2)
+            if (GetLarrysMoney() < m_Bet * 2)
             {
                 ChangeText(m_OverlayText, LocalizationManager.LocalizeString("<stringid:14,39>"));
             }
@@ -1097,7 +1099,7 @@ public class BlackJackMachineManager : MonoBehaviour
         }
         if (!m_Insurance)
         {
-            if ((m_LarrysHand[0].val + m_LarrysHand[1].val == 10 || m_LarrysHand[0].val + m_LarrysHand[1].val == 11) && m_LarrysCardCount == 2 && GetLarrysMoney() >= m_Bet * 2)
+            if (m_playingMainhand && (m_LarrysHand[0].val + m_LarrysHand[1].val == 10 || m_LarrysHand[0].val + m_LarrysHand[1].val == 11) && m_LarrysCardCount == 2 && GetLarrysMoney() >= m_Bet * 2)
             {
                 m_BJSFXManager.PlayDoubleDown();
                 m_LarrysHand[m_LarrysCardCount] = m_Deck[m_DecksDiscardCount];
@@ -1111,7 +1113,7 @@ public class BlackJackMachineManager : MonoBehaviour
                 Stay();
                 return;
             }
-            if ((m_SplitHand[0].val + m_SplitHand[1].val == 10 || m_SplitHand[0].val + m_SplitHand[1].val == 11) && m_SplitsCardCount == 2 && GetLarrysMoney() >= m_Bet * 2)
+            if (!m_CheckingHands && (m_SplitHand[0].val + m_SplitHand[1].val == 10 || m_SplitHand[0].val + m_SplitHand[1].val == 11) && m_SplitsCardCount == 2 && GetLarrysMoney() >= m_Bet * 2)
             {
                 m_BJSFXManager.PlayDoubleDown();
                 m_SplitHand[m_SplitsCardCount] = m_Deck[m_DecksDiscardCount];
@@ -1125,7 +1127,7 @@ public class BlackJackMachineManager : MonoBehaviour
                 Stay();
                 return;
             }
-            if (GetLarrysMoney() <= m_Bet * 2)
+            if (GetLarrysMoney() < m_Bet * 2)
             {
                 ChangeText(m_OverlayText, LocalizationManager.LocalizeString("<stringid:14,33>"));
             }
@@ -1329,7 +1331,7 @@ public class BlackJackMachineManager : MonoBehaviour
     {
         if (PlayerController.GetInstance() != null && PlayerController.GetInstance().GetVerbState() == eVerbState.Do)
         {
-            if (m_LarrysCardCount == 2 && !m_Insurance && m_GameInSession && !m_ResetGame && (m_DealersHand[1].val != 1 || m_DealersHand[1].val != 11))
+            if (m_LarrysCardCount == 2 && !m_Insurance && m_GameInSession && !m_ResetGame && m_DealersHand[1].val != 1)
             {
                 m_BJSFXManager.PlaySurrender();
                 SetLarrysMoney(-(m_Bet / 2));

@@ -396,7 +396,7 @@ public class SlotMachineManager : MonoBehaviour
         else if (m_GameInProgress == false && GetLarrysMoney() >= 10000)
         {
             TurnOnTintScreen();
-            ChangeText(m_OverlayText, LocalizationManager.LocalizeString("<stringid:15,18>")); // 'Out of money' - Larry
+            ChangeText(m_OverlayText, LocalizationManager.LocalizeString("<stringid:15,19>")); // 'Too Much $$$' - Larry
         }
     }
 
