@@ -7,7 +7,7 @@ using Xunit;
 public class MenuJobsTests
 {
 	[Fact]
-	public void Job01_StartShowsTheMainMenu()
+	public void StartShowsTheMainMenu()
 	{
 		TestGame.Start();
 
@@ -28,7 +28,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job02_NewGameStartsFreshInTheFirstRoom()
+	public void NewGameStartsFreshInTheFirstRoom()
 	{
 		TestGame.NewGame();
 
@@ -42,7 +42,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job03_OptionsTurnTheMusicOffAndChangeTheResolution()
+	public void OptionsTurnTheMusicOffAndChangeTheResolution()
 	{
 		TestGame.Start();
 		AudioSource music = GameObject.Find("MainMenuMusic").GetComponent<AudioSource>();
@@ -61,7 +61,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job04_LanguageRestartsTheGameInTheChosenLanguage()
+	public void LanguageRestartsTheGameInTheChosenLanguage()
 	{
 		TestGame.Start();
 		try
@@ -88,7 +88,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job05_SaveAndContinueAtTheNextStart()
+	public void SaveAndContinueAtTheNextStart()
 	{
 		TestGame.NewGame();
 		Vector3 place = new Vector3(3.0f, -6.0f, -1.0f);
@@ -112,7 +112,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job06_PauseMenuRestartsAndQuitsWhenConfirmed()
+	public void PauseMenuRestartsAndQuitsWhenConfirmed()
 	{
 		TestGame.NewGame();
 		GameVariables.GetInstance().UpdateInt(eGameVariable.TotalMoney, 10);
@@ -143,7 +143,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job07_SceneChangeIrisesIntoTheNextRoom()
+	public void SceneChangeIrisesIntoTheNextRoom()
 	{
 		TestGame.NewGame();
 		PlayerController.GetInstance().SetVerbState(eVerbState.Walk, true);
@@ -167,7 +167,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job08_TutorialStepsThroughItsLinesAndBackToTheMainMenu()
+	public void TutorialStepsThroughItsLinesAndBackToTheMainMenu()
 	{
 		TestGame.Start();
 		Program.Click("Tutorial");
@@ -195,7 +195,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job09_CreditsRollAndGoBack()
+	public void CreditsRollAndGoBack()
 	{
 		TestGame.Start();
 		Program.Click("Credits");
@@ -217,7 +217,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job10_SceneListLoadsTheChosenScene()
+	public void SceneListLoadsTheChosenScene()
 	{
 		TestGame.Start();
 		EngineHost.RegisterScene("GameSceneList", () => MenuScenes.GameSceneList());
@@ -239,7 +239,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job11_SocialNeverSignsInAndThePinPopupCloses()
+	public void SocialNeverSignsInAndThePinPopupCloses()
 	{
 		TestGame.Start();
 
@@ -265,7 +265,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job12_PurchaseGateSendsTheTaxiAndThePopupCloses()
+	public void PurchaseGateSendsTheTaxiAndThePopupCloses()
 	{
 		TestGame.NewGame();
 		TestGame.EnterRoom("Room300CasinoExterior", () => MenuScenes.TaxiRoom());
@@ -289,7 +289,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job13_AchievementShowsItsPanel()
+	public void AchievementShowsItsPanel()
 	{
 		TestGame.NewGame();
 
@@ -304,7 +304,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job14_PointsShowTheirTotal()
+	public void PointsShowTheirTotal()
 	{
 		TestGame.NewGame();
 
@@ -317,7 +317,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void Job15_MusicFadesOutWithTheSceneAndEffectsWaitTheirTurn()
+	public void MusicFadesOutWithTheSceneAndEffectsWaitTheirTurn()
 	{
 		TestGame.Start();
 		AudioSource music = GameObject.Find("MainMenuMusic").GetComponent<AudioSource>();

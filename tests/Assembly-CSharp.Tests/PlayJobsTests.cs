@@ -6,7 +6,7 @@ using Xunit;
 public class PlayJobsTests
 {
 	[Fact]
-	public void Job16_Larry()
+	public void LarryWalksToTheClickedPointAndScalesWithDepth()
 	{
 		TestGame.NewGame();
 		TestGame.EnterRoom("Room110BarInterior", () =>
@@ -49,7 +49,7 @@ public class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job17_Verbs()
+	public void VerbsArePickedFromTheVerbMenuAndTheRadialMenu()
 	{
 		TestGame.NewGame();
 		Vector3 sign = new Vector3(6.0f, 2.0f, 0.0f);
@@ -97,7 +97,7 @@ public class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job18_VerbOnAHotspot()
+	public void AVerbOnAHotspotRunsItsValidOverride()
 	{
 		TestGame.NewGame();
 
@@ -164,7 +164,7 @@ public class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job19_Text()
+	public void LinesShowOverTheirSpeakersWhileTheyTalk()
 	{
 		TestGame.NewGame();
 		Vector3 babe = new Vector3(6.0f, 2.0f, 0.0f);
@@ -205,7 +205,7 @@ public class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job20_Inventory()
+	public void InventoryItemIsPickedUpLookedAtAndUsed()
 	{
 		TestGame.NewGame();
 		Scenes.Override<VerbOverrideLook>(PlayRoom.InventoryInteraction(eInventoryItem.Rose), PlayRoom.Text("A long-stemmed red rose."));
@@ -261,7 +261,7 @@ public class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job21_CloseUpDialogues()
+	public void CloseUpDialogueOffersItsOptionsByAttempt()
 	{
 		TestGame.NewGame();
 		Vector3 faith = new Vector3(0.0f, 2.0f, 0.0f);
@@ -314,7 +314,7 @@ public class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job22_Lefty()
+	public void LeftyServesADrinkAndSellsAHint()
 	{
 		TestGame.NewGame();
 
@@ -358,7 +358,7 @@ public class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job23_PayphoneAndMadLibs()
+	public void PayphoneTakesTheMadLibsWordsAndCallsBack()
 	{
 		TestGame.NewGame();
 		PayphoneMenu payphone = null;
@@ -398,7 +398,7 @@ public class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job24_Jukebox()
+	public void JukeboxSongTakesOverFromTheBarMusic()
 	{
 		TestGame.NewGame();
 		BarInteriorJukebox jukebox = null;
@@ -419,7 +419,7 @@ public class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job25_Elevators()
+	public void ElevatorTakesLarryToTheChosenFloor()
 	{
 		TestGame.NewGame();
 		EngineHost.RegisterScene("Room3503rdFloor", () =>
@@ -455,7 +455,7 @@ public class PlayJobsTests
 	}
 
 	[Fact]
-	public void Job26_Taxi()
+	public void TaxiPicksLarryUpAndTakesHimToTheCabMap()
 	{
 		TestGame.NewGame();
 		EngineHost.RegisterScene("Room200Taxi", () => PlayRoom.TaxiScene());

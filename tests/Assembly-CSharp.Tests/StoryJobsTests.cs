@@ -7,7 +7,7 @@ using Xunit;
 public class StoryJobsTests
 {
 	[Fact]
-	public void Job27_Blackjack()
+	public void BlackjackPaysAWinningHand()
 	{
 		TestGame.NewGame();
 		BlackJackMachineManager machine = StoryScenes.EnterBlackjack(5847);
@@ -25,7 +25,7 @@ public class StoryJobsTests
 	}
 
 	[Fact]
-	public void Job28_SlotMachine()
+	public void SlotMachinePaysThreeCherries()
 	{
 		TestGame.NewGame();
 		SlotMachineManager machine = StoryScenes.EnterSlotMachine();
@@ -45,7 +45,7 @@ public class StoryJobsTests
 	}
 
 	[Fact]
-	public void Job29_BuffetHiddenObjects()
+	public void BuffetHiddenObjectsWinTheHotSauce()
 	{
 		TestGame.NewGame();
 		StoryScenes.EnterBuffetCloseUp(2);
@@ -63,7 +63,7 @@ public class StoryJobsTests
 	}
 
 	[Fact]
-	public void Job30_Disco()
+	public void FawnDancesOnceGivenHerGiftsAndLeaves()
 	{
 		TestGame.NewGame();
 		NPCFawnDisco fawn = StoryScenes.EnterDisco();
@@ -84,7 +84,7 @@ public class StoryJobsTests
 	}
 
 	[Fact]
-	public void Job31_Cabaret()
+	public void CabaretShowGoesOnByItsClock()
 	{
 		TestGame.NewGame();
 		CabaretSetup cabaret = StoryScenes.EnterCabaret(new string[] { "Good evening!", "<stringid:18,177>", "So, my wife.", "<stringid:18,181>",
@@ -109,7 +109,7 @@ public class StoryJobsTests
 	}
 
 	[Fact]
-	public void Job32_QuikMart()
+	public void QuikMartClerkTakesThePaymentAndFreesTheDoor()
 	{
 		TestGame.NewGame();
 		InventoryManager.GetInstance().SetItemState(eInventoryItem.Magazine, eInventoryItemState.InInventory);
@@ -130,7 +130,7 @@ public class StoryJobsTests
 	}
 
 	[Fact]
-	public void Job33_Rooftop()
+	public void RooftopHotTubLeadsToTheFinale()
 	{
 		TestGame.NewGame();
 		RooftopHotTub hotTub = StoryScenes.EnterRooftop();
@@ -154,7 +154,7 @@ public class StoryJobsTests
 	}
 
 	[Fact]
-	public void Job34_BarSetPieces()
+	public void LarryGetsOffTheToiletBeforeWalkingAway()
 	{
 		TestGame.NewGame();
 		BarToiletUsing toilet = StoryScenes.EnterBarToilet();
@@ -174,7 +174,7 @@ public class StoryJobsTests
 	}
 
 	[Fact]
-	public void Job35_StreetNPCs()
+	public void StreetDogPeesOnLarryStandingStill()
 	{
 		TestGame.NewGame();
 		StoryScenes.EnterStreet();
@@ -187,7 +187,7 @@ public class StoryJobsTests
 	}
 
 	[Fact]
-	public void Job36_StoryNPCs()
+	public void FawnMovesOnFromChapelToSuiteAndTheThugMugsLarry()
 	{
 		TestGame.NewGame();
 
@@ -223,7 +223,7 @@ public class StoryJobsTests
 	}
 
 	[Fact]
-	public void Job37_BedroomAndSecretRoom()
+	public void BedroomSecretRoomAndAquariumAnswerLarry()
 	{
 		TestGame.NewGame();
 		StoryScenes.EnterBedroom();
