@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// The rules the menu and system jobs rest on
+// The rules the menu and system tests rest on
 public class MenuRulesTests
 {
 	[Fact]

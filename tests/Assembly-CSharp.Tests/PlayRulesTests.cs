@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The rules the play jobs rest on: verb overrides and the game variables, the inventory, Larry's walk to a hotspot,
+// The rules the play tests rest on: verb overrides and the game variables, the inventory, Larry's walk to a hotspot,
 // the taxi's fare and the jukebox's points
 public class PlayRulesTests
 {

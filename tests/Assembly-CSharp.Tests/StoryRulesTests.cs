@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules the story jobs rest on: blackjack, the slot machine, the buffet's hidden objects, the cabaret's
+// The rules the story tests rest on: blackjack, the slot machine, the buffet's hidden objects, the cabaret's
 // show, the bungee cord and the rooftop finale's achievements
 public class StoryRulesTests
 {

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 27 to 37: the casino machines, the buffet, the disco, the cabaret, the QuikMart, the rooftop,
+// The story: the casino machines, the buffet, the disco, the cabaret, the QuikMart, the rooftop,
 // the bar, the street and story NPCs, the bedroom and the secret room
-public class StoryJobsTests
+public class StoryTests
 {
 	[Fact]
 	public void BlackjackPaysAWinningHand()

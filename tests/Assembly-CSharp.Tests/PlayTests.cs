@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The play jobs (16 to 26), each played in a room built as its scene would hold it
-public class PlayJobsTests
+// Play in the rooms, each part played in a room built as its scene would hold it
+public class PlayTests
 {
 	[Fact]
 	public void LarryWalksToTheClickedPointAndScalesWithDepth()

@@ -3,8 +3,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-15 of JOBS.md (menus and system), one test each
-public class MenuJobsTests
+// The menus and the system as the player meets them, one test each
+public class MenuTests
 {
 	[Fact]
 	public void StartShowsTheMainMenu()
