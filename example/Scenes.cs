@@ -66,7 +66,7 @@ public static class Scenes
 		splash.AddComponent<MeshRenderer>();
 		SplashScreen splashScreen = splash.AddComponent<SplashScreen>();
 		splashScreen.m_ReplaySplash = Art("ReplaySplash");
-		splashScreen.m_TalleRaSplash = Art("TalleRaSplash");
+		splashScreen.m_StudioSplash = Art("StudioSplash");
 		splashScreen.m_TitleSplash = Art("TitleSplash");
 		splashScreen.m_FadeImage = Sprite(splash, "FadeImage");
 

@@ -5,11 +5,11 @@ public class SplashScreen : MonoBehaviour
 	private const float m_SplashTime = 2.0f;
 	
 	public Texture2D m_ReplaySplash;
-	public Texture2D m_TalleRaSplash;
+	public Texture2D m_StudioSplash;
 	public Texture2D m_TitleSplash;
 	
 	private float m_SplashCountdown = m_SplashTime;
-	private enum eSplashState {	Replay, TalleRa, LoadMenu }
+	private enum eSplashState {	Replay, Studio, LoadMenu }
 	private Material m_SplashMat = null;
 
 	public SimpleSprite m_FadeImage;
@@ -77,12 +77,12 @@ public class SplashScreen : MonoBehaviour
 		switch( m_SplashState )
 		{
 		case eSplashState.Replay:
-			m_SplashState = eSplashState.TalleRa;
-			m_SplashMat.mainTexture = m_TalleRaSplash;
+			m_SplashState = eSplashState.Studio;
+			m_SplashMat.mainTexture = m_StudioSplash;
 			m_SplashCountdown = m_SplashTime;
 			break;
 		
-		case eSplashState.TalleRa:
+		case eSplashState.Studio:
 			m_SplashState = eSplashState.LoadMenu;
 			m_SplashMat.mainTexture = m_TitleSplash;
 			m_SplashCountdown = m_SplashTime;
