@@ -217,7 +217,7 @@ public class CabMapMenu : MonoBehaviour
 	private void ShowAll()
 	{
 		this.m_ShowAll = true;
-		this.m_ShowAllCountdown = 0.5f;
+		this.m_ShowAllCountdown = m_ShowAllTime;
 		CabMapMenu.ButtonGlow[] buttonGlows = this.m_ButtonGlows;
 		for (int i = 0; i < buttonGlows.Length; i++)
 		{

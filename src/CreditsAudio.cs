@@ -20,12 +20,12 @@ public class CreditsAudio : MonoBehaviour
 	private void Start()
 	{
 		GameManager.GetInstance().SetSceneState(eSceneState.TransitionIn);
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	private void OnDestroy()
 	{
-		Screen.sleepTimeout = -2;
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 	}
 
 	private void Update()

@@ -46,7 +46,7 @@ public class CreditsFireworksUpdate : MonoBehaviour
 					this.index = 0;
 				}
 			}
-			this.m_FireworksDelayCountdown = 1f;
+			this.m_FireworksDelayCountdown = m_FireworksDelayTime;
 		}
 	}
 }

@@ -75,13 +75,13 @@ public class SocialManager :MonoBehaviour
     public void LogIn(Platform i)
     {
         log="log in "+i.ToString()+" "+((int)i).ToString();
-        switch ((int)i)
+        switch (i)
         {
-            case 0:
+            case Platform.Facebook:
                 platforms[0].Authorize();
                 break;
 
-            case 1:
+            case Platform.Twitter:
                 platforms[1].Authorize();
                 break;
         }
@@ -91,16 +91,16 @@ public class SocialManager :MonoBehaviour
     public void LogOut(Platform i)
     {
         log = "log out " + i.ToString() + " " + ((int)i).ToString();
-        switch ((int)i)
+        switch (i)
         {
-            case 0:
+            case Platform.Facebook:
                 if (platforms[0].IsBinded)
                 {
                     platforms[0].Logout();
                 }
                 break;
 
-            case 1:
+            case Platform.Twitter:
                 if (platforms[1].IsBinded)
                 {
                     platforms[1].Logout();
