@@ -72,7 +72,7 @@ public class CreditsOlgaUpdate : MonoBehaviour
 		this.m_updatePOS.y = this.m_updatePOS.y + Mathf.Sin(this.OlgaYTimer) * 0.001f * (float)this.m_SwitchSign;
 		this.m_PivotPOS.position = this.m_updatePOS;
 		base.transform.rotation = Quaternion.Euler(0f, 0f, Mathf.Sin(Time.realtimeSinceStartup * 0.5f) * this.m_angle);
-		if (this.OlgaYTimer >= (float)UnityEngine.Random.Range(1.5f, 3.5f))
+		if (this.OlgaYTimer >= UnityEngine.Random.Range(1.5f, 3.5f))
 		{
 			this.m_SwitchDirection = true;
 			this.m_SwitchSign = -1;

@@ -54,8 +54,8 @@ public class FontManager : MonoBehaviour
 	public void setChildren(GameObject g)
 	{
 		if(LocalizationManager.m_CurrentLanguage == LocalizationManager.Language.KOREAN || LocalizationManager.m_CurrentLanguage == LocalizationManager.Language.KOREANSALES){
-			Component[] tabGameObject = g.GetComponentsInChildren<SpriteText>();
-			applyFont((SpriteText[])tabGameObject, tabGameObject.Length);
+			SpriteText[] tabGameObject = g.GetComponentsInChildren<SpriteText>();
+			applyFont(tabGameObject, tabGameObject.Length);
 		}
 	}
 	

@@ -422,7 +422,7 @@ public class SaveLoadMenu: MonoBehaviour
 		{
 			GameManager.GetInstance().DeleteSavedGame(m_SelectedItem.Data.ToString());
 			
-			UIListItemContainer lic = m_SelectedItem.gameObject.transform.parent.GetComponent<UIListItemContainer>() as UIListItemContainer; 
+			UIListItemContainer lic = m_SelectedItem.gameObject.transform.parent.GetComponent<UIListItemContainer>(); 
 			for(int i = 0; i < m_SavedGameList.Count; i++)
 			{			
 				if((UIListItemContainer)m_SavedGameList.GetItem(i) == lic)
