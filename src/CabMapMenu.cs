@@ -58,48 +58,42 @@ public class CabMapMenu : MonoBehaviour
 			this.m_ShowAllCountdown -= Time.deltaTime;
 			if (this.m_ShowAllCountdown < 0.25f)
 			{
-				float num = this.m_ShowAllCountdown / 0.25f;
-				if (num > 1f)
+				float fade = this.m_ShowAllCountdown / 0.25f;
+				if (fade > 1f)
 				{
-					num = 1f;
+					fade = 1f;
 				}
 				Color tintColor = this.m_GlowColor;
-				tintColor.a = Mathf.Lerp(0f, this.m_GlowColor.a, num);
+				tintColor.a = Mathf.Lerp(0f, this.m_GlowColor.a, fade);
 				if (tintColor.a == 0f)
 				{
 					this.m_ShowAll = false;
-					CabMapMenu.ButtonGlow[] buttonGlows = this.m_ButtonGlows;
-					for (int i = 0; i < buttonGlows.Length; i++)
+					foreach (CabMapMenu.ButtonGlow buttonGlow in this.m_ButtonGlows)
 					{
-						CabMapMenu.ButtonGlow buttonGlow = buttonGlows[i];
 						buttonGlow.glow.material.SetColor("_TintColor", this.m_GlowColor);
 						buttonGlow.glow.enabled = false;
 					}
 				}
 				else
 				{
-					CabMapMenu.ButtonGlow[] buttonGlows2 = this.m_ButtonGlows;
-					for (int j = 0; j < buttonGlows2.Length; j++)
+					foreach (CabMapMenu.ButtonGlow buttonGlow in this.m_ButtonGlows)
 					{
-						CabMapMenu.ButtonGlow buttonGlow2 = buttonGlows2[j];
-						buttonGlow2.glow.material.SetColor("_TintColor", tintColor);
+						buttonGlow.glow.material.SetColor("_TintColor", tintColor);
 					}
 				}
 			}
 		}
 		else
 		{
-			CabMapMenu.ButtonGlow[] buttonGlows3 = this.m_ButtonGlows;
-			for (int k = 0; k < buttonGlows3.Length; k++)
+			foreach (CabMapMenu.ButtonGlow buttonGlow in this.m_ButtonGlows)
 			{
-				CabMapMenu.ButtonGlow buttonGlow3 = buttonGlows3[k];
-				if (buttonGlow3.button.controlState == UIButton.CONTROL_STATE.OVER || buttonGlow3.button.controlState == UIButton.CONTROL_STATE.ACTIVE || buttonGlow3.selected)
+				if (buttonGlow.button.controlState == UIButton.CONTROL_STATE.OVER || buttonGlow.button.controlState == UIButton.CONTROL_STATE.ACTIVE || buttonGlow.selected)
 				{
-					buttonGlow3.glow.enabled = true;
+					buttonGlow.glow.enabled = true;
 				}
 				else
 				{
-					buttonGlow3.glow.enabled = false;
+					buttonGlow.glow.enabled = false;
 				}
 			}
 		}
@@ -167,8 +161,7 @@ public class CabMapMenu : MonoBehaviour
 		}
 		else
 		{
-			int num = UnityEngine.Random.Range(16, 25);
-			GameVariables.GetInstance().UpdateInt(eGameVariable.CabFare, num);
+			GameVariables.GetInstance().UpdateInt(eGameVariable.CabFare, UnityEngine.Random.Range(16, 25));
 			GameVariables.GetInstance().UpdateBool(eGameVariable.TaxiFirstWarning, true);
 			if (sceneName == GameVariables.GetInstance().GetString(eGameVariable.TaxiFromSceneName))
 			{
@@ -183,19 +176,18 @@ public class CabMapMenu : MonoBehaviour
 
 	private void TravelToDestination()
 	{
-		string @string = GameVariables.GetInstance().GetString(eGameVariable.TaxiToSceneName);
-		this.m_TaxiScript.StartDriving(@string, this.m_Drunk);
+		this.m_TaxiScript.StartDriving(GameVariables.GetInstance().GetString(eGameVariable.TaxiToSceneName), this.m_Drunk);
 	}
 
 	private void ResurrectLarry()
 	{
-		string @string = GameVariables.GetInstance().GetString(eGameVariable.TaxiFromSceneName);
+		string fromSceneName = GameVariables.GetInstance().GetString(eGameVariable.TaxiFromSceneName);
 		GameVariables.GetInstance().UpdateInt(eGameVariable.CabFare, 0);
 		GameVariables.GetInstance().UpdateString(eGameVariable.TaxiToSceneName, string.Empty);
 		GameVariables.GetInstance().UpdateString(eGameVariable.TaxiFromSceneName, string.Empty);
-		if (@string != string.Empty)
+		if (fromSceneName != string.Empty)
 		{
-			GameManager.GetInstance().LoadScene(@string);
+			GameManager.GetInstance().LoadScene(fromSceneName);
 		}
 		else
 		{
@@ -218,10 +210,8 @@ public class CabMapMenu : MonoBehaviour
 	{
 		this.m_ShowAll = true;
 		this.m_ShowAllCountdown = m_ShowAllTime;
-		CabMapMenu.ButtonGlow[] buttonGlows = this.m_ButtonGlows;
-		for (int i = 0; i < buttonGlows.Length; i++)
+		foreach (CabMapMenu.ButtonGlow buttonGlow in this.m_ButtonGlows)
 		{
-			CabMapMenu.ButtonGlow buttonGlow = buttonGlows[i];
 			buttonGlow.glow.enabled = true;
 		}
 	}
