@@ -31,23 +31,23 @@ public class CondomMenu : MonoBehaviour
 
 	private void Start()
 	{
-		Vector3 vec = new Vector3(0f, 0f, -48.5f);
-		Vector3 vec2 = new Vector3(0f, -30f, -48.5f);
-		base.gameObject.transform.position = vec2;
-		EZTransition eZTransition = this.m_Panel.Transitions.list[0];
-		AnimParams animParams = eZTransition.AddElement(EZAnimation.ANIM_TYPE.Translate);
+		Vector3 onscreenPosition = new Vector3(0f, 0f, -48.5f);
+		Vector3 offscreenPosition = new Vector3(0f, -30f, -48.5f);
+		base.gameObject.transform.position = offscreenPosition;
+		EZTransition transition = this.m_Panel.Transitions.list[0];
+		AnimParams animParams = transition.AddElement(EZAnimation.ANIM_TYPE.Translate);
 		animParams.easing = EZAnimation.EASING_TYPE.Linear;
 		animParams.mode = EZAnimation.ANIM_MODE.FromTo;
-		animParams.vec = vec2;
-		animParams.vec2 = vec;
-		eZTransition.AddTransitionStartDelegate(new EZTransition.OnTransitionStartDelegate(this.TransitionStartDelegate));
-		eZTransition = this.m_Panel.Transitions.list[2];
-		animParams = eZTransition.AddElement(EZAnimation.ANIM_TYPE.Translate);
+		animParams.vec = offscreenPosition;
+		animParams.vec2 = onscreenPosition;
+		transition.AddTransitionStartDelegate(new EZTransition.OnTransitionStartDelegate(this.TransitionStartDelegate));
+		transition = this.m_Panel.Transitions.list[2];
+		animParams = transition.AddElement(EZAnimation.ANIM_TYPE.Translate);
 		animParams.easing = EZAnimation.EASING_TYPE.Linear;
 		animParams.mode = EZAnimation.ANIM_MODE.FromTo;
-		animParams.vec = vec;
-		animParams.vec2 = vec2;
-		eZTransition.AddTransitionEndDelegate(new EZTransition.OnTransitionEndDelegate(this.TransitionEndDelegate));
+		animParams.vec = onscreenPosition;
+		animParams.vec2 = offscreenPosition;
+		transition.AddTransitionEndDelegate(new EZTransition.OnTransitionEndDelegate(this.TransitionEndDelegate));
 	}
 
 	private void TransitionStartDelegate(EZTransition transition)
@@ -78,18 +78,18 @@ public class CondomMenu : MonoBehaviour
 		this.m_QIndex++;
 		if (this.m_QIndex < 8)
 		{
-			int num = 309;
-			num += this.m_QIndex * 5;
+			int stringId = 309;
+			stringId += this.m_QIndex * 5;
 			TextDisplay.GetInstance().PreventAutoDismiss(true);
-			TextDisplay.GetInstance().ShowSpeakerText("<stringid:38," + num + ">", eTextSpeaker.ThisNPC, this.m_SpeakerObject, false);
-			num++;
-			this.m_Button1.Text = "<stringid:38," + num + ">";
-			num++;
-			this.m_Button2.Text = "<stringid:38," + num + ">";
-			num++;
-			this.m_Button3.Text = "<stringid:38," + num + ">";
-			num++;
-			this.m_Button4.Text = "<stringid:38," + num + ">";
+			TextDisplay.GetInstance().ShowSpeakerText("<stringid:38," + stringId + ">", eTextSpeaker.ThisNPC, this.m_SpeakerObject, false);
+			stringId++;
+			this.m_Button1.Text = "<stringid:38," + stringId + ">";
+			stringId++;
+			this.m_Button2.Text = "<stringid:38," + stringId + ">";
+			stringId++;
+			this.m_Button3.Text = "<stringid:38," + stringId + ">";
+			stringId++;
+			this.m_Button4.Text = "<stringid:38," + stringId + ">";
 		}
 		else
 		{
@@ -109,24 +109,24 @@ public class CondomMenu : MonoBehaviour
 			return;
 		}
 		this.m_Answered = true;
-		int num;
+		int stringId;
 		if (this.m_QIndex == 2)
 		{
-			num = 388 + buttonNum - 1;
+			stringId = 388 + buttonNum - 1;
 		}
 		else if (this.m_QIndex == 5)
 		{
-			num = 392 + buttonNum - 1;
+			stringId = 392 + buttonNum - 1;
 		}
 		else if (this.m_QIndex == 7)
 		{
-			num = 384 + buttonNum - 1;
+			stringId = 384 + buttonNum - 1;
 		}
 		else
 		{
-			num = 309 + this.m_QIndex * 5 + buttonNum;
+			stringId = 309 + this.m_QIndex * 5 + buttonNum;
 		}
-		this.m_Selections[this.m_QIndex] = "<stringid:38," + num + ">";
+		this.m_Selections[this.m_QIndex] = "<stringid:38," + stringId + ">";
 		UIManager.instance.LockInput();
 		base.Invoke("ShowQuestion", 0.5f);
 	}
@@ -173,10 +173,10 @@ public class CondomMenu : MonoBehaviour
 
 	private void BuyCondom()
 	{
-		VerbOverrideBase component = this.m_BuyCondomDialogue.GetComponent<VerbOverrideBase>();
+		VerbOverrideBase buyCondomOverride = this.m_BuyCondomDialogue.GetComponent<VerbOverrideBase>();
 		for (int i = 0; i < this.m_Selections.Length; i++)
 		{
-			component.m_VerbActionsList[i + 3].showText = this.m_Selections[i];
+			buyCondomOverride.m_VerbActionsList[i + 3].showText = this.m_Selections[i];
 		}
 		GameVariables.GetInstance().UpdateBool(eGameVariable.PaidForCondom, false);
 		InventoryManager.GetInstance().SetItemState(eInventoryItem.Condom, eInventoryItemState.InInventory);
