@@ -93,7 +93,7 @@ public class TutorialScene : MonoBehaviour
 
 	private float m_ScaleTimer;
 
-	private float m_ScaleOffset;
+	private float m_ScaleOffset = 0.9f;
 
 	public SpriteText m_SpriteText;
 
@@ -114,11 +114,6 @@ public class TutorialScene : MonoBehaviour
 	private GameObject m_ScaleImage;
 
 	private GameObject m_BottomRightScaleImage;
-
-	public TutorialScene()
-	{
-		m_ScaleOffset = 0.9f;
-	}
 
 	private void Awake()
 	{
@@ -293,20 +288,20 @@ public class TutorialScene : MonoBehaviour
 
 	private void ScaleImage(GameObject go, float speed)
 	{
-		float num = Mathf.PingPong(m_ScaleTimer, 0.1f);
-		go.transform.localScale = new Vector3(num + m_ScaleOffset, num + m_ScaleOffset, 0f);
+		float pulse = Mathf.PingPong(m_ScaleTimer, 0.1f);
+		go.transform.localScale = new Vector3(pulse + m_ScaleOffset, pulse + m_ScaleOffset, 0f);
 	}
 
 	private void ScaleImageVerb(GameObject go, float speed)
 	{
-		float num = Mathf.PingPong(m_ScaleTimer, 0.1f);
-		go.transform.localScale = new Vector3(num + 0.7f, num + 0.7f, 0f);
+		float pulse = Mathf.PingPong(m_ScaleTimer, 0.1f);
+		go.transform.localScale = new Vector3(pulse + 0.7f, pulse + 0.7f, 0f);
 	}
 
 	private void ScaleImageBottomRight(GameObject go, float speed)
 	{
-		float num = Mathf.PingPong(m_ScaleTimer * 1.8f, 0.3f);
-		go.transform.localScale = new Vector3(num + m_ScaleOffset, num + m_ScaleOffset, 0f);
+		float pulse = Mathf.PingPong(m_ScaleTimer * 1.8f, 0.3f);
+		go.transform.localScale = new Vector3(pulse + m_ScaleOffset, pulse + m_ScaleOffset, 0f);
 	}
 
 	private void TurnOffTopBarOutline()
@@ -675,7 +670,7 @@ public class TutorialScene : MonoBehaviour
 			m_VoiceOver.clip = null;
 		}
 		string audioFileName = LocalizationManager.GetAudioFileName(stringID);
-		if (!(audioFileName != string.Empty))
+		if (audioFileName == string.Empty)
 		{
 			return;
 		}
