@@ -18,7 +18,7 @@ public class AchievementsManager : MonoBehaviour
 	public bool isLoaded;
 	public bool shareAutomatic;
 
-	eAchievement aTemp; // required for the invoke-ed version of EarnAchievement
+	eAchievement m_PendingAchievement; // required for the invoke-ed version of EarnAchievement
 
 	//-------------------------------------------------------------------------------------------
 	// there can be only one AchievementsManager, but have it be accessible to all scripts
@@ -117,7 +117,7 @@ public class AchievementsManager : MonoBehaviour
 			}
 			else
 			{
-				aTemp = achievementID;
+				m_PendingAchievement = achievementID;
 				InvokeRepeating("AchievementInvoke", 0.0f, 0.2f);
 			}
 		}
@@ -174,7 +174,7 @@ public class AchievementsManager : MonoBehaviour
 		// Present earned achievement panel
 		if (GameManager.GetInstance().GetSceneState() == eSceneState.Normal)
 		{
-			AchievementPanel.m_This.ShowEarnedAchievement(aTemp);
+			AchievementPanel.m_This.ShowEarnedAchievement(m_PendingAchievement);
 			CancelInvoke("AchievementInvoke");
 
 		}

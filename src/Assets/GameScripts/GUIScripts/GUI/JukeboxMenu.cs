@@ -5,7 +5,7 @@ public class JukeboxMenu : MonoBehaviour {
 	
 	private BarInteriorJukebox m_JukeboxScript;
 	int songPlayed = 0;
-	bool p1 ,p2, p3, p4 ,p5 ,p6 ,p7, p8, p9= false;
+	bool song1Played ,song2Played, song3Played, song4Played ,song5Played ,song6Played ,song7Played, song8Played, song9Played= false;
 
 	void Awake()
 	{
@@ -82,7 +82,7 @@ public class JukeboxMenu : MonoBehaviour {
 	private void Song1() {
 		PickSong(1);
 		
-		if (p1)
+		if (song1Played)
 			return;
 		
 		songPlayed++;
@@ -90,12 +90,12 @@ public class JukeboxMenu : MonoBehaviour {
 		if (songPlayed == 9) 
 			InGamePointsManager.instance.AddPoints(InGamePointsManager.eGamePoints.Play_every_song_on_Leftys_jukebox, 1000);
 		
-		p1 = true;
+		song1Played = true;
 	}
 	private void Song2(){
 		PickSong(2);
 		
-		if (p2)
+		if (song2Played)
 			return;
 		
 		songPlayed++;
@@ -103,12 +103,12 @@ public class JukeboxMenu : MonoBehaviour {
 		if (songPlayed == 9) 
 			InGamePointsManager.instance.AddPoints(InGamePointsManager.eGamePoints.Play_every_song_on_Leftys_jukebox, 1000);
 		
-		p2 = true;
+		song2Played = true;
 	}
 	private void Song3(){
 		PickSong(3);
 		
-		if (p3)
+		if (song3Played)
 			return;
 		
 		songPlayed++;
@@ -116,12 +116,12 @@ public class JukeboxMenu : MonoBehaviour {
 		if (songPlayed == 9) 
 			InGamePointsManager.instance.AddPoints(InGamePointsManager.eGamePoints.Play_every_song_on_Leftys_jukebox, 1000);
 		
-		p3 = true;
+		song3Played = true;
 	}
 	private void Song4(){
 		PickSong(4);
 		
-		if (p4)
+		if (song4Played)
 			return;
 		
 		songPlayed++;
@@ -129,15 +129,15 @@ public class JukeboxMenu : MonoBehaviour {
 		if (songPlayed == 9) 
 			InGamePointsManager.instance.AddPoints(InGamePointsManager.eGamePoints.Play_every_song_on_Leftys_jukebox, 1000);
 		
-		p4 = true;
+		song4Played = true;
 	}
 	private void Song5(){
 		PickSong(5);
 		
-		if (p5)
+		if (song5Played)
 			return;
 		
-		p5 = true;
+		song5Played = true;
 		
 		songPlayed++;
 
@@ -148,7 +148,7 @@ public class JukeboxMenu : MonoBehaviour {
 	private void Song6(){
 		PickSong(6);
 		
-		if (p6)
+		if (song6Played)
 			return;
 		
 		songPlayed++;
@@ -156,12 +156,12 @@ public class JukeboxMenu : MonoBehaviour {
 		if (songPlayed == 9) 
 			InGamePointsManager.instance.AddPoints(InGamePointsManager.eGamePoints.Play_every_song_on_Leftys_jukebox, 1000);
 		
-		p6 = true;
+		song6Played = true;
 	}
 	private void Song7(){
 		PickSong(7);
 		
-		if (p7)
+		if (song7Played)
 			return;
 		
 		songPlayed++;
@@ -169,12 +169,12 @@ public class JukeboxMenu : MonoBehaviour {
 		if (songPlayed == 9) 
 			InGamePointsManager.instance.AddPoints(InGamePointsManager.eGamePoints.Play_every_song_on_Leftys_jukebox, 1000);
 		
-		p7 = true;
+		song7Played = true;
 	}
 	private void Song8(){
 		PickSong(8);
 		
-		if (p8)
+		if (song8Played)
 			return;
 		
 		songPlayed++;
@@ -182,12 +182,12 @@ public class JukeboxMenu : MonoBehaviour {
 		if (songPlayed == 9) 
 			InGamePointsManager.instance.AddPoints(InGamePointsManager.eGamePoints.Play_every_song_on_Leftys_jukebox, 1000);
 		
-		p8 = true;
+		song8Played = true;
 	}
 	private void Song9(){
 		PickSong(9);
 		
-		if (p9)
+		if (song9Played)
 			return;
 		
 		songPlayed++;
@@ -195,6 +195,6 @@ public class JukeboxMenu : MonoBehaviour {
 		if (songPlayed == 9) 
 			InGamePointsManager.instance.AddPoints(InGamePointsManager.eGamePoints.Play_every_song_on_Leftys_jukebox, 1000);
 		
-		p9 = true;
+		song9Played = true;
 	}
 }
