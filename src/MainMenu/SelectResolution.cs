@@ -12,17 +12,17 @@ public class SelectResolution : MonoBehaviour
         for (n = 0; n < ResolutionList.GetInstance().m_ResolutionsList.Count; n++)
             {
                 GameObject buttonObject = (GameObject)Instantiate(m_SceneButtonPrefab);
-                UIListButton sceneButton = buttonObject.GetComponent<UIListButton>();
-                sceneButton.AddValueChangedDelegate(LoadScene);
+                UIListButton resolutionButton = buttonObject.GetComponent<UIListButton>();
+                resolutionButton.AddValueChangedDelegate(ChooseResolution);
 	            
-                sceneButton.Text = ResolutionList.GetInstance().m_ResolutionsList[n];
-                Debug.Log(sceneButton.Text);
-                sceneButton.Data = sceneButton.Text;
+                resolutionButton.Text = ResolutionList.GetInstance().m_ResolutionsList[n];
+                Debug.Log(resolutionButton.Text);
+                resolutionButton.Data = resolutionButton.Text;
                 m_SceneScrollList.AddItem(buttonObject);
             }
 	}
 
-	void LoadScene(IUIObject obj)
+	void ChooseResolution(IUIObject obj)
     { 
         resButton.Text = ((IEZDragDrop)obj).Data.ToString();
         gameObject.SetActive(false); 

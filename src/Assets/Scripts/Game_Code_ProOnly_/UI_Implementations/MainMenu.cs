@@ -135,7 +135,7 @@ public class MainMenu : MonoBehaviour
             	{
 					Screen.showCursor = true;
 					Screen.lockCursor = false;
-					t = 2.0f;
+					connectTimeLeft = 2.0f;
 					fb = true;
 					tw = false;
             		GameManager.GetInstance().BlockInput(true);
@@ -175,7 +175,7 @@ public class MainMenu : MonoBehaviour
                 {
             		 Screen.showCursor = true;
 					 Screen.lockCursor = false;
-					 t = 2.0f;
+					 connectTimeLeft = 2.0f;
 					 tw = true;
 					 fb = false;
             		GameManager.GetInstance().BlockInput(true);
@@ -239,8 +239,8 @@ public class MainMenu : MonoBehaviour
 		}
 		else
 		{
-			t-=0.4f;
-			if((t)<=0)
+			connectTimeLeft-=0.4f;
+			if((connectTimeLeft)<=0)
 			{
 				m_facebook.SetToggleState("On");
 				CancelInvoke("checkIfConnectedFacebook");
@@ -264,8 +264,8 @@ public class MainMenu : MonoBehaviour
 		}
 		else
 		{
-			t-=0.4f;
-			if((t)<=0)
+			connectTimeLeft-=0.4f;
+			if((connectTimeLeft)<=0)
 			{
 				Debug.Log("Koniec");
 				m_twitter.SetToggleState("On");
@@ -298,7 +298,7 @@ public class MainMenu : MonoBehaviour
 		GameManager.GetInstance().LoadScene("GameSceneList");
 	}
 	
-	private float t;
+	private float connectTimeLeft;
 	private bool fb,tw;
 	private float m_Speed = 0.15f;
 	private float m_Scale = 0.05f;

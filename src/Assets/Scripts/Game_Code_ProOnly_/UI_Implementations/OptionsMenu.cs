@@ -19,7 +19,7 @@ public class OptionsMenu : MonoBehaviour
     private Resolution[] res;
     private Resolution resumeResolution;
     private bool fullscreen;
-    private int i = 0;
+    private int resolutionOption = 0;
     private bool resolutionClicked = false;
     
     void Awake() 
@@ -217,8 +217,8 @@ public class OptionsMenu : MonoBehaviour
 	
 	private void ToggleResolution()
     {
-		int j = i/2;
-		if(i%2==1)
+		int j = resolutionOption/2;
+		if(resolutionOption%2==1)
 		{		
 			if(j < res.Length)
 			{
@@ -226,15 +226,15 @@ public class OptionsMenu : MonoBehaviour
 				fullscreen = false;
 				resumeResolution.width = res[j].width;
 				resumeResolution.height = res[j].height;
-				if(i == res.Length*2-1)
-					i = 0;
+				if(resolutionOption == res.Length*2-1)
+					resolutionOption = 0;
 				else
-					i++;
+					resolutionOption++;
 			}
 			else
-				i = 0;
+				resolutionOption = 0;
 		}
-		else if(i%2==0)
+		else if(resolutionOption%2==0)
 		{
 			if(j < res.Length)
 			{
@@ -242,13 +242,13 @@ public class OptionsMenu : MonoBehaviour
 				fullscreen = true;
 				resumeResolution.width = res[j].width;
 				resumeResolution.height = res[j].height;
-				if(i==res.Length*2)
-					i = 0;
+				if(resolutionOption==res.Length*2)
+					resolutionOption = 0;
 				else
-					i++;
+					resolutionOption++;
 			}
 			else
-				i = 0;
+				resolutionOption = 0;
 		}
 	}
 	
