@@ -198,10 +198,10 @@ public class TextDisplay : MonoBehaviour
 			m_Text.maxWidth = m_MaxWidth;
 			m_Text.Text = displayText;
 			
-			float x = 0.0f;
-			float y = m_Text.GetDisplayLineCount() * m_Text.LineSpan;
-			float y2 = m_BottomY + y * m_Text.gameObject.transform.localScale.y;
-			m_Text.transform.localPosition = new Vector3( x, y2, 0.0f );
+			float narratorX = 0.0f;
+			float narratorHeight = m_Text.GetDisplayLineCount() * m_Text.LineSpan;
+			float narratorY = m_BottomY + narratorHeight * m_Text.gameObject.transform.localScale.y;
+			m_Text.transform.localPosition = new Vector3( narratorX, narratorY, 0.0f );
 			break;
 			
 		case eTextSpeaker.Larry:
@@ -209,10 +209,10 @@ public class TextDisplay : MonoBehaviour
 			m_Text.maxWidth = m_MaxWidth;
 			m_Text.Text = '\"' + displayText + '\"';
 			
-			float x2 = 0.0f;
-			float y4 = m_Text.GetDisplayLineCount() * m_Text.LineSpan;
-			float y5 = m_BottomY + y4 * m_Text.gameObject.transform.localScale.y;
-			m_Text.transform.localPosition = new Vector3( x2, y5, 0.0f );
+			float larryX = 0.0f;
+			float larryHeight = m_Text.GetDisplayLineCount() * m_Text.LineSpan;
+			float larryY = m_BottomY + larryHeight * m_Text.gameObject.transform.localScale.y;
+			m_Text.transform.localPosition = new Vector3( larryX, larryY, 0.0f );
 			break;
 			
 		default:
@@ -223,11 +223,11 @@ public class TextDisplay : MonoBehaviour
 				m_Text.maxWidth = 30.0f;
 				m_Text.Text = '\"' + displayText + '\"';
 				
-				float x3 = speakerObject.transform.position.x;
-				float y6 = m_Text.GetDisplayLineCount() * m_Text.LineSpan;
-				float y7 = speakerObject.transform.position.y +
-					y6 * m_Text.gameObject.transform.localScale.y;
-				m_Text.transform.localPosition = new Vector3( x3, y7, 0.0f );
+				float speakerX = speakerObject.transform.position.x;
+				float speakerHeight = m_Text.GetDisplayLineCount() * m_Text.LineSpan;
+				float speakerY = speakerObject.transform.position.y +
+					speakerHeight * m_Text.gameObject.transform.localScale.y;
+				m_Text.transform.localPosition = new Vector3( speakerX, speakerY, 0.0f );
 				
 				this.CheckTextPosition();
 			}
@@ -236,10 +236,10 @@ public class TextDisplay : MonoBehaviour
 				m_Text.maxWidth = m_MaxWidth;
 				m_Text.Text = '\"' + displayText + '\"';
 				
-				float x4 = 0.0f;
-				float y8 = m_Text.GetDisplayLineCount() * m_Text.LineSpan;
-				float y9 = m_BottomY + y8 * m_Text.gameObject.transform.localScale.y;
-				m_Text.transform.localPosition = new Vector3( x4, y9, 0.0f );
+				float npcX = 0.0f;
+				float npcHeight = m_Text.GetDisplayLineCount() * m_Text.LineSpan;
+				float npcY = m_BottomY + npcHeight * m_Text.gameObject.transform.localScale.y;
+				m_Text.transform.localPosition = new Vector3( npcX, npcY, 0.0f );
 				
 				this.CheckTextPosition();
 			}
