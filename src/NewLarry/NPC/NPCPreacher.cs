@@ -10,7 +10,7 @@ public class NPCPreacher : MonoBehaviour
             GameVariables.GetInstance() != null )
         {
             m_SetPreacher = false;
-            if( GameVariables.GetInstance().GetInt( eGameVariable.FawnLocation ) == 1 )
+            if( GameVariables.GetInstance().GetInt( eGameVariable.FawnLocation ) == (int)eFawnLocation.IN_CHAPEL )
             {
                 gameObject.transform.parent.gameObject.SetActive( true );
             }

@@ -25,7 +25,7 @@ public class NPCFawnChapel : MonoBehaviour
 			{
 				m_SetFawn = false;
 
-				if (GameVariables.GetInstance().GetInt(eGameVariable.FawnLocation) == 1)
+				if (GameVariables.GetInstance().GetInt(eGameVariable.FawnLocation) == (int)eFawnLocation.IN_CHAPEL)
 				{
 					m_Fawn.SetActive(true);
 				}
@@ -85,7 +85,7 @@ public class NPCFawnChapel : MonoBehaviour
 	void Exit()
 	{
 		m_Exiting = true;
-		GameVariables.GetInstance().UpdateInt(eGameVariable.FawnLocation, 2);
+		GameVariables.GetInstance().UpdateInt(eGameVariable.FawnLocation, (int)eFawnLocation.IN_HONEYMOON_SUITE);
 		m_BoxCollider.enabled = false;
 		m_NPCAnimation.PlayAnimationAtIndex(1, false);
 		m_StartPos = m_Fawn.transform.position;

@@ -44,7 +44,7 @@ public class NPCFawnDisco : MonoBehaviour
 			{
 				m_SetFawn = false;
 
-				if (GameVariables.GetInstance().GetInt(eGameVariable.FawnLocation) != 0)
+				if (GameVariables.GetInstance().GetInt(eGameVariable.FawnLocation) != (int)eFawnLocation.IN_615_CAGE)
 				{
 					base.gameObject.transform.parent.gameObject.SetActive(false);
 				}
@@ -193,7 +193,7 @@ public class NPCFawnDisco : MonoBehaviour
 
 	void Exit()
 	{
-		GameVariables.GetInstance().UpdateInt(eGameVariable.FawnLocation, 1);
+		GameVariables.GetInstance().UpdateInt(eGameVariable.FawnLocation, (int)eFawnLocation.IN_CHAPEL);
 		StartWalking(eFawnState.Exit);
 	}
 

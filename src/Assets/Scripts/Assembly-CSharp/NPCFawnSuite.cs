@@ -42,7 +42,7 @@ public class NPCFawnSuite : MonoBehaviour
 			{
 				m_SetFawn = false;
 
-				if (GameVariables.GetInstance().GetInt(eGameVariable.FawnLocation) == 2)
+				if (GameVariables.GetInstance().GetInt(eGameVariable.FawnLocation) == (int)eFawnLocation.IN_HONEYMOON_SUITE)
 				{
 					m_Fawn.SetActive(true);
 				}
@@ -162,7 +162,7 @@ public class NPCFawnSuite : MonoBehaviour
 	void Exit()
 	{
 		m_FawnState = eFawnState.Exit;
-		GameVariables.GetInstance().UpdateInt(eGameVariable.FawnLocation, 3);
+		GameVariables.GetInstance().UpdateInt(eGameVariable.FawnLocation, (int)eFawnLocation.GONE);
 		m_BoxCollider.enabled = false;
 		m_NPCAnimation.PlayAnimationAtIndex(4, false);
 		Vector3 scale = m_Fawn.transform.localScale;
