@@ -87,7 +87,7 @@ public class NPCDog : MonoBehaviour
 							m_IdleCounter = 0.0f;
 						}
 
-						if (m_IdleCounter > 20.0f)
+						if (m_IdleCounter > m_IdleTime)
 						{
 							m_IdleCounter = 0.0f;
 							StartMoving(NPCDog.eDogState.Enter);
@@ -269,7 +269,7 @@ public class NPCDog : MonoBehaviour
 		}
 
 		m_MoveCounter = 0.0f;
-		m_MoveTime = (Vector3.Distance(m_StartPosition, m_EndPosition) / 2.5f);
+		m_MoveTime = (Vector3.Distance(m_StartPosition, m_EndPosition) / m_WalkSpeed);
 		m_DogAnimations.PlayAnimationAtIndex(0, false);
 		m_DogState = dState;
 		Vector3 scale = base.gameObject.transform.localScale;

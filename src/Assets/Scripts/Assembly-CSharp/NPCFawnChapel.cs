@@ -90,6 +90,6 @@ public class NPCFawnChapel : MonoBehaviour
 		m_NPCAnimation.PlayAnimationAtIndex(1, false);
 		m_StartPos = m_Fawn.transform.position;
 		m_EndPos = m_ExitDestinationObject.transform.position;
-		m_WalkTime = (Vector3.Distance(m_StartPos, m_EndPos) / 2.0f);
+		m_WalkTime = (Vector3.Distance(m_StartPos, m_EndPos) / m_WalkSpeed);
 	}
 }

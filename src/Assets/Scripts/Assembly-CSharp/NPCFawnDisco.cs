@@ -265,7 +265,7 @@ public class NPCFawnDisco : MonoBehaviour
 
 		m_FawnState = fState;
 		m_FawnWalk.transform.localScale = scale;
-		m_WalkTime = (Vector3.Distance(m_WalkStartPos, m_WalkEndPos) / 3.0f);
+		m_WalkTime = (Vector3.Distance(m_WalkStartPos, m_WalkEndPos) / m_WalkSpeed);
 		m_WalkCounter = 0.0f;
 	}
 

@@ -175,7 +175,7 @@ public class NPCFawnSuite : MonoBehaviour
 
 		m_StartPos = m_Fawn.transform.position;
 		m_EndPos = m_ExitDestinationObject.transform.position;
-		m_WalkTime = (Vector3.Distance(m_StartPos, m_EndPos) / 4.0f);
+		m_WalkTime = (Vector3.Distance(m_StartPos, m_EndPos) / m_WalkSpeed);
 		int money = GameVariables.GetInstance().GetInt(eGameVariable.TotalMoney);
 
 		if (money > 5)
