@@ -107,7 +107,7 @@ public class NPCAl : MonoBehaviour
     public void StartFinale()
     {
         // Prevent the screen from sleeping!
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         m_TriggerFinale = true;
         m_FinaleDelayCountdown = m_FinaleDelayTime;

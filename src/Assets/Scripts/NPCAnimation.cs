@@ -58,7 +58,7 @@ public class NPCAnimation : MonoBehaviour
         {
             for (int i = 0; i < m_AnimationPrefabList.Count; ++i)
             {
-                GameObject aAnimation = (GameObject)Instantiate(m_AnimationPrefabList[i].m_AnimationPrefab) as GameObject;
+                GameObject aAnimation = Instantiate(m_AnimationPrefabList[i].m_AnimationPrefab) as GameObject;
                 aAnimation.transform.parent = gameObject.transform;
                 aAnimation.transform.localPosition = Vector3.zero;
                 aAnimation.transform.localScale = Vector3.one;

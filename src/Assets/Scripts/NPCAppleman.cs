@@ -56,7 +56,7 @@ public class NPCAppleman : MonoBehaviour
 
     void Start()
     {
-        GameObject aTextDisplay = (GameObject)Instantiate(m_ScrollingTextPrefab) as GameObject;
+        GameObject aTextDisplay = Instantiate(m_ScrollingTextPrefab) as GameObject;
         m_ScrollingText = aTextDisplay.GetComponent<ScrollingTextDisplay>();
 
         m_ApplemanAnimations.StopAll();
