@@ -4,15 +4,15 @@ public class NPCComedian : MonoBehaviour
 {
 	public GameObject m_RandomSayDialogue;
 	
-	private int sum;
-	private int[] tab = new int[4];
+	private int m_SayCountSum;
+	private int[] m_SayCounts = new int[4];
 	
 	void Start()
 	{
-		tab[0] = 0;
-		tab[1] = 0;
-		tab[2] = 0;
-		tab[3] = 0;
+		m_SayCounts[0] = 0;
+		m_SayCounts[1] = 0;
+		m_SayCounts[2] = 0;
+		m_SayCounts[3] = 0;
 	}
 	
 	void OnDestroy()
@@ -25,22 +25,22 @@ public class NPCComedian : MonoBehaviour
 		int number = Random.Range( 0, 4 );
 		GameVariables.GetInstance().UpdateInt( eGameVariable.RandomNumber, number );
 		GameManager.GetInstance().DoVerbOverrideBase( m_RandomSayDialogue );
-		if( tab[0] == 0 ) 
+		if( m_SayCounts[0] == 0 ) 
 		{
-			tab[0] ++;
+			m_SayCounts[0] ++;
 		}
-		if( tab[1] == 0 ) 
+		if( m_SayCounts[1] == 0 ) 
 		{
-			tab[1] ++;
+			m_SayCounts[1] ++;
 		}
-		if( tab[2] == 0 ) 
+		if( m_SayCounts[2] == 0 ) 
 		{
-			tab[2] ++;
+			m_SayCounts[2] ++;
 		}
-		if( tab[3] == 0 ) 
+		if( m_SayCounts[3] == 0 ) 
 		{
-			tab[3] ++;
+			m_SayCounts[3] ++;
 		}
-		sum = tab[0] + tab[1] + tab[2] + tab[3];
+		m_SayCountSum = m_SayCounts[0] + m_SayCounts[1] + m_SayCounts[2] + m_SayCounts[3];
 	}
 }
