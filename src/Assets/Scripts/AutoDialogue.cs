@@ -157,9 +157,9 @@ public class AutoDialogue : MonoBehaviour
 			newY = m_TextPosition.transform.position.y + ((float)m_Text.GetDisplayLineCount() * m_Text.LineSpan * m_Text.gameObject.transform.localScale.y);
 		}
 		
-		// Use fluffCheck to determine whether subtitles are shown
-		eDialogueToggle fluffCheck = GameManager.GetInstance().GetDialogueToggle();
-		if (fluffCheck == eDialogueToggle.VoiceOnly)
+		// Use the dialogue toggle to determine whether subtitles are shown
+		eDialogueToggle dialogueToggle = GameManager.GetInstance().GetDialogueToggle();
+		if (dialogueToggle == eDialogueToggle.VoiceOnly)
 		{
 			m_Text.Text = string.Empty;
 			m_Background.renderer.enabled = false;
