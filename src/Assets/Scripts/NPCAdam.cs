@@ -26,9 +26,7 @@ public class NPCAdam : MonoBehaviour
 		aDialogue.AddShowText("<stringid:41,344>", eTextSpeaker.Larry, null);
 		aDialogue.AddShowText("<stringid:41,345>", eTextSpeaker.ThisNPC, null);
 		
-		bool aBoolean = true;
-		if (aBoolean)
-			aDialogue.AddShowText("<stringid:41,346>", eTextSpeaker.ThisNPC, null);
+		aDialogue.AddShowText("<stringid:41,346>", eTextSpeaker.ThisNPC, null);
 		
 		aDialogue.AddShowText("<stringid:41,347>", eTextSpeaker.ThisNPC, null);
 		aDialogue.AddShowText("<stringid:41,348>", eTextSpeaker.ThisNPC, null);
