@@ -154,7 +154,7 @@ public class NPCThug : MonoBehaviour
         }
     }
 
-    // Called by Perlin events on animation
+    // Called by events on the animation
     void CheckThugTrigger()
     {
         float randVal = Random.value;
