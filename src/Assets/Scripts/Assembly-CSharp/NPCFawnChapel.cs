@@ -25,7 +25,7 @@ public class NPCFawnChapel : MonoBehaviour
 			{
 				m_SetFawn = false;
 
-				if (GameVariables.GetInstance().GetInt(eGameVariable.FawnLocation) == 1)
+				if (GameVariables.GetInstance().GetInt(eGameVariable.FawnLocation) == (int)eFawnLocation.IN_CHAPEL)
 				{
 					m_Fawn.SetActive(true);
 				}
@@ -85,11 +85,11 @@ public class NPCFawnChapel : MonoBehaviour
 	void Exit()
 	{
 		m_Exiting = true;
-		GameVariables.GetInstance().UpdateInt(eGameVariable.FawnLocation, 2);
+		GameVariables.GetInstance().UpdateInt(eGameVariable.FawnLocation, (int)eFawnLocation.IN_HONEYMOON_SUITE);
 		m_BoxCollider.enabled = false;
 		m_NPCAnimation.PlayAnimationAtIndex(1, false);
 		m_StartPos = m_Fawn.transform.position;
 		m_EndPos = m_ExitDestinationObject.transform.position;
-		m_WalkTime = (Vector3.Distance(m_StartPos, m_EndPos) / 2.0f);
+		m_WalkTime = (Vector3.Distance(m_StartPos, m_EndPos) / m_WalkSpeed);
 	}
 }

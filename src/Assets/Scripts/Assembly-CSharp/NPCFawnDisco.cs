@@ -44,7 +44,7 @@ public class NPCFawnDisco : MonoBehaviour
 			{
 				m_SetFawn = false;
 
-				if (GameVariables.GetInstance().GetInt(eGameVariable.FawnLocation) != 0)
+				if (GameVariables.GetInstance().GetInt(eGameVariable.FawnLocation) != (int)eFawnLocation.IN_615_CAGE)
 				{
 					base.gameObject.transform.parent.gameObject.SetActive(false);
 				}
@@ -193,7 +193,7 @@ public class NPCFawnDisco : MonoBehaviour
 
 	void Exit()
 	{
-		GameVariables.GetInstance().UpdateInt(eGameVariable.FawnLocation, 1);
+		GameVariables.GetInstance().UpdateInt(eGameVariable.FawnLocation, (int)eFawnLocation.IN_CHAPEL);
 		StartWalking(eFawnState.Exit);
 	}
 
@@ -265,7 +265,7 @@ public class NPCFawnDisco : MonoBehaviour
 
 		m_FawnState = fState;
 		m_FawnWalk.transform.localScale = scale;
-		m_WalkTime = (Vector3.Distance(m_WalkStartPos, m_WalkEndPos) / 3.0f);
+		m_WalkTime = (Vector3.Distance(m_WalkStartPos, m_WalkEndPos) / m_WalkSpeed);
 		m_WalkCounter = 0.0f;
 	}
 
