@@ -153,7 +153,7 @@ public class InventoryInteraction : MonoBehaviour
 				ingredients[2] = InventoryMenu.GetInstance().GetItemName(eInventoryItem.Ambergris);
 				ingredients[3] = InventoryMenu.GetInstance().GetItemName(eInventoryItem.Vodka);
 
-				int startIndex = 112;
+				int startIndex = (int)eGameVariable.BottleWithCivet;
 				int bottleCounter = 0;
 				for (int i = 0; i < 4; i++)
 				{
