@@ -216,14 +216,14 @@ public class BlackJackMachineManager : MonoBehaviour
         m_CardUVs[12].y = 0.25f;
         m_CardUVs[13].x = 0.5f;
         m_CardUVs[13].y = 0f;
-        int num = 0;
+        int cardIndex = 0;
         for (int i = 0; i < 4; i++)
         {
             for (int j = 0; j < 13; j++)
             {
-                m_Deck[num].suit = i + 1;
-                m_Deck[num].val = j + 1;
-                num++;
+                m_Deck[cardIndex].suit = i + 1;
+                m_Deck[cardIndex].val = j + 1;
+                cardIndex++;
             }
         }
         Shuffle();
@@ -310,12 +310,12 @@ public class BlackJackMachineManager : MonoBehaviour
 
     private void Shuffle()
     {
-        for (int num = 51; num > 0; num--)
+        for (int i = 51; i > 0; i--)
         {
-            int num2 = UnityEngine.Random.Range(0, num + 1);
-            m_Cards m_Cards = m_Deck[num];
-            m_Deck[num] = m_Deck[num2];
-            m_Deck[num2] = m_Cards;
+            int j = UnityEngine.Random.Range(0, i + 1);
+            m_Cards card = m_Deck[i];
+            m_Deck[i] = m_Deck[j];
+            m_Deck[j] = card;
         }
     }
 
@@ -340,20 +340,20 @@ public class BlackJackMachineManager : MonoBehaviour
             {
                 if (BestHand(hand) > BestHand(m_DealersHand))
                 {
-                    int num = m_Bet;
+                    int winnings = m_Bet;
                     if (!m_DoubleDown)
                     {
-                        SetLarrysMoney(num);
+                        SetLarrysMoney(winnings);
                     }
                     else
                     {
-                        SetLarrysMoney(num * 2);
-                        num = m_Bet * 2;
+                        SetLarrysMoney(winnings * 2);
+                        winnings = m_Bet * 2;
                     }
                     m_BJSFXManager.PlayWin();
                     if (!m_WasSplit)
                     {
-                        ChangeText(m_OverlayText, LocalizationManager.LocalizeString("<stringid:14,36>") + " " + num);
+                        ChangeText(m_OverlayText, LocalizationManager.LocalizeString("<stringid:14,36>") + " " + winnings);
                     }
                     else
                     {
@@ -362,14 +362,14 @@ public class BlackJackMachineManager : MonoBehaviour
                 }
                 else if (BestHand(hand) < BestHand(m_DealersHand))
                 {
-                    int num2 = m_Bet;
+                    int loss = m_Bet;
                     if (!m_DoubleDown)
                     {
-                        SetLarrysMoney(-num2);
+                        SetLarrysMoney(-loss);
                     }
                     else
                     {
-                        SetLarrysMoney(-num2 * 2);
+                        SetLarrysMoney(-loss * 2);
                     }
                     m_BJSFXManager.PlayBust();
                     if (!m_WasSplit)
@@ -396,15 +396,15 @@ public class BlackJackMachineManager : MonoBehaviour
             }
             else
             {
-                int num3 = m_Bet;
+                int winnings = m_Bet;
                 if (!m_DoubleDown)
                 {
-                    SetLarrysMoney(num3);
+                    SetLarrysMoney(winnings);
                 }
                 else
                 {
-                    SetLarrysMoney(num3 * 2);
-                    num3 = m_Bet * 2;
+                    SetLarrysMoney(winnings * 2);
+                    winnings = m_Bet * 2;
                 }
                 m_BJSFXManager.PlayWin();
                 ChangeText(m_OverlayText, LocalizationManager.LocalizeString("<stringid:14,30>"));
@@ -459,12 +459,12 @@ public class BlackJackMachineManager : MonoBehaviour
 
     private void HandScore(m_Cards[] hand, int cardCount, SpriteText text)
     {
-        bool flag = false;
+        bool hasAce = false;
         for (int i = 0; i < cardCount; i++)
         {
             if (hand[i].val == 1)
             {
-                flag = true;
+                hasAce = true;
             }
             if (hand[i].val > 10)
             {
@@ -476,26 +476,26 @@ public class BlackJackMachineManager : MonoBehaviour
             }
         }
         hand[6].val = m_Score;
-        if (flag)
+        if (hasAce)
         {
             hand[7].val = m_Score + 10;
         }
         if ((bool)text)
         {
-            string text2;
+            string scoreText;
             if (hand[7].val == 21)
             {
-                text2 = hand[7].val.ToString();
+                scoreText = hand[7].val.ToString();
             }
-            else if (flag && hand[7].val < 21)
+            else if (hasAce && hand[7].val < 21)
             {
-                text2 = hand[6].val + "/" + hand[7].val;
+                scoreText = hand[6].val + "/" + hand[7].val;
             }
             else
             {
-                text2 = hand[6].val.ToString();
+                scoreText = hand[6].val.ToString();
             }
-            ChangeText(text, text2);
+            ChangeText(text, scoreText);
         }
         m_Score = 0;
     }
@@ -655,15 +655,15 @@ public class BlackJackMachineManager : MonoBehaviour
             ChangeText(m_BetText, m_Bet.ToString());
         }
         Shuffle();
-        GameObject gameObject = GameObject.FindGameObjectWithTag("FlippedCard");
-        if ((bool)gameObject)
+        GameObject flippedCard = GameObject.FindGameObjectWithTag("FlippedCard");
+        if ((bool)flippedCard)
         {
-            UnityEngine.Object.DestroyImmediate(gameObject);
+            UnityEngine.Object.DestroyImmediate(flippedCard);
         }
         GameObject[] array = GameObject.FindGameObjectsWithTag("BlackJackCard");
-        foreach (GameObject obj in array)
+        foreach (GameObject card in array)
         {
-            UnityEngine.Object.Destroy(obj);
+            UnityEngine.Object.Destroy(card);
         }
         m_LarrysCardVec = new Vector3(-5f, -2f, -2f);
         m_SplitCardVec = new Vector3(-5f, 1.5f, -2f);
@@ -679,17 +679,17 @@ public class BlackJackMachineManager : MonoBehaviour
         if (m_GameInSession && !m_Insurance && !m_WasSplit)
         {
             m_BJSFXManager.PlaySplit();
-            int num = m_LarrysHand[0].val;
-            if (num > 10)
+            int firstValue = m_LarrysHand[0].val;
+            if (firstValue > 10)
             {
-                num = 10;
+                firstValue = 10;
             }
-            int num2 = m_LarrysHand[1].val;
-            if (num2 > 10)
+            int secondValue = m_LarrysHand[1].val;
+            if (secondValue > 10)
             {
-                num2 = 10;
+                secondValue = 10;
             }
-            if (num == num2 && m_LarrysCardCount == 2 && GetLarrysMoney() >= m_Bet * 2)
+            if (firstValue == secondValue && m_LarrysCardCount == 2 && GetLarrysMoney() >= m_Bet * 2)
             {
                 m_BJSFXManager.PlayCard();
                 m_SplitHand[0] = m_LarrysHand[1];
@@ -1162,18 +1162,18 @@ public class BlackJackMachineManager : MonoBehaviour
         betPressed = false;
     }
 
-    private void Holding(Vector3 position, string n)
+    private void Holding(Vector3 position, string buttonName)
     {
         if (betPressed)
         {
-            float num = Mathf.Abs(m_HoldMousePosition.x - position.x);
-            float num2 = Mathf.Abs(m_HoldMousePosition.y - position.y);
-            if (num < 5f && num2 < 5f)
+            float xVariance = Mathf.Abs(m_HoldMousePosition.x - position.x);
+            float yVariance = Mathf.Abs(m_HoldMousePosition.y - position.y);
+            if (xVariance < 5f && yVariance < 5f)
             {
                 m_HoldDownTimer += Time.deltaTime;
                 if (m_HoldDownTimer >= 0.3f)
                 {
-                    if (n == "BetDownButton")
+                    if (buttonName == "BetDownButton")
                     {
                         BetDown();
                     }
@@ -1210,22 +1210,22 @@ public class BlackJackMachineManager : MonoBehaviour
                 ChangeText(m_OverlayText, string.Empty);
                 ChangeText(m_BetText, m_Bet.ToString());
             }
-            int num = 2;
+            int lower = 2;
             if (m_Bet >= 100 && m_Bet < 200)
             {
-                num = 10;
+                lower = 10;
             }
             else if (m_Bet >= 200 && m_Bet < 1000)
             {
-                num = 20;
+                lower = 20;
             }
             else if (m_Bet >= 1000)
             {
-                num = 100;
+                lower = 100;
             }
-            if (m_Bet - num >= 2)
+            if (m_Bet - lower >= 2)
             {
-                m_Bet -= num;
+                m_Bet -= lower;
                 ChangeText(m_BetText, m_Bet.ToString());
                 TurnOffTintScreen();
                 ChangeText(m_OverlayText, string.Empty);
@@ -1257,39 +1257,39 @@ public class BlackJackMachineManager : MonoBehaviour
                 ChangeText(m_OverlayText, string.Empty);
                 ChangeText(m_BetText, m_Bet.ToString());
             }
-            int num = 2;
+            int higher = 2;
             if (m_Bet >= 100 && m_Bet < 200)
             {
-                num = 10;
+                higher = 10;
                 if (m_Bet < GetLarrysMoney() && GetLarrysMoney() - m_Bet < 10)
                 {
-                    num = GetLarrysMoney() - m_Bet;
+                    higher = GetLarrysMoney() - m_Bet;
                 }
             }
             else if (m_Bet >= 200 && m_Bet < 1000)
             {
-                num = 20;
+                higher = 20;
                 if (m_Bet < GetLarrysMoney() && GetLarrysMoney() - m_Bet < 20)
                 {
-                    num = GetLarrysMoney() - m_Bet;
+                    higher = GetLarrysMoney() - m_Bet;
                 }
             }
             else if (m_Bet >= 1000)
             {
-                num = 100;
+                higher = 100;
                 if (m_Bet < GetLarrysMoney() && GetLarrysMoney() - m_Bet < 100)
                 {
-                    num = GetLarrysMoney() - m_Bet;
+                    higher = GetLarrysMoney() - m_Bet;
                 }
             }
-            if (m_Bet + num <= GetLarrysMoney())
+            if (m_Bet + higher <= GetLarrysMoney())
             {
-                m_Bet += num;
+                m_Bet += higher;
                 ChangeText(m_BetText, m_Bet.ToString());
                 TurnOffTintScreen();
                 ChangeText(m_OverlayText, string.Empty);
             }
-            else if (m_Bet + num == GetLarrysMoney() + 1)
+            else if (m_Bet + higher == GetLarrysMoney() + 1)
             {
                 m_Bet++;
                 ChangeText(m_BetText, m_Bet.ToString());
@@ -1314,13 +1314,13 @@ public class BlackJackMachineManager : MonoBehaviour
     {
         if (m_MasterCardCounter == 1)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(m_FlippedCardPrefab, new Vector3(cardVec.x, cardVec.y, cardVec.z - 0.05f), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
-            hand[cardCount].SSprite = gameObject.GetComponent<SimpleSprite>();
+            GameObject flippedCard = UnityEngine.Object.Instantiate(m_FlippedCardPrefab, new Vector3(cardVec.x, cardVec.y, cardVec.z - 0.05f), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+            hand[cardCount].SSprite = flippedCard.GetComponent<SimpleSprite>();
             hand[cardCount].SSprite.SetTexture(m_CardTexArray[0]);
             hand[cardCount].SSprite.SetUVs(new Rect(m_CardUVs[13].x, m_CardUVs[13].y, 0.25f, 0.25f));
         }
-        GameObject obj = UnityEngine.Object.Instantiate(m_CardPrefab, cardVec, Quaternion.Euler(0f, 0f, 0f)) as GameObject;
-        hand[cardCount].SSprite = obj.GetComponent<SimpleSprite>();
+        GameObject card = UnityEngine.Object.Instantiate(m_CardPrefab, cardVec, Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+        hand[cardCount].SSprite = card.GetComponent<SimpleSprite>();
         hand[cardCount].SSprite.SetTexture(m_CardTexArray[hand[cardCount].suit - 1]);
         hand[cardCount].SSprite.SetUVs(new Rect(m_CardUVs[hand[cardCount].val - 1].x, m_CardUVs[hand[cardCount].val - 1].y, 0.25f, 0.25f));
         hand[cardCount].IDnum = m_MasterCardCounter;
@@ -1404,7 +1404,7 @@ public class BlackJackMachineManager : MonoBehaviour
                 {
                     if (BestHand(m_SplitHand) > BestHand(m_DealersHand))
                     {
-                        int num = m_Bet;
+                        int winnings = m_Bet;
                         if (!m_DoubleDownSplit)
                         {
                             SetLarrysMoney(m_Bet);
@@ -1412,7 +1412,7 @@ public class BlackJackMachineManager : MonoBehaviour
                         else
                         {
                             SetLarrysMoney(m_Bet * 2);
-                            num = m_Bet * 2;
+                            winnings = m_Bet * 2;
                         }
                         m_BJSFXManager.PlayWin();
                         ChangeText(m_OverlayText, LocalizationManager.LocalizeString("<stringid:14,26>"));
