@@ -249,7 +249,7 @@ public class BlackJackMachineManager : MonoBehaviour
     private void Update()
     {
         CheckButtonState();
-        if ((bool)GameVariables.GetInstance() && !m_MoneyWasChecked && !m_Rules)
+        if (GameVariables.GetInstance() && !m_MoneyWasChecked && !m_Rules)
         {
             ChangeText(m_MoneyText, "$" + GetLarrysMoney());
             if (m_Bet > GetLarrysMoney())
@@ -265,8 +265,7 @@ public class BlackJackMachineManager : MonoBehaviour
         }
         if (GameManager.GetInstance().ForTouchInput())
         {
-            Touch[] touches = Input.touches;
-            foreach (Touch touch in touches)
+            foreach (Touch touch in Input.touches)
             {
                 if (touch.phase == TouchPhase.Began)
                 {
@@ -451,8 +450,7 @@ public class BlackJackMachineManager : MonoBehaviour
         {
             m_OverlayText.SetCharacterSize(5f);
             TurnOnTintScreen();
-            string str = LocalizationManager.LocalizeString("<stringid:14,35>") + "\n\n" + LocalizationManager.LocalizeString("<stringid:14,43>") + "\n\n" + LocalizationManager.LocalizeString("<stringid:14,44>");
-            ChangeText(m_OverlayText, str);
+            ChangeText(m_OverlayText, LocalizationManager.LocalizeString("<stringid:14,35>") + "\n\n" + LocalizationManager.LocalizeString("<stringid:14,43>") + "\n\n" + LocalizationManager.LocalizeString("<stringid:14,44>"));
             m_Insurance = true;
         }
     }
@@ -480,7 +478,7 @@ public class BlackJackMachineManager : MonoBehaviour
         {
             hand[7].val = m_Score + 10;
         }
-        if ((bool)text)
+        if (text)
         {
             string scoreText;
             if (hand[7].val == 21)
@@ -506,8 +504,7 @@ public class BlackJackMachineManager : MonoBehaviour
         {
             if (m_Insurance)
             {
-                GameObject gameObject = GameObject.FindGameObjectWithTag("FlippedCard");
-                UnityEngine.Object.DestroyImmediate(gameObject);
+                UnityEngine.Object.DestroyImmediate(GameObject.FindGameObjectWithTag("FlippedCard"));
                 SetLarrysMoney(m_Bet / 2);
                 SetLarrysMoney(-m_Bet);
                 ChangeText(m_MoneyText, "$" + GetLarrysMoney());
@@ -656,12 +653,11 @@ public class BlackJackMachineManager : MonoBehaviour
         }
         Shuffle();
         GameObject flippedCard = GameObject.FindGameObjectWithTag("FlippedCard");
-        if ((bool)flippedCard)
+        if (flippedCard)
         {
             UnityEngine.Object.DestroyImmediate(flippedCard);
         }
-        GameObject[] array = GameObject.FindGameObjectsWithTag("BlackJackCard");
-        foreach (GameObject card in array)
+        foreach (GameObject card in GameObject.FindGameObjectsWithTag("BlackJackCard"))
         {
             UnityEngine.Object.Destroy(card);
         }
@@ -1069,8 +1065,7 @@ public class BlackJackMachineManager : MonoBehaviour
 
     private void DealersTurn()
     {
-        GameObject gameObject = GameObject.FindGameObjectWithTag("FlippedCard");
-        UnityEngine.Object.DestroyImmediate(gameObject);
+        UnityEngine.Object.DestroyImmediate(GameObject.FindGameObjectWithTag("FlippedCard"));
         while (BestHand(m_DealersHand) < 17 && m_DealersCardCount < 6)
         {
             m_BJSFXManager.PlayCard();
