@@ -1163,10 +1163,10 @@ public class BlackJackMachineManager : MonoBehaviour
         {
             float xVariance = Mathf.Abs(m_HoldMousePosition.x - position.x);
             float yVariance = Mathf.Abs(m_HoldMousePosition.y - position.y);
-            if (xVariance < 5f && yVariance < 5f)
+            if (xVariance < m_HoldVariance && yVariance < m_HoldVariance)
             {
                 m_HoldDownTimer += Time.deltaTime;
-                if (m_HoldDownTimer >= 0.3f)
+                if (m_HoldDownTimer >= m_HoldDownTime)
                 {
                     if (buttonName == "BetDownButton")
                     {
