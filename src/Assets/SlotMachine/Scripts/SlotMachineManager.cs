@@ -771,13 +771,13 @@ public class SlotMachineManager : MonoBehaviour
 
     private void TurnOnTintScreen()
     {
-        ((Component)m_ScreenTint).renderer.material.color = new Color(0.0f, 0.0f, 0.0f, 0.5f);
+        m_ScreenTint.renderer.material.color = new Color(0.0f, 0.0f, 0.0f, 0.5f);
     }
 
     private void TurnOffTintScreen()
     {
         //Set the alpha to 00
-        ((Component)m_ScreenTint).renderer.material.color = new Color(0.0f, 0.0f, 0.0f, 0.0f);
+        m_ScreenTint.renderer.material.color = new Color(0.0f, 0.0f, 0.0f, 0.0f);
     }
 
     private void CheckButtonState()
