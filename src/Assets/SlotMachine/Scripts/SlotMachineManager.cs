@@ -38,7 +38,7 @@ public class SlotMachineManager : MonoBehaviour
     private bool m_IsSpinning0 = true;
     private bool m_IsSpinning1 = true;
     private bool m_IsSpinning2 = true;
-    private float m_MyTimer = 3.0f;
+    private float m_SpinTimer = 3.0f;
     private float m_WinGlowFlickerTimer = 3.0f;
     private int cherry = 4;
     private int bell_1 = 4;
@@ -142,7 +142,7 @@ public class SlotMachineManager : MonoBehaviour
 
         if (m_IsSpinning)
         {
-            if (m_MyTimer < 2.0f && m_IsSpinning0)
+            if (m_SpinTimer < 2.0f && m_IsSpinning0)
             {
                 m_IsSpinning0 = false;
                 m_SFXManager.PlayStop();
@@ -151,7 +151,7 @@ public class SlotMachineManager : MonoBehaviour
             else if (m_IsSpinning0)
                 SpinWheels(0);
 
-            if (m_MyTimer < 1.0f && m_IsSpinning1)
+            if (m_SpinTimer < 1.0f && m_IsSpinning1)
             {
                 m_IsSpinning1 = false;
                 m_SFXManager.PlayStop();
@@ -160,7 +160,7 @@ public class SlotMachineManager : MonoBehaviour
             else if (m_IsSpinning1)
                 SpinWheels(1);
 
-            if (m_MyTimer < 0.0f && m_IsSpinning2)
+            if (m_SpinTimer < 0.0f && m_IsSpinning2)
             {
                 cherry = 4;
                 bell_1 = cherry;
@@ -179,7 +179,7 @@ public class SlotMachineManager : MonoBehaviour
             else if (m_IsSpinning2)
                 SpinWheels(2);
 
-            m_MyTimer -= Time.deltaTime;
+            m_SpinTimer -= Time.deltaTime;
         }
 
         //If the player won, flicker 4 times
@@ -429,7 +429,7 @@ public class SlotMachineManager : MonoBehaviour
         betPressed = false;
     }
 
-    private void Holding(Vector3 position, string n)
+    private void Holding(Vector3 position, string buttonName)
     {
 
         if (betPressed == false)
@@ -445,7 +445,7 @@ public class SlotMachineManager : MonoBehaviour
             m_HoldDownTimer += Time.deltaTime;
             if (m_HoldDownTimer >= m_HoldDownTime)
             {
-                if (n == "BetDownButton")
+                if (buttonName == "BetDownButton")
                     BetDown();
                 else
                     BetUp();
@@ -722,7 +722,7 @@ public class SlotMachineManager : MonoBehaviour
         m_IsSpinning0 = true;
         m_IsSpinning1 = true;
         m_IsSpinning2 = true;
-        m_MyTimer = 3.0f;
+        m_SpinTimer = 3.0f;
         gamecounter++;
         ChangeText(m_OverlayText, string.Empty);
         if (GetLarrysMoney() < m_Bet)
