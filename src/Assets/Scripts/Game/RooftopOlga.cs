@@ -275,13 +275,13 @@ public class RooftopOlga : MonoBehaviour
 
 	private void Move(GameObject movingObject, float moveCounter, float moveTime, Vector3 startPos, Vector3 endPos, Vector3 startScale, Vector3 endScale)
 	{
-		float num = moveCounter / moveTime;
-		if (num > 1f)
+		float progress = moveCounter / moveTime;
+		if (progress > 1f)
 		{
-			num = 1f;
+			progress = 1f;
 		}
-		movingObject.transform.position = Vector3.Lerp(startPos, endPos, num);
-		movingObject.transform.localScale = Vector3.Lerp(startScale, endScale, num);
+		movingObject.transform.position = Vector3.Lerp(startPos, endPos, progress);
+		movingObject.transform.localScale = Vector3.Lerp(startScale, endScale, progress);
 	}
 
 	private void Inflate()

@@ -44,7 +44,7 @@ public class SecretRoomTV : MonoBehaviour
 
 	private void PlayChannelMusic()
 	{
-		int @int = GameVariables.GetInstance().GetInt(eGameVariable.TVChannel);
-		this.m_TVMusic[@int - 1].PlayOnDemand(0f);
+		int channel = GameVariables.GetInstance().GetInt(eGameVariable.TVChannel);
+		this.m_TVMusic[channel - 1].PlayOnDemand(0f);
 	}
 }

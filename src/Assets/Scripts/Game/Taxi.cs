@@ -73,16 +73,16 @@ public class Taxi : MonoBehaviour
 			if (this.m_SetupScene)
 			{
 				this.m_SetupScene = false;
-				string @string = GameVariables.GetInstance().GetString(eGameVariable.LastSceneName);
-				if (@string == "Room205CabMap")
+				string lastSceneName = GameVariables.GetInstance().GetString(eGameVariable.LastSceneName);
+				if (lastSceneName == "Room205CabMap")
 				{
 					this.m_FromCabMap = true;
 					this.m_CloseUpScene.m_ExitToScene = GameVariables.GetInstance().GetString(eGameVariable.TaxiToSceneName);
 				}
-				else if (@string != string.Empty)
+				else if (lastSceneName != string.Empty)
 				{
-					this.m_CloseUpScene.m_ExitToScene = @string;
-					GameVariables.GetInstance().UpdateString(eGameVariable.TaxiFromSceneName, @string);
+					this.m_CloseUpScene.m_ExitToScene = lastSceneName;
+					GameVariables.GetInstance().UpdateString(eGameVariable.TaxiFromSceneName, lastSceneName);
 				}
 			}
 			if (this.m_FromCabMap)
@@ -131,22 +131,22 @@ public class Taxi : MonoBehaviour
 
 	private void PayFare()
 	{
-		int num = GameVariables.GetInstance().GetInt(eGameVariable.TotalMoney);
-		num -= GameVariables.GetInstance().GetInt(eGameVariable.CabFare);
-		GameVariables.GetInstance().UpdateInt(eGameVariable.TotalMoney, num);
+		int totalMoney = GameVariables.GetInstance().GetInt(eGameVariable.TotalMoney);
+		totalMoney -= GameVariables.GetInstance().GetInt(eGameVariable.CabFare);
+		GameVariables.GetInstance().UpdateInt(eGameVariable.TotalMoney, totalMoney);
 		GameVariables.GetInstance().UpdateInt(eGameVariable.CabFare, 0);
 		this.m_ExitScene = true;
 	}
 
 	private void ResurrectLarry()
 	{
-		string @string = GameVariables.GetInstance().GetString(eGameVariable.TaxiFromSceneName);
+		string fromSceneName = GameVariables.GetInstance().GetString(eGameVariable.TaxiFromSceneName);
 		GameVariables.GetInstance().UpdateInt(eGameVariable.CabFare, 0);
 		GameVariables.GetInstance().UpdateString(eGameVariable.TaxiToSceneName, string.Empty);
 		GameVariables.GetInstance().UpdateString(eGameVariable.TaxiFromSceneName, string.Empty);
-		if (@string != string.Empty)
+		if (fromSceneName != string.Empty)
 		{
-			GameManager.GetInstance().LoadScene(@string);
+			GameManager.GetInstance().LoadScene(fromSceneName);
 		}
 		else
 		{

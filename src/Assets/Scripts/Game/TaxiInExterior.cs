@@ -27,10 +27,10 @@ public class TaxiInExterior : MonoBehaviour
 
 	private void Start()
 	{
-		UnityEngine.GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.m_TaxiVehiclePrefab);
-		gameObject.transform.parent = base.gameObject.transform.parent;
-		gameObject.transform.position = this.m_TaxiPosition;
-		this.m_TaxiVehicle = gameObject.GetComponent<TaxiVehicle>();
+		GameObject taxiObject = (GameObject)UnityEngine.Object.Instantiate(this.m_TaxiVehiclePrefab);
+		taxiObject.transform.parent = base.gameObject.transform.parent;
+		taxiObject.transform.position = this.m_TaxiPosition;
+		this.m_TaxiVehicle = taxiObject.GetComponent<TaxiVehicle>();
 		this.m_TaxiVehicle.SetDestinationObject(this.m_SpawnFromTaxi);
 		if (GameManager.GetInstance().GetLoadState() == GameManager.eLoadState.SavedGame)
 		{
