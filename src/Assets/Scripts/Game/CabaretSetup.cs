@@ -245,8 +245,8 @@ public class CabaretSetup : MonoBehaviour
     float comedian2SingerEndTime = comedian2EndTime + singerSongTime;
     float comedian3EndTime = comedian2SingerEndTime + 
                              m_ComedianSet3.GetTotalTime();
-    float whoaSingerEndTime = comedian3EndTime + singerSongTime;
-    float whenInShow = showTime % whoaSingerEndTime; 
+    float comedian3SingerEndTime = comedian3EndTime + singerSongTime;
+    float whenInShow = showTime % comedian3SingerEndTime; 
     
     if (whenInShow < comedianSet1Time)
     { // Playing Comedian 1
