@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class SecretRoomTV : MonoBehaviour
@@ -44,7 +43,7 @@ public class SecretRoomTV : MonoBehaviour
 
 	private void PlayChannelMusic()
 	{
-		int @int = GameVariables.GetInstance().GetInt(eGameVariable.TVChannel);
-		this.m_TVMusic[@int - 1].PlayOnDemand(0f);
+		int channel = GameVariables.GetInstance().GetInt(eGameVariable.TVChannel);
+		this.m_TVMusic[channel - 1].PlayOnDemand(0f);
 	}
 }
