@@ -446,7 +446,7 @@ public class BlackJackMachineManager : MonoBehaviour
 
     private void Insurance()
     {
-        if (!(PlayerController.GetInstance() == null) && PlayerController.GetInstance().GetVerbState() == eVerbState.Do && m_DealersHand[1].val == 1)
+        if (PlayerController.GetInstance() != null && PlayerController.GetInstance().GetVerbState() == eVerbState.Do && m_DealersHand[1].val == 1)
         {
             m_OverlayText.SetCharacterSize(5f);
             TurnOnTintScreen();
@@ -894,7 +894,7 @@ public class BlackJackMachineManager : MonoBehaviour
             }
             else
             {
-                if (!(m_LarrysHand[0].val != 0))
+                if (m_LarrysHand[0].val == 0)
                 {
                     return;
                 }

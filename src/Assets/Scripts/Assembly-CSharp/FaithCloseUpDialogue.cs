@@ -26,8 +26,7 @@ public class FaithCloseUpDialogue : CloseUpDialogue
 		{
 		case eMenuState.Main:
 			// Update attempt number based on option selected
-			int num = GameVariables.GetInstance().GetInt(eGameVariable.FaithMainAttemptNum);
-			switch (num)
+			switch (GameVariables.GetInstance().GetInt(eGameVariable.FaithMainAttemptNum))
 			{
 			case 1:
 				if (optionIndex == 0)
